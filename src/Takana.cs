@@ -25,7 +25,7 @@ public partial class BCForm : Form
         tabControl1.Show();
         tabPage2.Padding = new Padding(0, 25, 0, 0);
 
-        tabPage1.Text = "About";
+        tabPage2.Text = "About";
         string AboutHTML = "</head><title>About Bible Crawler</title></head><style> table, th, td {border: 1px solid black;  border-collapse: collapse;} </style><body>";
         AboutHTML += "<h3><b>About Bible Crawler – Help Index</b></h3><p><p>BibleCrawler was created by Jordan Vale." +
             "</p>The following databases are available:<p>";

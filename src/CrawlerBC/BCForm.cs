@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Web;
 using System.Windows.Forms;
-using EmdrosDotNet;
 using Microsoft.Web.WebView2.Core;
 using System.Data.SQLite;
 using MySql.Data.MySqlClient;
@@ -135,9 +134,6 @@ namespace BibleCrawler
         private System.Windows.Forms.ToolStripMenuItem PhraseSearch;
         private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem;
 
-        private BibleCrawler.ConverterBC convert;
-
-        private System.Data.DataTable DbCodes;
 
         private void ClusterAnalysys(string DatabaseCode, string searchitemname, string WhereClause)
         {

@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Creates the MariaDB user and databases of the sample data on localhost (run as root):
+# biblecrawler (the same rows as data/SQLite/biblecrawler.s3db) and wihebplus (the Emdros stand-in's objects).
+set -e
+cd "$(dirname "$0")"
+mariadb <<'SQL'
+DROP DATABASE IF EXISTS biblecrawler;
+CREATE DATABASE biblecrawler CHARACTER SET utf8mb4 COLLATE utf8mb4_bin;
+CREATE USER IF NOT EXISTS 'biblecrawler'@'localhost' IDENTIFIED BY 'biblecrawler';
+GRANT ALL ON biblecrawler.* TO 'biblecrawler'@'localhost';
+SQL
+mariadb biblecrawler < biblecrawler.sql

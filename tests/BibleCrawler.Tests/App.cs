@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Concurrent;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BibleCrawler;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BibleCrawler.Tests
+{
+    // The program as a user starts it: a copy of data/ as the current directory, the real BCForm shown
+    // (that runs Form1_Load), and its own handlers called as the controls call them. All WinForms work
+    // runs on one thread.
+    public sealed class App : IDisposable
+    {
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        private static readonly string Origin = Environment.CurrentDirectory;
+
+        static App()
+        {
+            Thread thread = new Thread(() => { foreach (Action a in Work.GetConsumingEnumerable()) a(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action<App> test)
+        {
+            Exception failure = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            Work.Add(() =>
+            {
+                try { using (App app = new App()) test(app); }
+                catch (TargetInvocationException e) { failure = e.InnerException; }
+                catch (Exception e) { failure = e; }
+                done.Set();
+            });
+            Assert.True(done.WaitOne(TimeSpan.FromSeconds(120)), "the form did not answer in time");
+            if (failure != null) throw new Exception(failure.ToString());
+        }
+
+        public readonly string Dir;
+        public readonly BCForm Form;
+
+        private App()
+        {
+            Dir = Path.Combine(Path.GetTempPath(), "bc-" + Guid.NewGuid().ToString("N"));
+            Copy(Path.Combine(RepoRoot(), "data"), Dir);
+            Environment.CurrentDirectory = Dir;
+            Form = new BCForm();
+            Form.Show();
+        }
+
+        public void Dispose()
+        {
+            Form.Dispose();
+            Environment.CurrentDirectory = Origin;
+            Directory.Delete(Dir, true);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(BCForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(BCForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
+        }
+
+        public void Set(string field, object value)
+        {
+            typeof(BCForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(Form, value);
+        }
+
+        // What the program wrote for the page it showed last.
+        public string Page
+        {
+            get { return File.ReadAllText(Path.Combine(Dir, "passage.htm")); }
+        }
+
+        public TabControl Tabs { get { return Get<TabControl>("tabControl1"); } }
+        public TabControl Results { get { return Get<TabControl>("tabControlResults"); } }
+
+        public void Type(string box, string text)
+        {
+            ToolStripTextBox textBox = Get<ToolStripTextBox>(box);
+            textBox.Text = text;
+            Call(box + "_KeyPress", textBox, new KeyPressEventArgs('\r'));
+        }
+
+        public void Click(string menuItem)
+        {
+            Get<ToolStripItem>(menuItem).PerformClick();
+        }
+
+        public string Ini
+        {
+            get { return File.ReadAllText(Path.Combine(Dir, "BibleCrawler.ini")); }
+        }
+
+        private static string RepoRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "data", "BibleCrawler.ini"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from)) Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+    }
+}
