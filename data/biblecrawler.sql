@@ -83,7 +83,8 @@ INSERT INTO versification VALUES
 ('John 1:2','John 1:2','John 1:2','John 1:2','143001002','143001002','143001002','143001002'),
 ('John 1:3','John 1:3','John 1:3','John 1:3','143001003','143001003','143001003','143001003'),
 ('John 1:4','John 1:4','John 1:4','John 1:4','143001004','143001004','143001004','143001004'),
-('John 1:5','John 1:5','John 1:5','John 1:5','143001005','143001005','143001005','143001005');
+('John 1:5','John 1:5','John 1:5','John 1:5','143001005','143001005','143001005','143001005'),
+('John 1:27','John 1:27','John 1:27','John 1:27','143001027','143001027','143001027','143001027');
 
 CREATE TABLE kjv (VerseID VARCHAR(20), Versecode CHAR(9), Versetext VARCHAR(1000));
 INSERT INTO kjv VALUES
@@ -98,7 +99,8 @@ INSERT INTO kjv VALUES
 ('John 1:2','143001002','The same was in the beginning with God.'),
 ('John 1:3','143001003','All things were made by him; and without him was not any thing made that was made.'),
 ('John 1:4','143001004','In him was life; and the life was the light of men.'),
-('John 1:5','143001005','And the light shineth in darkness; and the darkness comprehended it not.');
+('John 1:5','143001005','And the light shineth in darkness; and the darkness comprehended it not.'),
+('John 1:27','143001027','He it is, who coming after me is preferred before me, whose shoe’s latchet I am not worthy to unloose.');
 
 CREATE TABLE asv (VerseID VARCHAR(20), Versecode CHAR(9), Versetext VARCHAR(1000));
 INSERT INTO asv VALUES
@@ -113,4 +115,5 @@ INSERT INTO asv VALUES
 ('John 1:2','143001002','The same was in the beginning with God.'),
 ('John 1:3','143001003','All things were made through him; and without him was not anything made that hath been made.'),
 ('John 1:4','143001004','In him was life; and the life was the light of men.'),
-('John 1:5','143001005','And the light shineth in the darkness; and the darkness apprehended it not.');
+('John 1:5','143001005','And the light shineth in the darkness; and the darkness apprehended it not.'),
+('John 1:27','143001027','even he that cometh after me, the latchet of whose shoe I am not worthy to unloose.');

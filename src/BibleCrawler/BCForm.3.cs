@@ -161,6 +161,8 @@ namespace BibleCrawler
             this.tabControlResults.SelectedIndex = 0;
             this.tabControlResults.Size = new System.Drawing.Size(2200, 533);
             this.tabControlResults.TabIndex = 11;
+            this.tabControlResults.DragEnter += new System.Windows.Forms.DragEventHandler(this.tabControlResults_DragEnter);
+            this.tabControlResults.DragOver += new System.Windows.Forms.DragEventHandler(this.tabControlResults_DragOver);
             // 
             // tabPage1
             // 
@@ -247,6 +249,7 @@ namespace BibleCrawler
             this.Bucket.TabIndex = 1;
             this.Bucket.Text = "Bucket";
             this.Bucket.UseVisualStyleBackColor = true;
+            this.Bucket.DragDrop += new System.Windows.Forms.DragEventHandler(this.Bucket_DragDrop);
             // 
             // panel1
             // 
@@ -321,6 +324,8 @@ namespace BibleCrawler
             this.dataGridBucketView.RowHeadersWidth = 82;
             this.dataGridBucketView.Size = new System.Drawing.Size(1200, 461);
             this.dataGridBucketView.TabIndex = 7;
+            this.dataGridBucketView.DragEnter += new System.Windows.Forms.DragEventHandler(this.dataGridBucketView_DragEnter);
+            this.dataGridBucketView.DragDrop += new System.Windows.Forms.DragEventHandler(this.dataGridBucketView_DragDrop);
             // 
             // groupBox2
             // 

@@ -99,6 +99,36 @@ namespace BibleCrawler.Tests
             Get<ToolStripItem>(menuItem).PerformClick();
         }
 
+        // Runs a step that may open a message box, closes each box it opens, and counts them.
+        public int Dismissing(Action step)
+        {
+            int boxes = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != Form && f.Modal).ToList())
+                {
+                    boxes++;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try { step(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return boxes;
+        }
+
+        public Control Find(TabPage tab, string name)
+        {
+            return tab.Controls[name];
+        }
+
+        public Button Button(TabPage tab, string text)
+        {
+            return tab.Controls.OfType<Button>().First(b => b.Text == text || (string)b.Tag == text);
+        }
+
         public string Ini
         {
             get { return File.ReadAllText(Path.Combine(Dir, "BibleCrawler.ini")); }
