@@ -9,4 +9,4 @@ CREATE DATABASE biblecrawler CHARACTER SET utf8mb4 COLLATE utf8mb4_bin;
 CREATE USER IF NOT EXISTS 'biblecrawler'@'localhost' IDENTIFIED BY 'biblecrawler';
 GRANT ALL ON biblecrawler.* TO 'biblecrawler'@'localhost';
 SQL
-mariadb biblecrawler < biblecrawler.sql
+mariadb --init-command="SET SESSION sql_mode='NO_BACKSLASH_ESCAPES'" biblecrawler < biblecrawler.sql

@@ -103,15 +103,15 @@ namespace BibleCrawler
             column.DataType = System.Type.GetType("System.String");
             column.ColumnName = "Highlight";
             search.Columns.Add(column);
-            int howMany = dataGridViewSearchTable.Rows.Count;
+            int howMany = table.Rows.Count + 1;
             for (int rowIndex = 0; rowIndex <= howMany - 2; rowIndex++)
             {
-                DataGridViewRow gridRow = dataGridViewSearchTable.Rows[rowIndex];
-                string searchText = conv.ConvertUnicodeToBetacodeAll((string)gridRow.Cells[1].Value);
+                DataRow gridRow = table.Rows[rowIndex];
+                string searchText = conv.ConvertUnicodeToBetacodeAll((string)gridRow[1]);
                 string highlightColour = "red";
-                if (!Convert.IsDBNull(gridRow.Cells[2].Value))
+                if (!Convert.IsDBNull(gridRow[2]))
                 {
-                    highlightColour = (string)gridRow.Cells[2].Value;
+                    highlightColour = (string)gridRow[2];
                 }
                 DataRow searchRow = search.NewRow();
                 searchRow[0] = searchText;

@@ -580,7 +580,7 @@ namespace BibleCrawler
             return sbubetafunct.ToString();
         }
         public string decombinepolytonicgreek(string sourceinput) {
-            StringBuilder returnStringBuilder = new StringBuilder(sourceinput);
+            StringBuilder returnStringBuilder = new StringBuilder(sourceinput.Normalize(NormalizationForm.FormD));
             return returnStringBuilder.Replace("Ί", "Ί").Replace("Ό", "Ό").Replace("Ύ", "Ύ").Replace("Ώ", "Ώ")
               .Replace("Ϊ", "Ϊ").Replace("Ϋ", "Ϋ").Replace("ά", "ά").Replace("έ", "έ")
               .Replace("ή", "ή").Replace("ί", "ί").Replace("ΰ", "ΰ")

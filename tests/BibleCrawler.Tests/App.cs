@@ -81,7 +81,7 @@ namespace BibleCrawler.Tests
         // What the program wrote for the page it showed last.
         public string Page
         {
-            get { return File.ReadAllText(Path.Combine(Dir, "passage.htm")); }
+            get { return File.ReadAllText(Path.Combine(Dir, "passage.htm")).Normalize(); }
         }
 
         public TabControl Tabs { get { return Get<TabControl>("tabControl1"); } }
@@ -127,6 +127,32 @@ namespace BibleCrawler.Tests
         public Button Button(TabPage tab, string text)
         {
             return tab.Controls.OfType<Button>().First(b => b.Text == text || (string)b.Tag == text);
+        }
+
+        // A click on a link of a shown page: the browser's Navigating event with the link's address.
+        public void Navigate(string url)
+        {
+            Call("webBrowser1_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url), ""));
+        }
+
+        // The first link of the last shown page whose address contains all the parts.
+        public string Link(params string[] parts)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(Page, "href=\"([^\"]*)\"").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => m.Groups[1].Value).First(h => parts.All(p => h.Normalize().Contains(p.Normalize())));
+        }
+
+        // The word menu that a lookup= link opens at the cursor (Mono keeps the shown tool strips in ToolStripManager).
+        public ContextMenuStrip WordMenu()
+        {
+            var strips = (System.Collections.Generic.List<WeakReference>)typeof(ToolStripManager)
+                .GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            return strips.Select(w => w.Target).OfType<ContextMenuStrip>().Last(m => m.Visible);
+        }
+
+        public static ToolStripMenuItem Item(ToolStripItemCollection items, string textStart)
+        {
+            return items.OfType<ToolStripMenuItem>().First(i => i.Text.Normalize().StartsWith(textStart.Normalize()));
         }
 
         public string Ini

@@ -133,5 +133,27 @@ namespace BibleCrawler.Tests
                 Assert.Equal("Count = 5", app.Get<Label>("lblCount").Text);
             });
         }
+
+        [Fact]
+        public void SearchTablePatternsHighlightShownWordsUntilCleared()
+        {
+            App.Run(app =>
+            {
+                app.Call("ExecuteSearch", "gntTAG", "GrkFamily='θεο'");
+                app.Call("ExecuteSearch", "gntTAG", "GrkLemma='λόγος'");
+                DataTable searches = app.Get<DataTable>("table");
+                Assert.Equal(new[] { "[gntTAG] GrkFamily='θεο' blue", "[gntTAG] GrkLemma='λόγος' red" },
+                    searches.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
+                app.Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems["Original"].PerformClick();
+                app.Type("BibleRefTextBox", "John 1:1");
+                Assert.Equal(2, Regex.Matches(app.Page, "style='color:red'>λόγος<").Count);
+                Assert.Equal(1, Regex.Matches(app.Page, "style='color:blue'>θεόν<").Count);
+
+                app.Call("SearchClear_Click", null, null);
+                Assert.Equal(0, searches.Rows.Count);
+                app.Type("BibleRefTextBox", "John 1:1");
+                Assert.DoesNotContain("color:", app.Page.Substring(app.Page.IndexOf("<table>")));
+            });
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace BibleCrawler
             bool web_Navigating(string UriString, bool eCancel)
             {
 
-                UriString = UriString.Replace("https://passage-viewer.example/viewer.aspx?", "");
+                UriString = System.Text.RegularExpressions.Regex.Replace(UriString, @"^https://[^/?]*(\.example|biblecrawler\.net)/[^?]*\?", "");
 
                 //switch to BibleORG
                 if (UriString.Contains("**"))
@@ -219,8 +219,8 @@ namespace BibleCrawler
                     }
                     if (versification == "Bible.Vul")
                     {
-                        VersificationToolStripDropdown.Image = ((System.Drawing.Image)(resources.GetObject("bibleVulToolStripMenuItem.Image")));
-                        VersificationToolStripDropdown.Tag = "BibleVul";
+                        VersificationToolStripDropdown.Image = ((System.Drawing.Image)(resources.GetObject("bibleVULToolStripMenuItem.Image")));
+                        VersificationToolStripDropdown.Tag = "BibleVUL";
                     }
                     LoadPassage(passage);
                 }
@@ -736,7 +736,7 @@ namespace BibleCrawler
 
                                     AddItemToToolStripMenu("Search Peshitta for " + x1, scope.Replace("HebrewOrAramaic='%'",""), "PESE " + Convert.ToString(i), CalLemmaToolStripMenuItem);
                                     AddItemToToolStripMenu("Search Targum for " + x1, scope.Replace("HebrewOrAramaic='%'", ""), "TARG " + Convert.ToString(i), CalLemmaToolStripMenuItem);
-                                    AddItemToToolStripMenu("Search Biblical Aramaic for " + x1, scope, DefaultMT + Convert.ToString(i), CalLemmaToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search Biblical Aramaic for " + x1, scope, DefaultMT + " " + Convert.ToString(i), CalLemmaToolStripMenuItem);
                                     AddItemToToolStripMenu("Show Lexicon for " + x1, scope, "CalLex " + Convert.ToString(i), CalLemmaToolStripMenuItem);
 
 

@@ -370,7 +370,7 @@ namespace BibleCrawler
                             }
                             if (searchfieldstransform[i] == "ConvertCountMT")
                             {
-                                link = "https://lexicon-links.example/biblecrawler.aspx?search=[" + DefaultLL + "]~" + keyfield + "='" + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "'&highlight=" + keyfield + "='" + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@");
+                                link = "https://lexicon-links.example/biblecrawler.aspx?search=[" + DefaultLL + "]~" + keyfield + "='" + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "'&highlight=" + keyfield + "='" + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "'";
                                 tooltip = "Search MT for " + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "='" + bdbid + "'";
                                 fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
                                 HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
