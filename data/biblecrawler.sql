@@ -123,7 +123,7 @@ CREATE TABLE mtTOT (RecordId INTEGER, VerseID VARCHAR(20), VersecodeORG CHAR(9),
   Word VARCHAR(4), WordNumber INTEGER, HebrewOrAramaic VARCHAR(1), Heb VARCHAR(60), HebLemma VARCHAR(40), HebMorphology VARCHAR(20),
   HebFamily VARCHAR(40), BdbID VARCHAR(20), Strongs VARCHAR(10), NoteId VARCHAR(20), KetivQere VARCHAR(1), Gloss VARCHAR(60));
 INSERT INTO mtTOT VALUES
-(1,'Gen 1:1','101001001','Gen',1,1,'1',1,'@','B.:R")$IYT','R)$YT','ncfsa','R)$','r.ab.aa','H7225','Gen 1:1-1','','beginning'),
+(1,'Gen 1:1','101001001','Gen',1,1,'1',1,'@','B.:R")$I73YT','R)$YT','ncfsa','R)$','r.ab.aa','H7225','Gen 1:1-1','','beginning'),
 (2,'Gen 1:1','101001001','Gen',1,1,'2',2,'@','B.FRF)','BR)','vqp3ms','BR)','b.ac.aa','H1254','Gen 1:1-','','create'),
 (3,'Gen 1:1','101001001','Gen',1,1,'3',3,'@',')ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:1-','','God'),
 (4,'Gen 1:1','101001001','Gen',1,1,'4',4,'@',')"T',')T','To',')T','a.ca.aa','H853','Gen 1:1-','','(object marker)'),
