@@ -284,3 +284,18 @@ INSERT INTO LNSection VALUES
 CREATE TABLE PBnote (VerseId VARCHAR(20), NoteId INTEGER, Note VARCHAR(400));
 INSERT INTO PBnote VALUES
 ('Gen 1:1',1,'The first word of the Bible, often read as &quot;in the beginning of&quot; a construct.');
+
+-- mtTOTparallel: MT phrases and their LXX renderings (the PARS code, [MT] = DefaultMT)
+CREATE TABLE mtTOTparallel (VerseID VARCHAR(20), SequenceNumber INTEGER, HebLemma VARCHAR(40), GrkLemma VARCHAR(40), MTVerseID VARCHAR(20),
+  MTPhrase VARCHAR(100), LXXVerseID VARCHAR(20), LXXPhrase VARCHAR(100), MTStartSequence INTEGER, MTEndSequence INTEGER,
+  LXXStartSequence INTEGER, LXXEndSequence INTEGER, MTPhraseFull VARCHAR(200), LXXPhraseFull VARCHAR(200), DisplacedLink VARCHAR(20));
+INSERT INTO mtTOTparallel VALUES
+('Gen 1:1',1,'R)$YT','A)RXH/','Gen 1:1','B.:R")$IYT','Gen 1:1','E)N A)RXH=|',1,1,1,1,'B.:R")$IYT','E)N A)RXH=|',''),
+('Gen 1:1',2,'BR)','POIE/W','Gen 1:1','B.FRF)','Gen 1:1','E)POI/HSEN',2,2,2,2,'B.FRF)','E)POI/HSEN',''),
+('Gen 1:1',3,')LHYM','QEO/S','Gen 1:1',')ELOHIYM','Gen 1:1','O( QEO\S',3,3,3,3,')ELOHIYM','O( QEO\S',''),
+('Gen 1:1',4,'$MYM','OU)RANO/S','Gen 1:1','HA$.FMAYIM','Gen 1:1','TO\N OU)RANO\N',4,4,4,4,'HA$.FMAYIM','TO\N OU)RANO\N',''),
+('Gen 1:1',5,')RC','GH=','Gen 1:1','HF)FREC','Gen 1:1','TH\N GH=N',5,5,5,5,'HF)FREC','TH\N GH=N',''),
+('Gen 1:3',6,')MR','LE/GW','Gen 1:3','WAY.O)MER','Gen 1:3','KAI\ EI)=PEN',6,6,6,6,'WAY.O)MER','KAI\ EI)=PEN',''),
+('Gen 1:3',7,')LHYM','QEO/S','Gen 1:3',')ELOHIYM','Gen 1:3','O( QEO/S',7,7,7,7,')ELOHIYM','O( QEO/S',''),
+('Joel 3:1',8,'$PK','E)KXE/W','Joel 3:1',')E$:P.OWK','Joel 3:1','E)KXEW=',8,8,8,8,')E$:P.OWK','E)KXEW=',''),
+('Joel 3:1',9,'RWX','PNEU=MA','Joel 3:1','RW.XIY','Joel 3:1','A)PO\ TOU= PNEU/MATO/S',9,9,9,9,'RW.XIY','A)PO\ TOU= PNEU/MATO/S','');

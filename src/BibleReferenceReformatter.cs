@@ -32,7 +32,8 @@ namespace BibleCrawler
 
         public void Parse(string reference)
         {
-            Book = ""; BookID = ""; StartChapter = ""; StartVerse = ""; EndChapter = ""; EndVerse = "";
+            // An unknown reference has no book, and numbers that keep its callers' SQL valid.
+            Book = ""; BookID = "0"; StartChapter = "0"; StartVerse = "0"; EndChapter = "0"; EndVerse = "0";
             Match m = Regex.Match(reference, @"^\s*([1-3]?\s*[A-Za-z][A-Za-z\s\.]*?)\.?\s*(\d+)(?:\s*:\s*(\d+))?(?:\s*-\s*(\d+)(?:\s*:\s*(\d+))?)?\s*$");
             if (!m.Success) { return; }
 

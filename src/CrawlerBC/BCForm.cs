@@ -219,7 +219,7 @@ namespace BibleCrawler
                     {
                         T2SQL = "SELECT DISTINCT v.VerseID, v.VerseIDORG, v.VerseIDLXX, v.VerseIDVul, v.Versecode, v.VersecodeORG, v.VersecodeLXX, v.VersecodeVul  FROM " + tablename + " LEFT JOIN versification v ON (" + tablename + ".VerseID = v.VerseIDVul) where \r\n" + WhereClause;
                     }
-                    T2SQL = T2SQL + " ORDER BY Versecode";
+                    T2SQL = T2SQL + " ORDER BY v.Versecode";
                     string EmdrosT2sql = convert.ConvertUnicodeToBetacodeHebrew(T2SQL);
                     EmdrosT2sql = convert.ConvertUnicodeToBetacodeGreek(EmdrosT2sql);
                     WhereClause = WhereClause.Replace("\r\n","");
@@ -314,7 +314,7 @@ namespace BibleCrawler
                     row["Versecode"] = Convert.ToString(thisrow.Cells[4].Value);
                     row["VersecodeORG"] = Convert.ToString(thisrow.Cells[5].Value);
                     row["VersecodeLXX"] = Convert.ToString(thisrow.Cells[6].Value);
-                    row["VersecodeVul"] = Convert.ToString(thisrow.Cells[3].Value);
+                    row["VersecodeVul"] = Convert.ToString(thisrow.Cells[7].Value);
 
                     SelectedSubTable.Rows.Add(row);
                 }
@@ -498,9 +498,9 @@ namespace BibleCrawler
             if (searchitemname == "HebLemma") {
                 DataRow LexiconRow = DbCodes.Rows.Find(DefaultMT);
                 string Trans2 = "";
-                if (LexiconRow["lexicon"] != DBNull.Value)
+                if (LexiconRow["lexiconlink"] != DBNull.Value)
                 {
-                   Trans2 = (string)LexiconRow["lexicon"];
+                   Trans2 = (string)LexiconRow["lexiconlink"];
                 }
                 if (Trans2 != "") {
                     LexiconRow = DbCodes.Rows.Find(Trans2);
@@ -521,9 +521,9 @@ namespace BibleCrawler
             if (searchitemname == "GrkLemma") {
                 DataRow LexiconRow = DbCodes.Rows.Find(DefaultGNT);
                 string Trans2 = "";
-                if (LexiconRow["lexicon"] != DBNull.Value)
+                if (LexiconRow["lexiconlink"] != DBNull.Value)
                 {
-                    Trans2 = (string)LexiconRow["lexicon"];
+                    Trans2 = (string)LexiconRow["lexiconlink"];
                 }
 
                 if (Trans2 != "") {

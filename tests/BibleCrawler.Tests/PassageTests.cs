@@ -68,8 +68,8 @@ namespace BibleCrawler.Tests
             Assert.Equal("1Cor|146|13|4|13|4", Parts("1Cor 13:4"));
             Assert.Equal("Rev|166|22|1|22|999", Parts("Rev 22"));
             Assert.Equal("Mal|139|4|5|4|5", Parts("Mal 4:5"));
-            Assert.Equal("|||||", Parts("Nobook 1:1"));
-            Assert.Equal("|||||", Parts("Gen"));
+            Assert.Equal("|0|0|0|0|0", Parts("Nobook 1:1"));
+            Assert.Equal("|0|0|0|0|0", Parts("Gen"));
         }
 
         [Fact]
