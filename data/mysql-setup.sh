@@ -10,3 +10,10 @@ CREATE USER IF NOT EXISTS 'biblecrawler'@'localhost' IDENTIFIED BY 'biblecrawler
 GRANT ALL ON biblecrawler.* TO 'biblecrawler'@'localhost';
 SQL
 mariadb --init-command="SET SESSION sql_mode='NO_BACKSLASH_ESCAPES'" biblecrawler < biblecrawler.sql
+mariadb <<'SQL'
+DROP DATABASE IF EXISTS wihebplus;
+CREATE DATABASE wihebplus CHARACTER SET utf8mb4 COLLATE utf8mb4_bin;
+CREATE USER IF NOT EXISTS 'emdf'@'localhost' IDENTIFIED BY 'changeme';
+GRANT ALL ON wihebplus.* TO 'emdf'@'localhost';
+SQL
+mariadb wihebplus < wihebplus.sql

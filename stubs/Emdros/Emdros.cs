@@ -6,6 +6,8 @@
 //   GET OBJECTS HAVING MONADS IN { 1-14 } [word GET f1, f2]                      -> flat sheaf
 //   SELECT ALL OBJECTS WHERE [verse GET f [word feature = "value" GET g]]        -> full sheaf
 // Any other text is a compiler error. Values are strings, or integers when all digits; no enums.
+// Strings come back as the engine's .NET binding hands them over, which EmdrosQuery decodes:
+// their UTF-8 bytes, one character a byte (Windows-1252).
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -106,7 +108,7 @@ namespace Emdros
 
         public string getString()
         {
-            return text;
+            return System.Text.Encoding.GetEncoding(1252).GetString(System.Text.Encoding.UTF8.GetBytes(text));
         }
 
         public int getInt()
@@ -145,9 +147,14 @@ namespace Emdros
 
         public EMdFValue getEMdFValue(string featureName)
         {
+            return new EMdFValue(Feature(featureName));
+        }
+
+        public string Feature(string featureName)
+        {
             string value;
             Features.TryGetValue(featureName, out value);
-            return new EMdFValue(value ?? "");
+            return value ?? "";
         }
 
         public Sheaf getSheaf()
@@ -279,7 +286,7 @@ namespace Emdros
                     {
                         if (obj.ObjectType.Equals(select.Groups[3].Value, StringComparison.OrdinalIgnoreCase)
                             && obj.Monads.First >= outer.Monads.First && obj.Monads.Last <= outer.Monads.Last
-                            && (select.Groups[4].Value == "" || obj.getEMdFValue(select.Groups[4].Value).getString() == select.Groups[5].Value))
+                            && (select.Groups[4].Value == "" || obj.Feature(select.Groups[4].Value) == select.Groups[5].Value))
                         {
                             Straw innerStraw = new Straw();
                             innerStraw.Objects.Add(obj.Select(select.Groups[6].Value));
@@ -319,7 +326,7 @@ namespace Emdros
                         {
                             if (pair.Contains("="))
                             {
-                                obj.Features[pair.Substring(0, pair.IndexOf("=")).Trim()] = pair.Substring(pair.IndexOf("=") + 1).Trim();
+                                obj.Features[pair.Substring(0, pair.IndexOf("=")).Trim()] = pair.Substring(pair.IndexOf("=") + 1);
                             }
                         }
                         objects.Add(obj);
