@@ -84,6 +84,12 @@ namespace BibleCrawler.Tests
             get { return File.ReadAllText(Path.Combine(Dir, "passage.htm")).Normalize(); }
         }
 
+        // How many verses the last shown page has (each verse row links its reference).
+        public int Rows()
+        {
+            return System.Text.RegularExpressions.Regex.Matches(Page, "passage.aspx\\?passage=").Count;
+        }
+
         public TabControl Tabs { get { return Get<TabControl>("tabControl1"); } }
         public TabControl Results { get { return Get<TabControl>("tabControlResults"); } }
 

@@ -158,11 +158,12 @@ namespace BibleCrawler.Tests
         }
 
         [Fact]
-        public void AramaicLemmaItemSearchesTheDefaultMT()
+        public void AramaicAndSyriacWordItems()
         {
             App.Run(app =>
             {
-                app.Navigate("https://lookup.example/lookup.aspx?lookup=[mtTOT]~CalLemma='mlk@N'###");
+                app.Navigate("https://lookup.example/lookup.aspx?lookup=[mtTOT]~CalLemma='mlk@N'~LexemeId='1234'###");
+                Assert.Equal("https://dukhrana.com/lexicon/lexeme.php?adr=1:1234", App.Item(app.WordMenu().Items, "Dukhrana LexemeId 1234").Tag);
                 ToolStripMenuItem cal = App.Item(app.WordMenu().Items, "CalLemma='mlk@N'");
                 Assert.Equal("mtTOT 1", App.Item(cal.DropDownItems, "Search Biblical Aramaic").Name);
                 Assert.Equal("http://cal.huc.edu/oneentry.php?cits=all&lemma=mlk N", App.Item(cal.DropDownItems, "CAL Online").Tag);

@@ -8,11 +8,6 @@ namespace BibleCrawler.Tests
 {
     public class PassageTests
     {
-        private static int Rows(string page)
-        {
-            return Regex.Matches(page, "passage.aspx\\?passage=").Count;
-        }
-
         [Fact]
         public void ReferencePlusEnterShowsTheVersesOfBothBibles()
         {
@@ -21,7 +16,7 @@ namespace BibleCrawler.Tests
                 app.Type("BibleRefTextBox", "Gen 1:1-3");
                 Assert.Equal("Gen 1:1-3", app.Tabs.SelectedTab.Text);
                 string page = app.Page;
-                Assert.Equal(3, Rows(page));
+                Assert.Equal(3, app.Rows());
                 Assert.Contains("God created the heaven and the earth.", page);
                 Assert.Contains("God created the heavens and the earth.", page);
                 Assert.Contains("Let there be light", page);
@@ -29,7 +24,7 @@ namespace BibleCrawler.Tests
 
                 app.Type("BibleRefTextBox", "Gen 1:1;John 1:1");
                 Assert.Equal("Gen 1:1~John 1:1", app.Tabs.SelectedTab.Text);
-                Assert.Equal(2, Rows(app.Page));
+                Assert.Equal(2, app.Rows());
                 Assert.Contains("the Word was God", app.Page);
             });
         }
@@ -84,7 +79,7 @@ namespace BibleCrawler.Tests
 
                 app.Click("bibleToolStripMenuItem");
                 app.Type("BibleRefTextBox", "Joel 3:1");
-                Assert.Equal(0, Rows(app.Page));
+                Assert.Equal(0, app.Rows());
 
                 app.Click("bibleVULToolStripMenuItem");
                 app.Type("BibleRefTextBox", "Joel 2:29");

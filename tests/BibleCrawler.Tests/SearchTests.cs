@@ -9,11 +9,6 @@ namespace BibleCrawler.Tests
 {
     public class SearchTests
     {
-        private static int Rows(string page)
-        {
-            return Regex.Matches(page, "passage.aspx\\?passage=").Count;
-        }
-
         [Fact]
         public void PhraseSearchShowAndRequery()
         {
@@ -31,12 +26,12 @@ namespace BibleCrawler.Tests
 
                 app.Button(tab, "Show").PerformClick();
                 Assert.Equal("SearchSet", app.Tabs.SelectedTab.Text);
-                Assert.Equal(5, Rows(app.Page));
+                Assert.Equal(5, app.Rows());
 
                 grid.ClearSelection();
                 grid.Rows[3].Selected = true;
                 app.Button(tab, "Show").PerformClick();
-                Assert.Equal(1, Rows(app.Page));
+                Assert.Equal(1, app.Rows());
                 Assert.Contains("the life was the light of men", app.Page);
 
                 tab.Controls["QueryText"].Text = tab.Controls["QueryText"].Text.Replace("%light%", "%darkness%");
@@ -84,7 +79,7 @@ namespace BibleCrawler.Tests
                 Assert.Equal(3, (short)bucket.Rows.Find("Gen 1:4")["Count"]);
 
                 app.Call("BucketShow_Click", null, null);
-                Assert.Equal(6, Rows(app.Page));
+                Assert.Equal(6, app.Rows());
 
                 app.Button(darkness, "-Bucket").PerformClick();
                 Assert.Equal("Count = 2", count.Text);
