@@ -125,7 +125,7 @@ CREATE TABLE mtTOT (RecordId INTEGER, VerseID VARCHAR(20), VersecodeORG CHAR(9),
 INSERT INTO mtTOT VALUES
 (1,'Gen 1:1','101001001','Gen',1,1,'1',1,'@','B.:R")$I73YT','R)$YT','ncfsa','R)$','r.ab.aa','H7225','Gen 1:1-1','','beginning'),
 (2,'Gen 1:1','101001001','Gen',1,1,'2',2,'@','B.FRF)','BR)','vqp3ms','BR)','b.ac.aa','H1254','Gen 1:1-','','create'),
-(3,'Gen 1:1','101001001','Gen',1,1,'3',3,'@',')ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:1-','','God'),
+(3,'Gen 1:1','101001001','Gen',1,1,'3',3,'@','):ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:1-','','God'),
 (4,'Gen 1:1','101001001','Gen',1,1,'4',4,'@',')"T',')T','To',')T','a.ca.aa','H853','Gen 1:1-','','(object marker)'),
 (5,'Gen 1:1','101001001','Gen',1,1,'5',5,'@','HA$.FMAYIM','$MYM','ncmpa','$MYM','s.aa.ab','H8064','Gen 1:1-','','heavens'),
 (6,'Gen 1:1','101001001','Gen',1,1,'6',6,'@','W:)"T',')T','To',')T','a.ca.aa','H853','Gen 1:1-','','(object marker)'),
@@ -135,15 +135,22 @@ INSERT INTO mtTOT VALUES
 (10,'Gen 1:2','101001002','Gen',1,2,'3',3,'@','TOHW.','THW','ncmsa','THW','t.aa.aa','H8414','Gen 1:2-','','formlessness'),
 (11,'Gen 1:2','101001002','Gen',1,2,'4',4,'@','WFBOHW.','BHW','ncmsa','BHW','b.ab.aa','H922','Gen 1:2-','','emptiness'),
 (12,'Gen 1:2','101001002','Gen',1,2,'5',5,'@','W:RW.XA','RWX','ncbsc','RWX','r.ba.aa','H7307','Gen 1:2-','','spirit'),
-(13,'Gen 1:2','101001002','Gen',1,2,'6',6,'@',')ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:2-','','God'),
+(13,'Gen 1:2','101001002','Gen',1,2,'6',6,'@','):ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:2-','','God'),
 (14,'Gen 1:3','101001003','Gen',1,3,'1',1,'@','WAY.O)MER',')MR','vqw3ms',')MR','a.ea.aa','H559','Gen 1:3-','','say'),
-(15,'Gen 1:3','101001003','Gen',1,3,'2',2,'@',')ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:3-','','God'),
+(15,'Gen 1:3','101001003','Gen',1,3,'2',2,'@','):ELOHIYM',')LHYM','ncmpa',')L','a.ba.ab','H430','Gen 1:3-','','God'),
 (16,'Gen 1:3','101001003','Gen',1,3,'3',3,'@','Y:HIY','HYH','vqj3ms','HYH','h.ab.aa','H1961','Gen 1:3-','','be'),
 (17,'Gen 1:3','101001003','Gen',1,3,'4',4,'@',')OWR',')WR','ncbsa',')WR','a.fa.aa','H216','Gen 1:3-','','light'),
 (18,'Joel 3:1','129003001','Joel',3,1,'1',1,'@','W:HFYFH','HYH','vqq3ms','HYH','h.ab.aa','H1961','Joel 3:1-','','be'),
 (19,'Joel 3:1','129003001','Joel',3,1,'2',2,'@',')E$:P.OWK','$PK','vqi1cs','$PK','s.ba.aa','H8210','Joel 3:1-','','pour out'),
 (20,'Joel 3:1','129003001','Joel',3,1,'3',3,'@',')ET-',')T','To',')T','a.ca.aa','H853','Joel 3:1-','','(object marker)'),
-(21,'Joel 3:1','129003001','Joel',3,1,'4',4,'@','RW.XIY','RWX','ncbsc','RWX','r.ba.aa','H7307','Joel 3:1-','','spirit');
+(21,'Joel 3:1','129003001','Joel',3,1,'4',4,'@','RW.XIY','RWX','ncbsc','RWX','r.ba.aa','H7307','Joel 3:1-','','spirit'),
+(22,'Joel 3:1','129003001','Joel',3,1,'5',5,'@','(L','(L','R','(L','a.ga.aa','H5921','Joel 3:1-','K','upon'),
+(23,'Joel 3:1','129003001','Joel',3,1,'6',6,'@','(AL-','(L','R','(L','a.ga.aa','H5921','Joel 3:1-','Q','upon');
+
+-- mtvar: variant readings of the MT (KetivQere 'V'), with mtTOT's columns
+CREATE TABLE mtvar AS SELECT * FROM mtTOT WHERE 0 = 1;
+INSERT INTO mtvar VALUES
+(24,'Gen 1:3','101001003','Gen',1,3,'5',5,'@','WAY:HIY-','HYH','vqw3ms','HYH','h.ab.aa','H1961','Gen 1:3-','V','be');
 
 CREATE TABLE mtTOTlexicon (HebLemma VARCHAR(40) PRIMARY KEY, HebrewOrAramaic VARCHAR(1), Gloss VARCHAR(60), BdbID VARCHAR(40), Strongs VARCHAR(10), Count INTEGER);
 INSERT INTO mtTOTlexicon VALUES
@@ -292,10 +299,10 @@ CREATE TABLE mtTOTparallel (VerseID VARCHAR(20), SequenceNumber INTEGER, HebLemm
 INSERT INTO mtTOTparallel VALUES
 ('Gen 1:1',1,'R)$YT','A)RXH/','Gen 1:1','B.:R")$IYT','Gen 1:1','E)N A)RXH=|',1,1,1,1,'B.:R")$IYT','E)N A)RXH=|',''),
 ('Gen 1:1',2,'BR)','POIE/W','Gen 1:1','B.FRF)','Gen 1:1','E)POI/HSEN',2,2,2,2,'B.FRF)','E)POI/HSEN',''),
-('Gen 1:1',3,')LHYM','QEO/S','Gen 1:1',')ELOHIYM','Gen 1:1','O( QEO\S',3,3,3,3,')ELOHIYM','O( QEO\S',''),
+('Gen 1:1',3,')LHYM','QEO/S','Gen 1:1','):ELOHIYM','Gen 1:1','O( QEO\S',3,3,3,3,'):ELOHIYM','O( QEO\S',''),
 ('Gen 1:1',4,'$MYM','OU)RANO/S','Gen 1:1','HA$.FMAYIM','Gen 1:1','TO\N OU)RANO\N',4,4,4,4,'HA$.FMAYIM','TO\N OU)RANO\N',''),
 ('Gen 1:1',5,')RC','GH=','Gen 1:1','HF)FREC','Gen 1:1','TH\N GH=N',5,5,5,5,'HF)FREC','TH\N GH=N',''),
 ('Gen 1:3',6,')MR','LE/GW','Gen 1:3','WAY.O)MER','Gen 1:3','KAI\ EI)=PEN',6,6,6,6,'WAY.O)MER','KAI\ EI)=PEN',''),
-('Gen 1:3',7,')LHYM','QEO/S','Gen 1:3',')ELOHIYM','Gen 1:3','O( QEO/S',7,7,7,7,')ELOHIYM','O( QEO/S',''),
+('Gen 1:3',7,')LHYM','QEO/S','Gen 1:3','):ELOHIYM','Gen 1:3','O( QEO/S',7,7,7,7,'):ELOHIYM','O( QEO/S',''),
 ('Joel 3:1',8,'$PK','E)KXE/W','Joel 3:1',')E$:P.OWK','Joel 3:1','E)KXEW=',8,8,8,8,')E$:P.OWK','E)KXEW=',''),
 ('Joel 3:1',9,'RWX','PNEU=MA','Joel 3:1','RW.XIY','Joel 3:1','A)PO\ TOU= PNEU/MATO/S',9,9,9,9,'RW.XIY','A)PO\ TOU= PNEU/MATO/S','');

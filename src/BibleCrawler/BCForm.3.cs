@@ -414,6 +414,7 @@ namespace BibleCrawler
             this.BibleRefTextBox.Name = "BibleRefTextBox";
             this.BibleRefTextBox.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.BibleRefTextBox.Size = new System.Drawing.Size(200, 42);
+            this.BibleRefTextBox.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.BibleRefTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.BibleRefTextBox_KeyPress);
             // 
             // VersificationToolStripDropdown
@@ -498,6 +499,7 @@ namespace BibleCrawler
             this.PhraseSearchTextBox.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.PhraseSearchTextBox.Name = "PhraseSearchTextBox";
             this.PhraseSearchTextBox.Size = new System.Drawing.Size(200, 42);
+            this.PhraseSearchTextBox.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.PhraseSearchTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.PhraseSearchTextBox_KeyPress);
             // 
             // BibleToolStripDropDown

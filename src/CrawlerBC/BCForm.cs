@@ -582,6 +582,7 @@ namespace BibleCrawler
                     }
                 }
             }
+            countview.BindingContext[countview.DataSource].EndCurrentEdit();
             countview.Sort(countview.Columns["Score"], System.ComponentModel.ListSortDirection.Descending);
         }
 

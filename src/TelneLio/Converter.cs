@@ -263,9 +263,9 @@ namespace BibleCrawler
                 unicode += unicodepart;
                 cluster += unicodepart;
             }
-            while (unicode.IndexOf(shevasegol) > 0) { unicode = unicode.Substring(0, unicode.IndexOf(shevasegol)) + hatafsegol + unicode.Substring(unicode.IndexOf(shevasegol) + 2); }
-            while (unicode.IndexOf(shevapatah) > 0) { unicode = unicode.Substring(0, unicode.IndexOf(shevapatah)) + hatafpatah + unicode.Substring(unicode.IndexOf(shevapatah) + 2); }
-            while (unicode.IndexOf(shevaqamats) > 0) { unicode = unicode.Substring(0, unicode.IndexOf(shevaqamats)) + hatafqamats + unicode.Substring(unicode.IndexOf(shevaqamats) + 2); }
+            while (unicode.IndexOf(shevasegol, StringComparison.Ordinal) > 0) { unicode = unicode.Substring(0, unicode.IndexOf(shevasegol, StringComparison.Ordinal)) + hatafsegol + unicode.Substring(unicode.IndexOf(shevasegol, StringComparison.Ordinal) + 2); }
+            while (unicode.IndexOf(shevapatah, StringComparison.Ordinal) > 0) { unicode = unicode.Substring(0, unicode.IndexOf(shevapatah, StringComparison.Ordinal)) + hatafpatah + unicode.Substring(unicode.IndexOf(shevapatah, StringComparison.Ordinal) + 2); }
+            while (unicode.IndexOf(shevaqamats, StringComparison.Ordinal) > 0) { unicode = unicode.Substring(0, unicode.IndexOf(shevaqamats, StringComparison.Ordinal)) + hatafqamats + unicode.Substring(unicode.IndexOf(shevaqamats, StringComparison.Ordinal) + 2); }
             if (!word.EndsWith("/")) { unicode = TerminalCharactersUnicode(unicode, cluster); }
             if (unicode == "_") { unicode = ""; }
             return unicode;

@@ -42,6 +42,21 @@ namespace BibleCrawler.Tests
         }
 
         [Fact]
+        public void MTVariantsDisplayOnMariaDB()
+        {
+            App.Run(app =>
+            {
+                app.Click("mySQLToolStripMenuItem");
+                app.Click("preferencesToolStripMenuItem");
+                TabPage prefs = app.Tabs.SelectedTab;
+                ((CheckBox)prefs.Controls["MTVariantDisplay"]).Checked = true;
+                app.Button(prefs, "Save and Close Window").PerformClick();
+                Assert.Equal(0, app.Dismissing(() => LinkTests.ShowOriginal(app, "Gen 1:3")));
+                Assert.Matches("style='color:Silver'[^<]*>וַיְהִי־<", app.Page);
+            });
+        }
+
+        [Fact]
         public void PreferencesSaveRewritesTheIniAndTakeEffect()
         {
             App.Run(app =>

@@ -17,7 +17,7 @@ namespace BibleCrawler.Tests
             app.Call(field == null ? "wordSearchTextBoxCustom_KeyPress" : "wordSearchTextBox_KeyPress", box, new KeyPressEventArgs('\r'));
         }
 
-        private static void ShowOriginal(App app, string reference)
+        internal static void ShowOriginal(App app, string reference)
         {
             app.Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems["Original"].PerformClick();
             app.Type("BibleRefTextBox", reference);

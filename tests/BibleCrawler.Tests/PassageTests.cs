@@ -87,6 +87,26 @@ namespace BibleCrawler.Tests
             });
         }
 
+        [Fact]
+        public void HatafVowelsFromBetacode()
+        {
+            object conv = System.Activator.CreateInstance(typeof(BCForm).Assembly.GetType("BibleCrawler.ConverterBC"));
+            string Hebrew(string betacode) => (string)conv.GetType().GetMethod("ConvertBetacodeHebrewToUnicode").Invoke(conv, new object[] { betacode, "Y", "@" });
+            Assert.Equal("\u05D0\u05B1\u05DC\u05B9\u05D4\u05B4\u05D9\u05DD", Hebrew("):ELOHIYM"));
+            Assert.Contains("\u05E2\u05B2", Hebrew("H(:ABFDIYM"));
+        }
+
+        [Fact]
+        public void KetivAndQereWordsShowInTheirColours()
+        {
+            App.Run(app =>
+            {
+                LinkTests.ShowOriginal(app, "Joel 2:28");
+                Assert.Matches("style='color:LightSteelBlue'[^<]*>על<", app.Page);
+                Assert.Matches("style='color:darkgray'[^<]*>עַל־<", app.Page);
+            });
+        }
+
         private static void Choose(App app, string menu, string bible)
         {
             app.Get<ToolStripDropDownItem>(menu).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == bible).PerformClick();

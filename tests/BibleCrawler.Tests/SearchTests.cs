@@ -42,6 +42,30 @@ namespace BibleCrawler.Tests
         }
 
         [Fact]
+        public void KetivQereChoiceAndMTVariantsChangeAnMTSearch()
+        {
+            App.Run(app =>
+            {
+                string Count(string ketivQere, bool variants, string lemma)
+                {
+                    app.Click("preferencesToolStripMenuItem");
+                    TabPage prefs = app.Tabs.SelectedTab;
+                    ((RadioButton)prefs.Controls["KQgroupBox"].Controls[ketivQere]).Checked = true;
+                    ((CheckBox)prefs.Controls["MTVariantSearch"]).Checked = variants;
+                    app.Button(prefs, "Save and Close Window").PerformClick();
+                    app.Navigate("https://scripture-lookup.example/lookup.aspx?search=[mtTOT]~HebLemma='" + lemma + "'");
+                    return app.Results.SelectedTab.Controls["ResultCount"].Text;
+                }
+                Assert.Equal("Count = 2", Count("rbBoth", false, "על"));
+                Assert.Equal("Count = 1", Count("rbKetiv", false, "על"));
+                Assert.Equal("Count = 1", Count("rbQere", false, "על"));
+                Assert.Equal("Count = 0", Count("rbNone", false, "על"));
+                Assert.Equal("Count = 3", Count("rbBoth", false, "היה"));
+                Assert.Equal("Count = 4", Count("rbBoth", true, "היה"));
+            });
+        }
+
+        [Fact]
         public void ApostropheAndNoMatch()
         {
             App.Run(app =>

@@ -24,6 +24,8 @@ namespace BibleCrawler.Tests
                 Assert.Equal("ASV", bible2.Text);
                 Assert.Equal(new[] { "---", "ASV", "KJV" }, bible2.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).OrderBy(t => t));
                 Assert.Equal("Genesis", app.Get<DataTable>("AbbrevTable").Rows.Find("gen")["Bookname"]);
+                Assert.True(app.Get<ToolStripTextBox>("BibleRefTextBox").Width > 0);
+                Assert.True(app.Get<ToolStripTextBox>("PhraseSearchTextBox").Width > 0);
             });
         }
 

@@ -23,7 +23,7 @@ namespace BibleCrawler.Tests
                 ToolStripItemCollection menu = WordMenu(app, "Original", "Gen 1:1", "mtTOT", "אלהים");
                 App.Item(App.Item(menu, "Search for HebLemma='אלהים' and").DropDownItems, "Morphology Inspector").PerformClick();
                 Assert.Contains("<td> ncmpa </td><td> noun common masc plural absolute  </td>", app.Page);
-                Assert.Contains("<td CLASS=\"hebrewfont\">אֶלֹהִים </td>", app.Page);
+                Assert.Contains("<td CLASS=\"hebrewfont\">\u05D0\u05B1\u05DC\u05B9\u05D4\u05B4\u05D9\u05DD </td>", app.Page);
                 Assert.Contains("<td> 3 </td>", app.Page);
 
                 menu = WordMenu(app, "Original", "John 1:1", "gntTAG", "λόγος");
@@ -88,6 +88,8 @@ namespace BibleCrawler.Tests
                 Assert.Equal(3, Counted(counts, "אלהים")["Count"]);
                 Assert.Equal(2, Counted(counts, "ארץ")["Count"]);
                 Stats(app);
+                decimal[] scores = counts.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Score"].Value).OfType<decimal>().ToArray();
+                Assert.Equal(scores.OrderByDescending(x => x), scores);
                 DataRow god = Counted(counts, "אלהים");
                 Assert.Equal(3, god["LexCount"]);
                 Assert.Equal("God", god["Gloss"]);
