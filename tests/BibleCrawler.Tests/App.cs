@@ -156,6 +156,32 @@ namespace BibleCrawler.Tests
             return strips.Select(w => w.Target).OfType<ContextMenuStrip>().Last(m => m.Visible);
         }
 
+        // Enter in a box of the LexiconSearch menu: the lexicon's box for a field, or its own where-clause box (field null).
+        public void LexiconBox(string lexicon, string field, string text)
+        {
+            ToolStripMenuItem search = Item(Get<ToolStripMenuItem>("wordSearchToolStripMenuItem").DropDownItems, "Search " + lexicon);
+            ToolStripTextBox box = field == null
+                ? search.DropDownItems.OfType<ToolStripTextBox>().Single()
+                : (ToolStripTextBox)Item(search.DropDownItems, "Search " + field).DropDownItems[0];
+            box.Text = text;
+            Call(field == null ? "wordSearchTextBoxCustom_KeyPress" : "wordSearchTextBox_KeyPress", box, new KeyPressEventArgs('\r'));
+        }
+
+        // A reference shown in the Original layout (the Bible, MT, LXX and GNT side by side).
+        public void ShowOriginal(string reference)
+        {
+            Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems["Original"].PerformClick();
+            Type("BibleRefTextBox", reference);
+        }
+
+        // The word menu that the lookup= link of a word of that page opens.
+        public ToolStripItemCollection WordMenu(string reference, string code, string word)
+        {
+            ShowOriginal(reference);
+            Navigate(Link("lookup=[" + code + "]", word));
+            return WordMenu().Items;
+        }
+
         public static ToolStripMenuItem Item(ToolStripItemCollection items, string textStart)
         {
             return items.OfType<ToolStripMenuItem>().First(i => i.Text.Normalize().StartsWith(textStart.Normalize()));

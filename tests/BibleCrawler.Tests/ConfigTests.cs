@@ -8,14 +8,6 @@ namespace BibleCrawler.Tests
 {
     public class ConfigTests
     {
-        private static void LexiconSearch(App app, string lexicon, string where)
-        {
-            ToolStripMenuItem search = App.Item(app.Get<ToolStripMenuItem>("wordSearchToolStripMenuItem").DropDownItems, "Search " + lexicon);
-            ToolStripTextBox box = search.DropDownItems.OfType<ToolStripTextBox>().Single();
-            box.Text = where;
-            app.Call("wordSearchTextBoxCustom_KeyPress", box, new KeyPressEventArgs('\r'));
-        }
-
         [Fact]
         public void DataSourceSwitchesBetweenMariaDBAndSQLite()
         {
@@ -30,7 +22,7 @@ namespace BibleCrawler.Tests
                 Assert.Contains("Let there be light", app.Page);
                 app.Type("PhraseSearchTextBox", "light");
                 Assert.Equal("Count = 5", app.Results.SelectedTab.Controls["ResultCount"].Text);
-                LexiconSearch(app, "GrkLex", "GrkLemma='λόγος'");
+                app.LexiconBox("GrkLex", null, "GrkLemma='λόγος'");
                 Assert.Contains("search=[gntTAG]~GrkLemma='λόγος'", app.Page);
 
                 app.Click("SQLiteToolStripMenuItem");
@@ -51,7 +43,7 @@ namespace BibleCrawler.Tests
                 TabPage prefs = app.Tabs.SelectedTab;
                 ((CheckBox)prefs.Controls["MTVariantDisplay"]).Checked = true;
                 app.Button(prefs, "Save and Close Window").PerformClick();
-                Assert.Equal(0, app.Dismissing(() => LinkTests.ShowOriginal(app, "Gen 1:3")));
+                Assert.Equal(0, app.Dismissing(() => app.ShowOriginal("Gen 1:3")));
                 Assert.Matches("style='color:Silver'[^<]*>וַיְהִי־<", app.Page);
             });
         }
@@ -78,8 +70,7 @@ namespace BibleCrawler.Tests
                 Assert.Equal(17, ini.Split('\n').Count(l => l.Contains("=")));
                 Assert.NotNull(app.Get<DataTable>("DbCodes").Rows.Find("gntTAG"));
 
-                app.Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems["Original"].PerformClick();
-                app.Type("BibleRefTextBox", "Gen 1:1");
+                app.ShowOriginal("Gen 1:1");
                 Assert.DoesNotContain("\u0596", app.Page);
             });
         }

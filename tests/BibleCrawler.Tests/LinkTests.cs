@@ -7,29 +7,13 @@ namespace BibleCrawler.Tests
 {
     public class LinkTests
     {
-        private static void LexiconBox(App app, string lexicon, string field, string text)
-        {
-            ToolStripMenuItem search = App.Item(app.Get<ToolStripMenuItem>("wordSearchToolStripMenuItem").DropDownItems, "Search " + lexicon);
-            ToolStripTextBox box = field == null
-                ? search.DropDownItems.OfType<ToolStripTextBox>().Single()
-                : (ToolStripTextBox)App.Item(search.DropDownItems, "Search " + field).DropDownItems[0];
-            box.Text = text;
-            app.Call(field == null ? "wordSearchTextBoxCustom_KeyPress" : "wordSearchTextBox_KeyPress", box, new KeyPressEventArgs('\r'));
-        }
-
-        internal static void ShowOriginal(App app, string reference)
-        {
-            app.Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems["Original"].PerformClick();
-            app.Type("BibleRefTextBox", reference);
-        }
-
         [Fact]
         public void LexiconSearchMenuShowsTheEntriesWithTheirTransforms()
         {
             App.Run(app =>
             {
                 Assert.DoesNotContain("Search Count", App.Item(app.Get<ToolStripMenuItem>("wordSearchToolStripMenuItem").DropDownItems, "Search HebLex").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
-                LexiconBox(app, "HebLex", "HebLemma", "ברא");
+                app.LexiconBox("HebLex", "HebLemma", "ברא");
                 Assert.Equal("HebLemma LIKE '%ברא%'", app.Tabs.SelectedTab.Text);
                 string page = app.Page;
                 Assert.Contains("lookup=[mtTOT]~HebLemma='ברא'###", page);
@@ -37,13 +21,13 @@ namespace BibleCrawler.Tests
                 Assert.Contains("lexicon=[Strongs]~Estrong='H1254'", page);
                 Assert.Contains("search=[mtTOT]~HebLemma='ברא'&highlight=HebLemma='ברא'\"", page);
 
-                LexiconBox(app, "BDB", null, "BdbID='b.ac.aa'");
+                app.LexiconBox("BDB", null, "BdbID='b.ac.aa'");
                 page = app.Page;
                 Assert.Contains("<b>verb</b> <b>create</b>", page);
                 Assert.Contains("lexicon=[bdb]~BdbID like 'b.ab.%'\">Previous BDB Root", page);
                 Assert.Contains("lexicon=[bdb]~BdbID like 'b.ad.%'\">Next BDB Root", page);
 
-                LexiconBox(app, "GrkLex", null, "Definition='nothing like this'");
+                app.LexiconBox("GrkLex", null, "Definition='nothing like this'");
                 Assert.DoesNotContain("<tr> <td>", app.Page.Substring(app.Page.IndexOf("</tr>")));
             });
         }
@@ -53,19 +37,19 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ShowOriginal(app, "Gen 1:1");
+                app.ShowOriginal("Gen 1:1");
                 app.Navigate(app.Link("passage=Gen 1"));
                 Assert.Equal("Gen 1", app.Tabs.SelectedTab.Text);
                 Assert.Contains("And God called the light Day", app.Page);
 
-                LexiconBox(app, "HebLex", "HebLemma", "ברא");
+                app.LexiconBox("HebLex", "HebLemma", "ברא");
                 app.Navigate(app.Link("search="));
                 DataTable searches = app.Get<DataTable>("table");
                 Assert.Contains(searches.Rows.Cast<DataRow>(), r => (string)r[0] == "[]" && (string)r[1] == "HebLemma='ברא'");
                 Assert.Equal("HebLemma='ברא'", app.Results.SelectedTab.Text);
                 Assert.Equal("Count = 1", app.Results.SelectedTab.Controls["ResultCount"].Text);
 
-                LexiconBox(app, "HebLex", "HebLemma", "ברא");
+                app.LexiconBox("HebLex", "HebLemma", "ברא");
                 app.Navigate(app.Link("lexicon=[Bdb]"));
                 Assert.Equal("BdbID='b.ac.aa'", app.Tabs.SelectedTab.Text);
 
@@ -78,9 +62,7 @@ namespace BibleCrawler.Tests
                 Assert.Equal("Louw Nida Section 33A", app.Tabs.SelectedTab.Text);
                 Assert.Contains("λόγος", app.Page);
 
-                ShowOriginal(app, "Gen 1:1");
-                app.Navigate(app.Link("lookup=[mtTOT]", "ברא"));
-                Assert.Contains("Search for HebLemma='ברא'", app.WordMenu().Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Contains("Search for HebLemma='ברא'", app.WordMenu("Gen 1:1", "mtTOT", "ברא").Cast<ToolStripItem>().Select(i => i.Text));
             });
         }
 
@@ -104,9 +86,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ShowOriginal(app, "Gen 1:1");
-                app.Navigate(app.Link("lookup=[mtTOT]", "ראשׁית"));
-                ToolStripItemCollection menu = app.WordMenu().Items;
+                ToolStripItemCollection menu = app.WordMenu("Gen 1:1", "mtTOT", "ראשׁית");
                 ToolStripMenuItem lemma = App.Item(menu, "Search for HebLemma='ראשׁית'");
                 Assert.Equal("logosref:Hebrew.'ראשׁית'", App.Item(lemma.DropDownItems, "Logos").Tag);
                 Assert.Equal("https://www.blueletterbible.org/lexicon/h7225/esv/wlc/0-1/", App.Item(menu, "Lookup Strongs H7225").Tag);
@@ -136,9 +116,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ShowOriginal(app, "John 1:1");
-                app.Navigate(app.Link("lookup=[gntTAG]", "λόγος"));
-                ToolStripItemCollection menu = app.WordMenu().Items;
+                ToolStripItemCollection menu = app.WordMenu("John 1:1", "gntTAG", "λόγος");
                 ToolStripMenuItem lemma = App.Item(menu, "Search for GrkLemma='λόγος'");
                 App.Item(lemma.DropDownItems, "Perseus").PerformClick();
                 Assert.Equal("http://www.perseus.tufts.edu/hopper/morph.jsp?la=greek&l=lo/gos", app.Tabs.SelectedTab.Text);
@@ -175,18 +153,14 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ShowOriginal(app, "John 1:1");
-                app.Navigate(app.Link("lookup=[gntTAG]", "θεός"));
-                App.Item(app.WordMenu().Items, "Search for GrkLemma='θεός'").PerformClick();
+                App.Item(app.WordMenu("John 1:1", "gntTAG", "θεός"), "Search for GrkLemma='θεός'").PerformClick();
                 Assert.Equal("Count = 2", app.Results.SelectedTab.Controls["ResultCount"].Text);
 
                 // a precomposed (NFC) λόγος, as typed or copied from another page
                 app.Call("ExecuteSearch", "gntTAG", "GrkLemma='λ\u03ccγος'");
                 Assert.Equal("Count = 2", app.Results.SelectedTab.Controls["ResultCount"].Text);
 
-                ShowOriginal(app, "Gen 1:1");
-                app.Navigate(app.Link("lookup=[mtTOT]", "שׁמים"));
-                App.Item(app.WordMenu().Items, "Search for HebLemma='שׁמים'").PerformClick();
+                App.Item(app.WordMenu("Gen 1:1", "mtTOT", "שׁמים"), "Search for HebLemma='שׁמים'").PerformClick();
                 Assert.Equal("Count = 1", app.Results.SelectedTab.Controls["ResultCount"].Text);
             });
         }

@@ -101,7 +101,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                LinkTests.ShowOriginal(app, "Joel 2:28");
+                app.ShowOriginal("Joel 2:28");
                 Assert.Matches("style='color:LightSteelBlue'[^<]*>על<", app.Page);
                 Assert.Matches("style='color:darkgray'[^<]*>עַל־<", app.Page);
             });

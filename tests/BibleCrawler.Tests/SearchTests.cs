@@ -163,8 +163,7 @@ namespace BibleCrawler.Tests
                 DataTable searches = app.Get<DataTable>("table");
                 Assert.Equal(new[] { "[gntTAG] GrkFamily='θεο' blue", "[gntTAG] GrkLemma='λόγος' red" },
                     searches.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
-                app.Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems["Original"].PerformClick();
-                app.Type("BibleRefTextBox", "John 1:1");
+                app.ShowOriginal("John 1:1");
                 Assert.Equal(2, Regex.Matches(app.Page, "style='color:red'>λόγος<").Count);
                 Assert.Equal(1, Regex.Matches(app.Page, "style='color:blue'>θεόν<").Count);
 

@@ -7,26 +7,18 @@ namespace BibleCrawler.Tests
 {
     public class ToolTests
     {
-        private static ToolStripItemCollection WordMenu(App app, string layout, string reference, string code, string word)
-        {
-            app.Get<ToolStripDropDownItem>("LayouttoolStripDropDown").DropDownItems[layout].PerformClick();
-            app.Type("BibleRefTextBox", reference);
-            app.Navigate(app.Link("lookup=[" + code + "]", word));
-            return app.WordMenu().Items;
-        }
-
         [Fact]
         public void MorphologyInspectorForHebrewAndGreek()
         {
             App.Run(app =>
             {
-                ToolStripItemCollection menu = WordMenu(app, "Original", "Gen 1:1", "mtTOT", "אלהים");
+                ToolStripItemCollection menu = app.WordMenu("Gen 1:1", "mtTOT", "אלהים");
                 App.Item(App.Item(menu, "Search for HebLemma='אלהים' and").DropDownItems, "Morphology Inspector").PerformClick();
                 Assert.Contains("<td> ncmpa </td><td> noun common masc plural absolute  </td>", app.Page);
                 Assert.Contains("<td CLASS=\"hebrewfont\">\u05D0\u05B1\u05DC\u05B9\u05D4\u05B4\u05D9\u05DD </td>", app.Page);
                 Assert.Contains("<td> 3 </td>", app.Page);
 
-                menu = WordMenu(app, "Original", "John 1:1", "gntTAG", "λόγος");
+                menu = app.WordMenu("John 1:1", "gntTAG", "λόγος");
                 App.Item(App.Item(menu, "Search for GrkLemma='λόγος' and").DropDownItems, "Morphology Inspector").PerformClick();
                 Assert.Contains("<td> N-NSM </td><td> Noun Nominative Singular Masculine </td>", app.Page);
                 Assert.Contains("<td> 2 </td>", app.Page);
@@ -38,7 +30,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ToolStripItemCollection menu = WordMenu(app, "Original", "Gen 1:1", "mtTOT", "אלהים");
+                ToolStripItemCollection menu = app.WordMenu("Gen 1:1", "mtTOT", "אלהים");
                 App.Item(App.Item(menu, "Search for HebLemma='אלהים'").DropDownItems, "Search ParallelMT").PerformClick();
                 string page = app.Page;
                 Assert.Contains("is translated in the LXX", page);
@@ -46,7 +38,7 @@ namespace BibleCrawler.Tests
                 Assert.Contains("passage=Gen 1:3&versification=Bible.ORG", page);
                 Assert.Contains("ὁ θεὸς", page);
 
-                menu = WordMenu(app, "Original", "Gen 1:1", "LXX", "θεός");
+                menu = app.WordMenu("Gen 1:1", "LXX", "θεός");
                 App.Item(App.Item(menu, "Search for GrkLemma='θεός'").DropDownItems, "Search ParallelLXX").PerformClick();
                 page = app.Page;
                 Assert.Contains("translates the MT", page);
@@ -80,7 +72,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ToolStripItemCollection menu = WordMenu(app, "Original", "Gen 1:1", "mtTOT", "אלהים");
+                ToolStripItemCollection menu = app.WordMenu("Gen 1:1", "mtTOT", "אלהים");
                 App.Item(App.Item(menu, "Search for HebLemma='אלהים'").DropDownItems, "Cluster Analysis").PerformClick();
                 DataTable verses = ((DataSet)((DataGridView)app.Tabs.SelectedTab.Controls["ResultsView"]).DataSource).Tables[0];
                 Assert.Equal(new[] { "Gen 1:1", "Gen 1:2", "Gen 1:3" }, verses.Rows.Cast<DataRow>().Select(r => (string)r["VerseID"]));
@@ -95,7 +87,7 @@ namespace BibleCrawler.Tests
                 Assert.Equal("God", god["Gloss"]);
                 Assert.NotEqual(System.DBNull.Value, god["Score"]);
 
-                menu = WordMenu(app, "Original", "John 1:1", "gntTAG", "λόγος");
+                menu = app.WordMenu("John 1:1", "gntTAG", "λόγος");
                 App.Item(App.Item(menu, "Search for GrkLemma='λόγος'").DropDownItems, "Cluster Analysis (GNT)").PerformClick();
                 counts = Scan(app, "1");
                 Assert.Equal(2, Counted(counts, "λόγος")["Count"]);
@@ -103,7 +95,7 @@ namespace BibleCrawler.Tests
                 Stats(app);
                 Assert.Equal("word", Counted(counts, "λόγος")["Gloss"]);
 
-                menu = WordMenu(app, "Original", "Gen 1:1", "LXX", "θεός");
+                menu = app.WordMenu("Gen 1:1", "LXX", "θεός");
                 App.Item(App.Item(menu, "Search for GrkLemma='θεός'").DropDownItems, "Cluster Analysis (LXX)").PerformClick();
                 counts = Scan(app, "0");
                 Assert.Equal(2, Counted(counts, "θεός")["Count"]);
@@ -117,7 +109,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                ToolStripItemCollection menu = WordMenu(app, "Original", "Gen 1:1", "mtTOT", "אלהים");
+                ToolStripItemCollection menu = app.WordMenu("Gen 1:1", "mtTOT", "אלהים");
                 App.Item(App.Item(menu, "Search for HebLemma='אלהים'").DropDownItems, "Cluster Analysis").PerformClick();
                 DataGridView grid = (DataGridView)app.Tabs.SelectedTab.Controls["ResultsView"];
                 grid.ClearSelection();
