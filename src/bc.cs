@@ -231,9 +231,7 @@ namespace BibleCrawler
             DataSet Data2 = ExecuteQueryAndReturnResults(ConnectionType, ConnectStr, strSQL);
 
             // Connect to MySQL and execute the update query for each row in Data2
-            ConnectStr = "Database=biblecrawler;Data Source=localhost;" +
-                "User Id=bible;Password=<password>;" +
-                "charset=utf8";
+            ConnectStr = MySQLLocal;
 
             MySqlConnection conn = new MySqlConnection(ConnectStr);
             foreach (DataRow dataRow in Data2.Tables[0].Rows)

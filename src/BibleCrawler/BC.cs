@@ -56,7 +56,7 @@ namespace BibleCrawler
                 do
                 {
                     Line = fileSQL.ReadLine();
-                    if (Line != "")
+                    if (!string.IsNullOrEmpty(Line) && Line.IndexOf("\t") >= 0)
                     {
                         RecordID = Line.Substring(0, Line.IndexOf("\t"));
                         MTMorphology = Line.Substring(Line.IndexOf("\t") + 1);
@@ -80,7 +80,7 @@ namespace BibleCrawler
                 do
                 {
                     Line = fileSQL.ReadLine();
-                    if (Line != "")
+                    if (!string.IsNullOrEmpty(Line) && Line.IndexOf("\t") >= 0)
                     {
                         RecordID = Line.Substring(0, Line.IndexOf("\t"));
                         MTMorphology = Line.Substring(Line.IndexOf("\t") + 1);
@@ -95,6 +95,7 @@ namespace BibleCrawler
                 fileSQL.Close();
                 con.Close();
             }
+            fileSQL.Close();
 
         }
 
@@ -116,8 +117,8 @@ namespace BibleCrawler
                 stOut.Write(strPost);
                 stOut.Close();
                 HttpWebResponse webResponse = (HttpWebResponse)putRequest.GetResponse();
-                Cookie = webResponse.Headers.Get("Set-Cookie");
-                Cookie = Cookie.Substring(0, Cookie.IndexOf(";"));
+                Cookie = webResponse.Headers.Get("Set-Cookie") ?? "";
+                if (Cookie.IndexOf(";") >= 0) Cookie = Cookie.Substring(0, Cookie.IndexOf(";"));
                 webResponse.Close();
             }
 

@@ -103,6 +103,7 @@ namespace BibleCrawler
             grid1.Name = "Updates";
             grid1.Size = new System.Drawing.Size(145, 150);
             grid1.DataSource = ds1;
+            grid1.DataMember = ds1.Tables[0].TableName;
             tabPage1.Controls.Add(grid1);
         }
 
@@ -133,9 +134,10 @@ namespace BibleCrawler
                 selectCommand.Parameters.AddWithValue("@version", Version);
                 MySqlDataAdapter adapter = new MySqlDataAdapter(selectCommand);
                 adapter.Fill(ds1);
+                conn.Close();
                 foreach (var row1 in ds1.Tables[0].Rows)
                 {
-                    string updatename = ((DataRow)row1)[0].ToString();
+                    string updatename = Path.GetFileName(((DataRow)row1)[0].ToString());
                     System.Windows.Forms.Application.DoEvents();
                     // if not found on local machine, then download:
                     string FullName = MyDataPath + "\\Updates\\" + updatename + ".sql";
@@ -145,7 +147,7 @@ namespace BibleCrawler
                         {
                             System.Windows.Forms.Application.DoEvents();
                             WebClient wc = new WebClient();
-                            wc.DownloadFile("http://updates.example/files/updates/" + updatename + ".sql", FullName);
+                            wc.DownloadFile("https://updates.example/files/updates/" + updatename + ".sql", FullName);
                         }
                         catch
                         {
@@ -164,7 +166,7 @@ namespace BibleCrawler
                             {
                                 string myLine;
                                 myLine = myFile.ReadLine();
-                                if (myLine != "")
+                                if (!string.IsNullOrEmpty(myLine))
                                 {
                                     MySqlCommand myCommand = new MySqlCommand(myLine, myConnection);
                                     myCommand.ExecuteNonQuery();
@@ -183,7 +185,7 @@ namespace BibleCrawler
                             {
                                 string myLine;
                                 myLine = myFile.ReadLine();
-                                if (myLine != "" && myLine.Substring(0, 3) != "USE")
+                                if (!string.IsNullOrEmpty(myLine) && !myLine.StartsWith("USE"))
                                 {
                                     OdbcCommand myCommand = new OdbcCommand(myLine, myConnection);
                                     myCommand.ExecuteNonQuery();
@@ -193,6 +195,7 @@ namespace BibleCrawler
                             myFile.Close();
                             myConnection.Close();
                         }
+                        myFile.Close();
                     }
                 }
             }
@@ -227,7 +230,7 @@ namespace BibleCrawler
                     {
                         string myLine;
                         myLine = myFile.ReadLine();
-                        if (myLine != "")
+                        if (!string.IsNullOrEmpty(myLine))
                         {
                             MySqlCommand myCommand = new MySqlCommand(myLine, myConnection);
                             myCommand.ExecuteNonQuery();
@@ -246,7 +249,7 @@ namespace BibleCrawler
                     {
                         string myLine;
                         myLine = myFile.ReadLine();
-                        if (myLine != "" && myLine.Substring(0, 3) != "USE")
+                        if (!string.IsNullOrEmpty(myLine) && !myLine.StartsWith("USE"))
                         {
                             OdbcCommand myCommand = new OdbcCommand(myLine, myConnection);
                             myCommand.ExecuteNonQuery();
@@ -313,6 +316,7 @@ namespace BibleCrawler
                 }
                 // Read next element  
             }
+            textReader.Close();
         }
 
         private void uploadMGNTToolStripMenuItem_Click(object sender, EventArgs e)
@@ -585,7 +589,9 @@ namespace BibleCrawler
         {
             MySqlConnection myConnection = new MySqlConnection("Database=MT;Data Source=localhost;User Id=bible;Password=YOUR_PASSWORD;charset=utf8");
             FileInfo MyFile = new FileInfo(@"c:\Documents and Settings\privivio\Desktop\ExodusMorphology.sql");
-            string text = MyFile.OpenText().ReadToEnd();
+            StreamReader textFile = MyFile.OpenText();
+            string text = textFile.ReadToEnd();
+            textFile.Close();
             MySqlCommand myCommand = new MySqlCommand(text, myConnection);
             myCommand.Connection.Open();
             myCommand.ExecuteNonQuery();
@@ -742,7 +748,8 @@ namespace BibleCrawler
                                         {
                                             y = Line.Substring(xpos + 1, ypos - xpos);
                                         }
-                                        if (Convert.ToInt32(y) > 0)
+                                        int yNumber;
+                                        if (int.TryParse(y, out yNumber) && yNumber > 0)
                                         {
                                             c = Convert.ToInt32(x);
                                             v = Convert.ToInt32(y);

@@ -52,6 +52,7 @@ namespace BibleCrawler
                 {
                     MessageBox.Show("SQL Command Triggered an Error. Here are the details:\r\n" + "ConnectString=" + ConnectString + "\r\n" + " Query=" + SQLQuery + "\r\n" + "System Error Details:" + e.Source + ": " + e.Message);
                     conn.Close();
+                    Application.ExitThread();
                 }
                 conn.Close();
             }
@@ -220,6 +221,7 @@ namespace BibleCrawler
                 {
                     MessageBox.Show("SQL Command Triggered an Error. Here are the details:\r\n" + "ConnectString=" + ConnectString + "\r\n" + " Query=" + SQLQuery + "\r\n" + "System Error Details:" + e.Source + ": " + e.Message);
                     conn.Close();
+                    ds.Tables.Add(new DataTable());
                     return (ds);
                 }
                  conn.Close();
@@ -242,6 +244,7 @@ namespace BibleCrawler
                 {
                     MessageBox.Show("SQL Command Triggered an Error. Here are the details:\r\n" + "ConnectString=" + ConnectString + "\r\n" + " Query=" + SQLQuery + "\r\n" + "System Error Details:" + e.Source + ": " + e.Message);
                     conn.Close();
+                    ds.Tables.Add(new DataTable());
                     return (ds);
                 }
                  conn.Close();

@@ -578,6 +578,7 @@ namespace BibleCrawler
 						String[] searchfieldtransform = new String[15];
 						Int32 xx = 0;
 						row = DbCodes.NewRow();
+						DBtype = "";
 						
 						string onlyname = fileItem.Name.Replace(".bcd", "");
 						
@@ -702,7 +703,7 @@ namespace BibleCrawler
                             			if(exc.Message.StartsWith("Column 'shortname' is constrained to be unique"))
                             				{
                             				MessageBox.Show("Duplicate DatabaseCode - " + row["shortname"]);
-                            				break;
+                            				continue;
                             				}
                             		}
                             		
