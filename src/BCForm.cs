@@ -180,7 +180,7 @@ namespace BibleCrawlerzzz {
     private string ConvertBetacodeSyriacToHebrewHTML(string word,
       string HebrewAccents = "Y", string HorA = "%") {
       return ConvertBetacodeHebrewToHTML(word.Replace(",", "").Replace("_", "").Replace("#",
-        "_"), HorA);
+        "_"), HebrewAccents, HorA);
     }
 
     private string ConvertBetacodeHebrewToHTML(string word,
@@ -834,7 +834,7 @@ namespace BibleCrawlerzzz {
           Unicode = " ";
 
         if (enumerator.Current == '~')
-          Unicode = "슠";
+          Unicode = "\u00A0";
 
         if (enumerator.Current == '-')
           Unicode = "־";
@@ -1109,19 +1109,19 @@ namespace BibleCrawlerzzz {
         HebrewCluster += Unicode;
       }
 
-      if (UnicodeWord.IndexOf(nikkud_e) > 0) {
-        UnicodeWord = UnicodeWord.Substring(0, UnicodeWord.IndexOf(nikkud_e)) + e +
-                  UnicodeWord.Substring(UnicodeWord.IndexOf(nikkud_e) + 2);
+      while (UnicodeWord.IndexOf(nikkud_e, StringComparison.Ordinal) >= 0) {
+        UnicodeWord = UnicodeWord.Substring(0, UnicodeWord.IndexOf(nikkud_e, StringComparison.Ordinal)) + e +
+                  UnicodeWord.Substring(UnicodeWord.IndexOf(nikkud_e, StringComparison.Ordinal) + 2);
       }
 
-      if (UnicodeWord.IndexOf(nikkud_a) > 0) {
-        UnicodeWord = UnicodeWord.Substring(0, UnicodeWord.IndexOf(nikkud_a)) + eh +
-                  UnicodeWord.Substring(UnicodeWord.IndexOf(nikkud_a) + 2);
+      while (UnicodeWord.IndexOf(nikkud_a, StringComparison.Ordinal) >= 0) {
+        UnicodeWord = UnicodeWord.Substring(0, UnicodeWord.IndexOf(nikkud_a, StringComparison.Ordinal)) + eh +
+                  UnicodeWord.Substring(UnicodeWord.IndexOf(nikkud_a, StringComparison.Ordinal) + 2);
       }
 
-      if (UnicodeWord.IndexOf(nikkud_o) > 0) {
-        UnicodeWord = UnicodeWord.Substring(0, UnicodeWord.IndexOf(nikkud_o)) + o +
-                  UnicodeWord.Substring(UnicodeWord.IndexOf(nikkud_o) + 2);
+      while (UnicodeWord.IndexOf(nikkud_o, StringComparison.Ordinal) >= 0) {
+        UnicodeWord = UnicodeWord.Substring(0, UnicodeWord.IndexOf(nikkud_o, StringComparison.Ordinal)) + o +
+                  UnicodeWord.Substring(UnicodeWord.IndexOf(nikkud_o, StringComparison.Ordinal) + 2);
       }
 
       UnicodeWord = TerminalCharactersUnicode(UnicodeWord, HebrewCluster);
@@ -1945,7 +1945,7 @@ namespace BibleCrawlerzzz {
           sbUnicode.Append("@");
 
         if (enumerator.Current == 183) // if written in true betacode
-          sbUnicode.Append("");
+          sbUnicode.Append("·");
 
         if (enumerator.Current == '_') {
           sbUnicode.Append(" —");
@@ -2432,7 +2432,7 @@ namespace BibleCrawlerzzz {
                 .Replace("\u0388", "\u0395\u0301")
                 .Replace("\u0389", "\u0397\u0301")
                 .Replace("\u0390", "\u03B9\u0308\u0301")
-                .Replace("\u4057" + "5", "\u03A5\u0301").ToString();
+                .Replace("\u038E", "\u03A5\u0301").ToString();
     }
     private void GetClipboard() {
       string str = Clipboard.GetText(TextDataFormat.Html);
@@ -2446,7 +2446,7 @@ namespace BibleCrawlerzzz {
       string Title = "From Clipboard";
       int i = 0;
       i = htmlFragment.IndexOf("<A ");
-      while (i > 0) {
+      while (i >= 0) {
         int j = htmlFragment.IndexOf("</A>", i) + 4;
         if (j > 4) {
           string linktext = htmlFragment.Substring(i, j - i);
@@ -2585,7 +2585,7 @@ namespace BibleCrawlerzzz {
       string StartFragment = "StartFragment:<<<<<<<3\r\n";
       string EndFragment = "EndFragment:<<<<<<<4\r\n";
       string StartSelection = "StartSelection:<<<<<<<3\r\n";
-      string EndSelection = "EndSelection:<<<<<<<3\r\n";
+      string EndSelection = "EndSelection:<<<<<<<4\r\n";
       string HTML1 = "Format:HTML Format\r\n" + Version + StartHTML + EndHTML +
                      StartFragment + EndFragment + StartSelection + EndSelection;
       string PreFragment =

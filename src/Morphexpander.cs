@@ -50,6 +50,7 @@ namespace BibleCrawler
 										sb.Append(" both");
 										break;
 								}
+								if (morphcode.Length > 3)
 								switch (morphcode.Substring(3, 1))
 								{
 									case "s":
@@ -62,6 +63,7 @@ namespace BibleCrawler
 										sb.Append(" plural");
 										break;
 								}
+								if (morphcode.Length > 4)
 								switch (morphcode.Substring(4, 1))
 								{
 									case "a":

@@ -84,11 +84,11 @@ namespace BibleCrawler
             if (word == "") { return (""); }
             string unicode = "", unicodepart, cluster = "";
             string shevasegol = "\u05b0\u05b6", shevapatah = "\u05b0\u05b7", shevaqamats = "\u05b0\u05b8", hatafsegol = "\u05b1", hatafpatah = "\u05b2", hatafqamats = "\u05b3";
-            if (word.StartsWith("10")) { word = word.Substring(2, 1) + "10" + word.Substring(3); }
-            if (word.StartsWith("11")) { word = word.Substring(2, 1) + "11" + word.Substring(3); }
-            if (word.StartsWith("12")) { word = word.Substring(2, 1) + "12" + word.Substring(3); }
-            if (word.StartsWith("13")) { word = word.Substring(2, 1) + "13" + word.Substring(3); }
-            if (word.StartsWith("14")) { word = word.Substring(2, 1) + "14" + word.Substring(3); }
+            if (word.StartsWith("10") && word.Length > 2) { word = word.Substring(2, 1) + "10" + word.Substring(3); }
+            if (word.StartsWith("11") && word.Length > 2) { word = word.Substring(2, 1) + "11" + word.Substring(3); }
+            if (word.StartsWith("12") && word.Length > 2) { word = word.Substring(2, 1) + "12" + word.Substring(3); }
+            if (word.StartsWith("13") && word.Length > 2) { word = word.Substring(2, 1) + "13" + word.Substring(3); }
+            if (word.StartsWith("14") && word.Length > 2) { word = word.Substring(2, 1) + "14" + word.Substring(3); }
             string placeholderformarqaa12 = word;
             //each two-digit accent code becomes a single character of value 128 + code
             word = word.Replace("00", "\u0080");
@@ -221,7 +221,7 @@ namespace BibleCrawler
                     if (HebrewAccents == "Y")
                     {
                         if (accentcode == 1) { unicodepart = "֒"; }
-                        if (accentcode == 2) { unicodepart = "֭"; }
+                        if (accentcode == 2) { unicodepart = "֮"; }
                         if (accentcode == 3) { unicodepart = "֙"; }
                         if (accentcode == 4) { unicodepart = "֩"; }
                         if (accentcode == 5) { unicodepart = "׀"; }
@@ -634,7 +634,7 @@ namespace BibleCrawler
         public void GetClipboard()
         {
             string myct = Clipboard.GetText(TextDataFormat.Html);
-            using (StreamWriter outfile = new StreamWriter(@"c:\test.htm"))
+            using (StreamWriter outfile = new StreamWriter(Path.Combine(Path.GetTempPath(), "test.htm")))
             {
                 outfile.WriteLine(myct); // "\r\n" for new line
                 outfile.Close();
@@ -646,7 +646,7 @@ namespace BibleCrawler
             int indx = 0; // variable for indexing
             indx = htmlFragment.IndexOf("<A ");
 
-            while (indx > 0)
+            while (indx >= 0)
             {
                 int indxending = htmlFragment.IndexOf("</A>", indx) + 4;
                 if (indxending > 4)
