@@ -207,7 +207,7 @@ namespace BibleCrawler
                            }
                            if (Mode == "TextAndTranslation")
                            {
-                               string short_book = book.Substring(0,4);
+                               string short_book = book.Substring(0, Math.Min(4, book.Length));
                                if (short_book == "Psal")
                                {
                                    short_book = "Ps";
@@ -246,7 +246,7 @@ namespace BibleCrawler
                                
                                if (RSVText == null)
                                {
-                                   short_book = book.Substring(0, 3);
+                                   short_book = book.Substring(0, Math.Min(3, book.Length));
                                    oconnection.Parameters.Clear();
                                    oconnection.Parameters.AddWithValue("@book", short_book);
                                    oconnection.Parameters.AddWithValue("@chapter", chapter);
@@ -399,6 +399,7 @@ namespace BibleCrawler
                }
                it_shf.next();
            }
+           conection.Close();
        }
 
        private string EvaluateFlatSheaf(Emdros.FlatSheaf fShf) 
@@ -699,7 +700,12 @@ namespace BibleCrawler
                System.Console.WriteLine("Sheaf");
                Emdros.Sheaf shf = env.takeOverSheaf();
                EvaluateSheaf(shf);
-               HTMLResult = HTMLResult + "</table> </div> </body> </html>";
+               if (CellOpen)
+               {
+                   HTMLResult = HTMLResult + "</p></td></tr>";
+                   CellOpen = false;
+               }
+               HTMLResult = HTMLResult + "</table> </body> </html>";
 
            }
            if (env.isFlatSheaf())
@@ -707,7 +713,7 @@ namespace BibleCrawler
                System.Console.WriteLine("Flat Sheaf");
                Emdros.FlatSheaf flatshf = env.takeOverFlatSheaf();
                HTMLResult = HTMLResult + EvaluateFlatSheaf(flatshf);
-               HTMLResult = HTMLResult + "</table> </div> </body> </html>";
+               HTMLResult = HTMLResult + "</table> </body> </html>";
            }
            
            return (HTMLResult);
@@ -799,7 +805,7 @@ namespace BibleCrawler
            " a:visited, span.MsoHyperlinkFollowed {color:black;text-decoration:none}" +
            " --> </style> </head>";
 
-           HTMLResult = HTMLResult + "<body> <table border=1 cellspacing=1 cellpadding=1> <tr> <td width=100> <p> Verse </p> </td> <td> <p align=right> Masoretic Text </p></td><td><p>RSV</p></td></tr>";
+           HTMLResult = HTMLResult + "<body> <table border=1 cellspacing=1 cellpadding=1> <tr> <td width=100> <p> Verse </p> </td> <td><p>RSV</p></td><td> <p align=right> Masoretic Text </p></td></tr>";
 
            for (int j = 0; j < Monadlist.Count; j++)
            {
@@ -810,12 +816,14 @@ namespace BibleCrawler
                if (!env.executeString(queryString, ref success, false, true))
                {
                    System.Console.WriteLine("DB error!");
+                   conection.Close();
                    return ("");
                }
                if (!success)
                {
                    System.Console.WriteLine("Compiler error!");
                    System.Console.WriteLine(env.getCompilerError());
+                   conection.Close();
                    return ("");
                }
 
@@ -879,7 +887,7 @@ namespace BibleCrawler
                
            }
 
-           HTMLResult = HTMLResult + "</table> </div> </body> </html>";
+           HTMLResult = HTMLResult + "</table> </body> </html>";
            conection.Close();
 
            return (HTMLResult);
