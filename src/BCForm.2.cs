@@ -96,7 +96,7 @@ namespace BibleCrawler
                                 dgv.Rows.Add(new object[] {
                                 "",
                                 convert.ConvertBetacodeHebrewToUnicode(drQ1[1].ToString(),"Y","@"),
-                                drQ1[2]}
+                                drQ1[2],drQ1[3]}
                                 );
                                 foreach (DataRow drRemove in dtQ1Results.Select("HebFamily='" + drQ1[1].ToString() + "'"))
                                 {
@@ -423,7 +423,7 @@ namespace BibleCrawler
                         string strRef1 = "https://scripture-lookup.example/lookup.aspx" + "?search=" +
                             "[" + DatabaseCode + "]~" +
                             "GrkLemma='" + tempGrkLemma + "' and GrkMorphology='" + Code + "'";
-                        string strRef2 = "GrkLemma=" + tempGrkLemma + "' and GrkMorphology='" + Code + "'\r\n";
+                        string strRef2 = "GrkLemma='" + tempGrkLemma + "' and GrkMorphology='" + Code + "'\r\n";
                         HTMLText.Append("<td CLASS= \"greekfont\"> <p> ").Append(BuildHTMLPopup(strRef1, strRef2, tempGrkLemma, "", "EL", "")).Append(" </p></td>");
                         HTMLText.Append("<td> " + Code + " </td>");
                         HTMLText.Append("<td> " + morph.ExpandGrkMorphology(Code) + " </td>");
@@ -467,7 +467,7 @@ namespace BibleCrawler
                     var env = await Microsoft.Web.WebView2.Core.CoreWebView2Environment.CreateAsync(null, MyDataPath, null);
                     WebView2 WV = new WebView2();
                     await WV.EnsureCoreWebView2Async(env);
-                    await WV.CoreWebView2.ExecuteScriptAsync("window.addEventListener('contextmenu', window => {window.preventDefault();});");
+                    await WV.CoreWebView2.AddScriptToExecuteOnDocumentCreatedAsync("window.addEventListener('contextmenu', window => {window.preventDefault();});");
                     WV.Location = new System.Drawing.Point(10, 25);
                     WV.Dock = DockStyle.Fill;
                     WV.Name = "webView1";

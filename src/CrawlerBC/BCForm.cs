@@ -254,11 +254,12 @@ namespace BibleCrawler
 
             string searchitemname = ((Label)myTabPage.Controls["lblsearchitemname"]).Text;
             string DatabaseCode = ((Label)myTabPage.Controls["lblDatabaseCode"]).Text;
+            if (myResultsView == null) return;
 
             myStatsButton.Enabled = true;
 
             int VersesScan;
-            VersesScan = Convert.ToInt16(((TextBox)myTabPage.Controls["versescan"]).Text);
+            if (!int.TryParse(((TextBox)myTabPage.Controls["versescan"]).Text, out VersesScan)) return;
 
             DataSet SearchTable = new DataSet();
             if (myResultsView.SelectedRows.Count == 0)
@@ -481,6 +482,7 @@ namespace BibleCrawler
         {
             TabPage myTabPage = (TabPage)((Button)sender).Parent;
             DataGridView countview = (DataGridView)myTabPage.Controls["countview"];
+            if (countview == null) return;
             string searchitemname = ((Label)myTabPage.Controls["lblsearchitemname"]).Text;
             string DatabaseCode = ((Label)myTabPage.Controls["lblDatabaseCode"]).Text;
 
@@ -545,10 +547,11 @@ namespace BibleCrawler
                         {
                             SQLquery = "SELECT GrkLemma as lemma,GNTcount as count, " + definitionfield + " as gloss FROM " + FROMclause + " where GNTcount >0";
                         }
-                        T2Set = ExecuteQueryAndReturnResults(connectvia, connectstring, SQLquery);
+                        if (SQLquery != "") T2Set = ExecuteQueryAndReturnResults(connectvia, connectstring, SQLquery);
                     }
                 }
             }
+            if (T2Set.Tables.Count == 0) return;
             int T2Set_all = 0;
             foreach (DataRow row in T2Set.Tables[0].Rows)
             {

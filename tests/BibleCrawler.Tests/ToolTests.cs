@@ -105,6 +105,31 @@ namespace BibleCrawler.Tests
         }
 
         [Fact]
+        public void ClusterScanAndStatsWithoutTheirDataLeaveTheTabAsItIs()
+        {
+            App.Run(app =>
+            {
+                app.Call("ClusterAnalysys", "BDB", "HebLemma", "BdbID='r.ab.aa'");
+                TabPage lexicon = app.Tabs.TabPages.Cast<TabPage>().Last(t => t.Text == "Cluster Analysis");
+                app.Tabs.SelectTab(lexicon);
+                app.Button(lexicon, "Step 1: Start Scan").PerformClick();
+                Assert.False(app.Button(lexicon, "Step 2: Calc Stats").Enabled);
+
+                ToolStripItemCollection menu = app.WordMenu("Gen 1:1", "mtTOT", "אלהים");
+                App.Item(App.Item(menu, "Search for HebLemma='אלהים'").DropDownItems, "Cluster Analysis").PerformClick();
+                Assert.Null(Scan(app, ""));
+                Stats(app);
+
+                menu = app.WordMenu("John 1:1", "gntTAG", "λόγος");
+                App.Item(App.Item(menu, "Search for GrkLemma='λόγος'").DropDownItems, "Cluster Analysis (GNT)").PerformClick();
+                DataGridView counts = Scan(app, "1");
+                app.Set("DefaultGNT", "KJV");
+                Stats(app);
+                Assert.Equal(System.DBNull.Value, Counted(counts, "λόγος")["Gloss"]);
+            });
+        }
+
+        [Fact]
         public void ClusterScanOfSelectedRowsUsesTheirOwnVersecodes()
         {
             App.Run(app =>

@@ -252,6 +252,7 @@ namespace BibleCrawler
 
                     ContextMenuStrip contextMenuStrip1 = new ContextMenuStrip();
                     contextMenuStrip1.LostFocus += new EventHandler(this.ContextMenuLostFocus);
+                    contextMenuStrip1.Closed += (s, a) => BeginInvoke(new Action(contextMenuStrip1.Dispose));
 
                     int i = 0;
                     foreach (string x1 in LANG)
@@ -449,7 +450,7 @@ namespace BibleCrawler
 
 
                                     string lexiconlink = "";
-                                    if (dr["lexiconlink"] != System.DBNull.Value)
+                                    if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
                                     {
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
@@ -548,8 +549,7 @@ namespace BibleCrawler
                                         p1 = x1.Substring(0, x1.IndexOf("_"));
                                         p1 = "SDBH LIKE " + p1.Substring(p1.IndexOf("'"));
 
-                                        scope = scope.Replace(x1, p1 + "%'");
-                                        AddItemToToolStripMenu("Show SDBH Lexicon for " + p1, scope, "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Show SDBH Lexicon for " + p1, scope.Replace(x1, p1 + "%'"), "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
 
                                     }
 
@@ -567,7 +567,7 @@ namespace BibleCrawler
 
 
                                     string lexiconlink = "";
-                                    if (dr["lexiconlink"] != System.DBNull.Value)
+                                    if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
                                     {
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
@@ -594,7 +594,7 @@ namespace BibleCrawler
 
 
                                     string lexiconlink = "";
-                                    if (dr["lexiconlink"] != System.DBNull.Value)
+                                    if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
                                     {
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
@@ -680,7 +680,7 @@ namespace BibleCrawler
                                     DataRow dr = DbCodes.Rows.Find(country );
                                     string lexiconlink = "";
 
-                                    if (dr["lexiconlink"] != System.DBNull.Value)
+                                    if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
                                     {
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
@@ -702,7 +702,7 @@ namespace BibleCrawler
                                     DataRow dr = DbCodes.Rows.Find(country);
 
                                     string lexiconlink = "";
-                                    if (dr["lexiconlink"] != System.DBNull.Value)
+                                    if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
                                     {
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
