@@ -224,7 +224,7 @@ INSERT INTO gntmorphTAG VALUES
 (18,'John 1:2','143001002','John',1,2,'TO\N','O(','T-ASM','O(','','the'),
 (19,'John 1:2','143001002','John',1,2,'QEO/N','QEO/S','N-ASM','QEO','12A-12.1','God'),
 (20,'John 1:3','143001003','John',1,3,'PA/NTA','PA=S','A-NPN','PAS','','all'),
-(21,'John 1:3','143001003','John',1,3,'E)GE/NETO','GI/NOMAI','V-2ADI-3S','GINOMAI','13A-13.80','become');
+(21,'John 1:3','143001003','John',1,3,'E)GE/NETO»','GI/NOMAI','V-2ADI-3S','GINOMAI','13A-13.80','become');
 
 -- LXX: Septuagint in the LXX numbering, one row a word
 CREATE TABLE lxx (RecordId INTEGER, VerseID VARCHAR(20), VerseIDPlus VARCHAR(20), VersecodeLXX CHAR(9), Book VARCHAR(10), chapter INTEGER, verse INTEGER,

@@ -1,4 +1,4 @@
-using HtmlAgilityPack;
+﻿using HtmlAgilityPack;
 using System;
 using System.Data;
 using System.Drawing;
@@ -26,6 +26,7 @@ namespace BibleCrawler
 
             // Acquire the HTML contents
             string originalHtml = webBrowser.DocumentText;
+            webBrowser.Dispose();
             originalHtml = originalHtml.Replace("<img src=\"/assets/images", "<img src=\"https://www.blueletterbible.org/assets/images");
 
             // Load the HTML contents into HtmlAgilityPack
@@ -36,6 +37,7 @@ namespace BibleCrawler
             HtmlNodeCollection anchorTags = doc.DocumentNode.SelectNodes("//a[@href]");
 
             // Modifying the Hrefs (crawler links)
+            if (anchorTags != null)
             foreach (HtmlNode anchorTag in anchorTags)
             {
                 HtmlAttribute hrefAttribute = anchorTag.Attributes["href"];
@@ -51,10 +53,10 @@ namespace BibleCrawler
             }
 
             var headerNode = doc.DocumentNode.SelectSingleNode("//h6[@class='lexTitleHb']");
-            var headerStr = headerNode.InnerHtml;
+            var headerStr = headerNode == null ? "" : headerNode.InnerHtml;
 
             var resultNode = doc.DocumentNode.SelectSingleNode("//div[@id='lexyText']");
-            var resultStr = resultNode.InnerHtml;
+            var resultStr = resultNode == null ? "" : resultNode.InnerHtml;
             resultStr = resultStr.Replace("<a class=\"bdb-abbreviations-link\" href=\"/study/misc/bdb.cfm#group3\">Abbreviations</a>", "");
 
             String newhtml;
@@ -117,16 +119,33 @@ namespace BibleCrawler
             string searchbible;
             string searchsql;
             
-            // get html text from web2 control
-            Microsoft.Web.WebView2.WinForms.WebView2 web1;
-            web1 = (Microsoft.Web.WebView2.WinForms.WebView2)tabControl1.SelectedTab.Controls["WebView1"];
+            string outerHtml;
+            string innerHtml;
+            string selectedText;
+            string selectScript = "window.getSelection ? window.getSelection().toString() : document.selection.createRange().text";
+            if (UseWebview != "Y")
+            {
+                // get html text from the classic browser control
+                WebBrowser web0 = (WebBrowser)tabControl1.SelectedTab.Controls["webBrowser1"];
+                outerHtml = web0.DocumentText;
+                innerHtml = outerHtml;
+                selectedText = web0.Document == null ? "" : Convert.ToString(web0.Document.InvokeScript("eval", new object[] { selectScript }));
+            }
+            else
+            {
+                // get html text from web2 control
+                Microsoft.Web.WebView2.WinForms.WebView2 web1;
+                web1 = (Microsoft.Web.WebView2.WinForms.WebView2)tabControl1.SelectedTab.Controls["WebView1"];
 
-            // Extract the html text 
-            string outerHtml = await web1.CoreWebView2.ExecuteScriptAsync("document.documentElement.outerHTML");
-            outerHtml = System.Text.RegularExpressions.Regex.Unescape(outerHtml);
+                // Extract the html text 
+                outerHtml = await web1.CoreWebView2.ExecuteScriptAsync("document.documentElement.outerHTML");
+                outerHtml = System.Text.RegularExpressions.Regex.Unescape(outerHtml);
 
-            string innerHtml = await web1.CoreWebView2.ExecuteScriptAsync("document.documentElement.innerHTML");
-            innerHtml = System.Text.RegularExpressions.Regex.Unescape(innerHtml);
+                innerHtml = await web1.CoreWebView2.ExecuteScriptAsync("document.documentElement.innerHTML");
+                innerHtml = System.Text.RegularExpressions.Regex.Unescape(innerHtml);
+
+                selectedText = System.Text.RegularExpressions.Regex.Unescape(await web1.CoreWebView2.ExecuteScriptAsync(selectScript)).Trim('"');
+            }
 
             MessageBox.Show(outerHtml);
             MessageBox.Show(innerHtml);
@@ -138,7 +157,8 @@ namespace BibleCrawler
 
             if (!outerHtml.Contains("https://biblecrawler.net/biblecrawler.aspx?lookup="))
             {
-                // General Search.
+                // General Search: the text selected in the page.
+                searchtext = selectedText;
                 string html = innerHtml;
 
                 int i = html.IndexOf("source=\"");
@@ -517,7 +537,7 @@ namespace BibleCrawler
             tabControl1.Controls.Add(tpresults);
             tabControl1.SelectTab(tpresults);
             tabControl1.Show();
-            DataRow ResultRow = ds.Tables[0].Rows[0];
+            DataRow ResultRow = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0] : null;
             tpresults.Text = ds.Tables[0].TableName;
             Cursor.Current = Cursors.Default;
         }
@@ -538,7 +558,7 @@ namespace BibleCrawler
             querytxt2 = conv.ConvertUnicodeToBetacodeHebrew(querytxt2);
             querytxt2 = conv.ConvertUnicodeToBetacodeGreek(querytxt2);
 
-            string sqltext = querytxt.Substring(querytxt.IndexOf("where ") + 5);
+            string sqltext = querytxt.Substring(querytxt.IndexOf("where ", StringComparison.OrdinalIgnoreCase) + 5);
             sqltext = sqltext.Replace("\r\n", "");
             sqltext = sqltext.Trim();
 

@@ -87,7 +87,7 @@ public partial class BCForm : Form
         {
             reformat.Parse(bref);
 
-            if (reformat.Book == "") { return; }
+            if (reformat.Book == "") { continue; }
             string seekstart = reformat.BookID.PadLeft(3, '0') + reformat.StartChapter.PadLeft(3, '0') +
                  reformat.StartVerse.PadLeft(3, '0');
             string seekend = reformat.BookID.PadLeft(3, '0') + reformat.EndChapter.PadLeft(3, '0') +
@@ -130,6 +130,7 @@ public partial class BCForm : Form
                     connectstring, SQLstatement));
             }
         }
+        if (result.Tables.Count == 0) { tabControl1.Controls.Remove(tabPage2); Cursor.Current = Cursors.Default; return; }
         DataGridView dataGridResultsView = new DataGridView();
         dataGridResultsView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
         dataGridResultsView.Location = new Point(10, 10);

@@ -243,7 +243,7 @@ namespace BibleCrawler
                     {
                         lookupfield = conv.ConvertBetacodeHebrewToUnicode(lookupfield, "Y", "@");
                     }
-                    if (searchfieldstransform[i] == "ConvertBetacodeSyraicToUnicode")
+                    if (searchfieldstransform[i] == "ConvertBetacodeSyriacToUnicode")
                     {
                         lookupfield = conv.ConvertBetacodeSyriacToUnicode(lookupfield);
                     }
@@ -392,7 +392,7 @@ namespace BibleCrawler
                     if (displayfieldvalue.Contains("⸃"))
                     {
                         suffix = "<a class=\"toggle\" href=\"#\" style=\"color:red\">" + displayfieldvalue.Substring(displayfieldvalue.IndexOf("⸃")) + "</a>";
-                        displayfieldvalue = displayfieldvalue.Substring(0, displayfieldvalue.IndexOf("⸃") - 1);
+                        displayfieldvalue = displayfieldvalue.Substring(0, displayfieldvalue.IndexOf("⸃"));
                     }
                 }
                 if (DatabaseType.StartsWith("Bible.Morph"))
@@ -462,7 +462,11 @@ namespace BibleCrawler
                     if (verseList.ToString() == "") verseList.Append("'" + bookChapter + ":" + Convert.ToString(verse) + "'");
                     else verseList.Append(",'" + bookChapter + ":" + Convert.ToString(verse) + "'");
                 }
-                sql = "SELECT " + SELECTclause + " FROM " + FROMclause + " where VerseID in (" + verseList.ToString() + ")";
+                string orderfield = "versecode";
+                if (versification == "Bible.ORG") orderfield = "versecodeORG";
+                if (versification == "Bible.LXX") orderfield = "versecodeLXX";
+                if (versification == "Bible.VUL") orderfield = "versecodeVUL";
+                sql = "SELECT " + SELECTclause + " FROM " + FROMclause + " where VerseID in (" + verseList.ToString() + ") ORDER BY " + orderfield;
             }
             if (StartReference != "")
             {

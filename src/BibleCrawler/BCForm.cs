@@ -65,6 +65,7 @@ namespace BibleCrawler
 
         private void rbChapter_CheckedChanged(object sender, EventArgs e)
         {
+            if (!rbChapter.Checked) return;
             if (Btable.Rows.Count > 0)
             {
                 MessageBox.Show("You cannot switch to chapter mode once you have data in the Bucket. Empty the bucket first");
@@ -234,9 +235,9 @@ namespace BibleCrawler
                 if (rbChapter.Checked)
                 {
                     found["VerseID"] = ExpandVerseRange(ChapterId, (string)found["VerseID"], strVerseID);   //Adjust range if necessary
-                    found["VerseIDORG"] = ExpandVerseRange(ChapterId, (string)found["VerseIDORG"], strVerseID);   //Adjust range if necessary
-                    found["VerseIDLXX"] = ExpandVerseRange(ChapterId, (string)found["VerseIDLXX"], strVerseID);   //Adjust range if necessary
-                    found["VerseIDVul"] = ExpandVerseRange(ChapterId, (string)found["VerseIDVul"], strVerseID);   //Adjust range if necessary
+                    found["VerseIDORG"] = ExpandVerseRange(strVerseIDORG.Substring(0, strVerseIDORG.IndexOf(":")), (string)found["VerseIDORG"], strVerseIDORG);   //Adjust range if necessary
+                    found["VerseIDLXX"] = ExpandVerseRange(strVerseIDLXX.Substring(0, strVerseIDLXX.IndexOf(":")), (string)found["VerseIDLXX"], strVerseIDLXX);   //Adjust range if necessary
+                    found["VerseIDVul"] = ExpandVerseRange(strVerseIDVul.Substring(0, strVerseIDVul.IndexOf(":")), (string)found["VerseIDVul"], strVerseIDVul);   //Adjust range if necessary
                 }
 
                 string Addcode = (string)found["Found"];

@@ -35,13 +35,29 @@ namespace BibleCrawler.Tests
             ManualResetEvent done = new ManualResetEvent(false);
             Work.Add(() =>
             {
+                Failing async = new Failing();
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(async);
                 try { using (App app = new App()) test(app); }
                 catch (TargetInvocationException e) { failure = e.InnerException; }
                 catch (Exception e) { failure = e; }
+                failure = failure ?? async.Failure;
                 done.Set();
             });
             Assert.True(done.WaitOne(TimeSpan.FromSeconds(120)), "the form did not answer in time");
             if (failure != null) throw new Exception(failure.ToString());
+        }
+
+        // The program's async void handlers hand their exceptions to the thread's context: here they fail the test.
+        private sealed class Failing : SynchronizationContext
+        {
+            public Exception Failure;
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                try { callback(state); }
+                catch (Exception e) { Failure = Failure ?? e; }
+            }
         }
 
         public readonly string Dir;

@@ -108,6 +108,9 @@ namespace BibleCrawler.Tests
                 App.Item(menu, "Text Note").PerformClick();
                 Assert.Equal("Note 1 on Gen 1:1", app.Tabs.SelectedTab.Text);
                 Assert.Contains("The first word of the Bible", app.Page);
+
+                app.Navigate("https://lookup.example/lookup.aspx?lookup=[PES]~HebFamily='אלה'###");
+                App.Item(App.Item(app.WordMenu().Items, "Search for HebFamily='אלה'").DropDownItems, "Search MT for HebFamily='אלה'");
             });
         }
 
@@ -129,6 +132,10 @@ namespace BibleCrawler.Tests
                 App.Item(louwNida.DropDownItems, "Words for Article").PerformClick();
                 Assert.Equal("Louw Nida Article 33A-33.98", app.Tabs.SelectedTab.Text);
                 Assert.Contains("word", app.Page);
+
+                app.ShowOriginal("John 1:3");
+                Assert.Contains(">ἐγένετο<", app.Page);
+                Assert.Contains("color:red\">⸃</a>", app.Page);
 
                 App.Item(lemma.DropDownItems, "Show Lexicon (GrkLex)").PerformClick();
                 Assert.Contains("search=[gntTAG]~GrkLemma='λόγος'&highlight=GrkLemma='λόγος'", app.Page);

@@ -37,8 +37,7 @@ namespace BibleCrawler.Tests
                 app.Type("BibleRefTextBox", "Gen 1:1");
                 int tabs = app.Tabs.TabCount;
                 app.Type("BibleRefTextBox", "Nobook 1:1");
-                Assert.Equal(tabs + 1, app.Tabs.TabCount);
-                Assert.Null(app.Tabs.SelectedTab.Controls["webBrowser1"]);
+                Assert.Equal(tabs, app.Tabs.TabCount);
             });
         }
 
@@ -94,6 +93,7 @@ namespace BibleCrawler.Tests
             string Hebrew(string betacode) => (string)conv.GetType().GetMethod("ConvertBetacodeHebrewToUnicode").Invoke(conv, new object[] { betacode, "Y", "@" });
             Assert.Equal("\u05D0\u05B1\u05DC\u05B9\u05D4\u05B4\u05D9\u05DD", Hebrew("):ELOHIYM"));
             Assert.Contains("\u05E2\u05B2", Hebrew("H(:ABFDIYM"));
+            Hebrew("12");
         }
 
         [Fact]

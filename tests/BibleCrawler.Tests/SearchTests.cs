@@ -74,6 +74,18 @@ namespace BibleCrawler.Tests
                 Assert.Equal("Count = 1", app.Results.SelectedTab.Controls["ResultCount"].Text);
                 app.Type("PhraseSearchTextBox", "no such words");
                 Assert.Equal("Count = 0", app.Results.SelectedTab.Controls["ResultCount"].Text);
+                app.Button(app.Results.SelectedTab, "Show").PerformClick();
+                Assert.Equal("SearchSet", app.Tabs.SelectedTab.Text);
+            });
+        }
+
+        [Fact]
+        public void PhraseSearchFromThePageMenuOfTheClassicBrowser()
+        {
+            App.Run(app =>
+            {
+                app.Type("BibleRefTextBox", "Gen 1:1");
+                app.Dismissing(() => app.Click("PhraseSearch"));
             });
         }
 
@@ -127,6 +139,13 @@ namespace BibleCrawler.Tests
                 Assert.Equal(new[] { "Gen 1:3-5", "John 1:4-5" }, bucket.Rows.Cast<DataRow>().Select(r => (string)r["VerseID"]));
                 app.Call("BucketShow_Click", null, null);
                 Assert.Contains("God divided the light from the darkness", app.Page);
+
+                app.Call("BucketEmpty_Click", null, null);
+                app.Type("PhraseSearchTextBox", "pour out my");
+                app.Button(app.Results.SelectedTab, "+Bucket").PerformClick();
+                Assert.Equal("Joel 2:28-29", bucket.Rows[0]["VerseID"]);
+                Assert.Equal("Joel 3:1-2", bucket.Rows[0]["VerseIDORG"]);
+                Assert.Equal("Joel 3:1-2", bucket.Rows[0]["VerseIDLXX"]);
 
                 app.Call("BucketEmpty_Click", null, null);
                 app.Get<RadioButton>("rbVerse").Checked = true;
