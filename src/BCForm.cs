@@ -2436,7 +2436,7 @@ namespace BibleCrawlerzzz {
     }
     private void GetClipboard() {
       string str = Clipboard.GetText(TextDataFormat.Html);
-      using (StreamWriter writer = new StreamWriter(@"c:\test.htm")) {
+      using (StreamWriter writer = new StreamWriter(Path.Combine(Path.GetTempPath(), "test.htm"))) {
         writer.WriteLine(str);
         writer.Close();
       }
