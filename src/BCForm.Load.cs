@@ -55,7 +55,7 @@ namespace BibleCrawler
             {
                 if (System.IO.File.Exists(System.Environment.CurrentDirectory + "\\BibleCrawler.ini"))
                 {
-                    MyDataPath = System.Environment.CurrentDirectory + "";
+                    MyDataPath = System.Environment.CurrentDirectory;
                 }
                 else
                 {
@@ -149,7 +149,7 @@ namespace BibleCrawler
             }
             finally
             {
-                if (filein != null) ((IDisposable)filein).Dispose();
+                if (filein != null) filein.Dispose();
             }
 
             if (DbEngine == "JET")
@@ -269,9 +269,9 @@ namespace BibleCrawler
 			//need to add a context menu
             ContextMenuStrip cm = new ContextMenuStrip();
 
-            ToolStripMenuItem rm11 = new ToolStripMenuItem("Display Results", null, new System.EventHandler(toolStripMenuDisplayResultsBucket_Click));
-            rm11.Tag = dataGridBucketView.Name;
-            cm.Items.Add(rm11);
+            ToolStripMenuItem displayResultsItem = new ToolStripMenuItem("Display Results", null, new System.EventHandler(toolStripMenuDisplayResultsBucket_Click));
+            displayResultsItem.Tag = dataGridBucketView.Name;
+            cm.Items.Add(displayResultsItem);
             dataGridBucketView.ContextMenuStrip = cm;
             Btable.PrimaryKey = keyColumn;
             if (!IsRunningOnMono())
@@ -300,7 +300,6 @@ namespace BibleCrawler
             column.ColumnName = "SELECTclause";
             DbCodes.Columns.Add(column);
             
-            column = new DataColumn();
             column = new DataColumn();
             column.DataType = System.Type.GetType("System.String");
             column.ColumnName = "FROMclause";
@@ -573,10 +572,9 @@ namespace BibleCrawler
 						{
 						String dbfile = MyDataPath + "\\" + DbEngine + "\\" + fileItem.Name;
                         String sLine;
-                        String s;
                         String[] searchfield = new String[15];
 						String[] searchfieldtransform = new String[15];
-						Int32 xx = 0;
+						Int32 searchfieldCount = 0;
 						row = DbCodes.NewRow();
 						DBtype = "";
 						
@@ -654,16 +652,15 @@ namespace BibleCrawler
 											{
                                             	//**** parse out and save off searchtransform**
                                             	String temps = sLine.Substring(sLine.IndexOf("~") + 1);
-                                                searchfield[xx] = temps.Substring(0, temps.IndexOf("~"));
-                                                searchfieldtransform[xx] = temps.Substring(temps.IndexOf("~") + 1);
-												xx++;
+                                                searchfield[searchfieldCount] = temps.Substring(0, temps.IndexOf("~"));
+                                                searchfieldtransform[searchfieldCount] = temps.Substring(temps.IndexOf("~") + 1);
+												searchfieldCount++;
                                             }
 											
 											if(sLine.StartsWith("DatabaseType"))
 											{
-                                            	s = sLine.Substring(sLine.IndexOf("~") + 1);
-                                                DBtype = s;
-												row["DatabaseType"] = s;
+                                                DBtype = sLine.Substring(sLine.IndexOf("~") + 1);
+												row["DatabaseType"] = DBtype;
                                             }
 											if (sLine.StartsWith("Information"))
 											{
@@ -741,15 +738,15 @@ namespace BibleCrawler
 											
 									if (DBtype == "Lexicon")
 			                        {
-										ToolStripMenuItem FOO = new ToolStripMenuItem("Search " + onlyname);
-												wordSearchToolStripMenuItem.DropDownItems.Add(FOO);
+										ToolStripMenuItem lexiconSearchMenu = new ToolStripMenuItem("Search " + onlyname);
+												wordSearchToolStripMenuItem.DropDownItems.Add(lexiconSearchMenu);
 
                                         foreach (String s1 in searchfield)
                                         {
                                             if (s1 != "Count" & s1 != "GNTCount" &  s1 != "LXXCount" & s1 != "CountP" & s1 != "CountT"  & s1 != "CountBA" & s1 != "" & s1 != null)
                                                 {
                                                     ToolStripMenuItem mnu = new ToolStripMenuItem("Search " + s1);
-                                                    FOO.DropDownItems.Add(mnu);
+                                                    lexiconSearchMenu.DropDownItems.Add(mnu);
                                                     ToolStripTextBox tb = new ToolStripTextBox();
                                                     tb.Size = new System.Drawing.Size(110, 21);
                                                     tb.Tag = onlyname + "|" + s1 + " LIKE";
@@ -757,18 +754,18 @@ namespace BibleCrawler
                                                     mnu.DropDownItems.Add(tb);
                                                 }
                                         }
-                                        ToolStripControlHost x = new ToolStripControlHost(
+                                        ToolStripControlHost whereLabel = new ToolStripControlHost(
                                         new Label() { Text = "WHERE ...", Width = 200 }
                                         );
-                                        x.Size = new System.Drawing.Size(110, 21);
-                                        FOO.DropDownItems.Add(x);
+                                        whereLabel.Size = new System.Drawing.Size(110, 21);
+                                        lexiconSearchMenu.DropDownItems.Add(whereLabel);
 
 
-                                        ToolStripTextBox FOO1 = new ToolStripTextBox();
-                                        FOO1.Size = new System.Drawing.Size(110, 21);
-                                        FOO1.Tag = onlyname;
-                                        FOO1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.wordSearchTextBoxCustom_KeyPress);
-                                        FOO.DropDownItems.Add(FOO1);
+                                        ToolStripTextBox whereTextBox = new ToolStripTextBox();
+                                        whereTextBox.Size = new System.Drawing.Size(110, 21);
+                                        whereTextBox.Tag = onlyname;
+                                        whereTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.wordSearchTextBoxCustom_KeyPress);
+                                        lexiconSearchMenu.DropDownItems.Add(whereTextBox);
                                     }
 
                                 }

@@ -181,7 +181,7 @@ public partial class BCForm : Form
 
     private void WebBrowserDisplayHTML(WebBrowser webBrowser1, string HTMLText) 
     {
-        if (IsRunningOnMono() == true)
+        if (IsRunningOnMono())
         {
             StreamWriter w = new StreamWriter(this.MyDataPath + "\\passage.htm");
             w.WriteLine(HTMLText);
@@ -236,9 +236,9 @@ public partial class BCForm : Form
             string connectstring = (string)r["connectstring"];
             string connectvia = (string)r["connectvia"]; string tablename = (string)r["tablename"];
             string displayfield = (string)r["displayfield"]; string versification = (string)r["versification"];
-            string databasename = (string)r["DatabaseType"];
+            string databaseType = (string)r["DatabaseType"];
 
-            if (databasename == "Bible.Morph.MT" && (KetivQere != "")) {
+            if (databaseType == "Bible.Morph.MT" && (KetivQere != "")) {
                 if(KetivQere == "K")
                     WhereClause = WhereClause + " AND KetivQere != 'Q'";
                 if(KetivQere == "Q")
@@ -270,7 +270,7 @@ public partial class BCForm : Form
                 SQLstatement = "SELECT v.VerseID, v.VerseIDORG, v.VerseIDLXX, v.VerseIDVul, v.Versecode, v.VersecodeORG, v.VersecodeLXX, v.VersecodeVul " +
                   " FROM " + tablename + " LEFT JOIN versification v ON (" + tablename + ".VerseID = v.VerseIDVul) where \r\n" + WhereClause;
             }
-            if (databasename == "Bible.Morph.MT" && MTVariantSearch == "Y")
+            if (databaseType == "Bible.Morph.MT" && MTVariantSearch == "Y")
             {
                 string v1 = " UNION ALL SELECT v.VerseID, v.VerseIDORG, v.VerseIDLXX, v.VerseIDVul, v.Versecode, v.VersecodeORG, v.VersecodeLXX, v.VersecodeVul" +
                     "  FROM mtvar LEFT JOIN versification v ON mtvar.VerseID = v.VerseID where " + WhereClause;
@@ -312,9 +312,7 @@ public partial class BCForm : Form
                 dr[2] = "green";
             table.Rows.Add(dr);
 
-            DataSet result = new DataSet();
-         
-            result = ExecuteQueryAndReturnResults(connectvia, connectstring,
+            DataSet result = ExecuteQueryAndReturnResults(connectvia, connectstring,
                      SQLstatement2);
             DataGridView dataGridResultsView = new DataGridView();
             dataGridResultsView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;

@@ -290,13 +290,13 @@ namespace BibleCrawler
             savebutton.Text = "Save and Close Window";
             savebutton.TabIndex = 4;
             savebutton.Click += new System.EventHandler(this.saveButton_Click);
-            tp.Controls.Add((Control)savebutton);
+            tp.Controls.Add(savebutton);
 
             Label GNTlabel = new Label();
             GNTlabel.Location = new System.Drawing.Point(12, 26);
             GNTlabel.Size = new System.Drawing.Size(80, 20);
             GNTlabel.Text = "Greek Text";
-            tp.Controls.Add((Control)GNTlabel);
+            tp.Controls.Add(GNTlabel);
             ComboBox GNTlistbox = new ComboBox();
             GNTlistbox.Size = new System.Drawing.Size(120, 44);
             GNTlistbox.Name = "GNTListBox";
@@ -307,14 +307,14 @@ namespace BibleCrawler
                 GNTlistbox.Items.Add(s);
                 if (s == DefaultGNT) GNTlistbox.SelectedItem = s;
             }
-            tp.Controls.Add((Control)GNTlistbox);
+            tp.Controls.Add(GNTlistbox);
 
 
             Label MTlabel = new Label();
             MTlabel.Location = new System.Drawing.Point(12, 50);
             MTlabel.Size = new System.Drawing.Size(80, 20);
             MTlabel.Text = "Hebrew Text";
-            tp.Controls.Add((Control)MTlabel);
+            tp.Controls.Add(MTlabel);
             ComboBox MTlistbox = new ComboBox();
             MTlistbox.Size = new System.Drawing.Size(120, 44);
             MTlistbox.Name = "MTListBox";
@@ -325,7 +325,7 @@ namespace BibleCrawler
                 MTlistbox.Items.Add(s);
                 if (s == DefaultMT) MTlistbox.SelectedItem = s;
             }
-            tp.Controls.Add((Control)MTlistbox);
+            tp.Controls.Add(MTlistbox);
 
             CheckBox MTVariantDisplayCheckbox = new CheckBox();
             MTVariantDisplayCheckbox.AutoSize = true;
@@ -336,7 +336,7 @@ namespace BibleCrawler
             MTVariantDisplayCheckbox.Text = "MT Variants - Display";
             MTVariantDisplayCheckbox.UseVisualStyleBackColor = true;
             if (MTVariantDisplay == "Y") MTVariantDisplayCheckbox.Checked = true;
-            tp.Controls.Add((Control)MTVariantDisplayCheckbox);
+            tp.Controls.Add(MTVariantDisplayCheckbox);
 
             CheckBox MTVariantSearchCheckbox = new CheckBox();
             MTVariantSearchCheckbox.AutoSize = true;
@@ -347,7 +347,7 @@ namespace BibleCrawler
             MTVariantSearchCheckbox.Text = "MT Variants - Include in Search";
             MTVariantSearchCheckbox.UseVisualStyleBackColor = true;
             if (MTVariantSearch == "Y") MTVariantSearchCheckbox.Checked = true;
-            tp.Controls.Add((Control)MTVariantSearchCheckbox);
+            tp.Controls.Add(MTVariantSearchCheckbox);
 
             CheckBox HebrewAccentsCheckbox = new CheckBox();
             HebrewAccentsCheckbox.AutoSize = true;
@@ -358,13 +358,13 @@ namespace BibleCrawler
             HebrewAccentsCheckbox.Text = "Display Hebrew Accents";
             HebrewAccentsCheckbox.UseVisualStyleBackColor = true;
             if (HebrewAccents == "Y") HebrewAccentsCheckbox.Checked = true;
-            tp.Controls.Add((Control)HebrewAccentsCheckbox);
+            tp.Controls.Add(HebrewAccentsCheckbox);
 
             Label KetivQerelabel = new Label();
             KetivQerelabel.Location = new System.Drawing.Point(12, 154);
             KetivQerelabel.Size = new System.Drawing.Size(170, 17);
             KetivQerelabel.Text = "Include Ketiv/Qere in Searches";
-            tp.Controls.Add((Control)KetivQerelabel);
+            tp.Controls.Add(KetivQerelabel);
             RadioButton KQrbBoth = new RadioButton();
             KQrbBoth.Location = new System.Drawing.Point(10, 8);
             KQrbBoth.Name = "rbBoth";
@@ -399,19 +399,19 @@ namespace BibleCrawler
             KQgroupbox.Name = "KQgroupBox";
             KQgroupbox.Size = new System.Drawing.Size(300, 26);
             KQgroupbox.TabStop = false;
-            tp.Controls.Add((Control)KQgroupbox);
+            tp.Controls.Add(KQgroupbox);
 
-            Label MySQLooptionslabel = new Label();
-            MySQLooptionslabel.Location = new System.Drawing.Point(12, 180);
-            MySQLooptionslabel.Size = new System.Drawing.Size(100, 20);
-            MySQLooptionslabel.Text = "MySQL Options";
-            MySQLooptionslabel.Font = new Font(Control.DefaultFont, FontStyle.Bold);
-            tp.Controls.Add((Control)MySQLooptionslabel);
+            Label MySQLoptionslabel = new Label();
+            MySQLoptionslabel.Location = new System.Drawing.Point(12, 180);
+            MySQLoptionslabel.Size = new System.Drawing.Size(100, 20);
+            MySQLoptionslabel.Text = "MySQL Options";
+            MySQLoptionslabel.Font = new Font(Control.DefaultFont, FontStyle.Bold);
+            tp.Controls.Add(MySQLoptionslabel);
             Label MySQLLocallabel = new Label();
             MySQLLocallabel.Location = new System.Drawing.Point(12, 206);
             MySQLLocallabel.Size = new System.Drawing.Size(50, 20);
             MySQLLocallabel.Text = "Local";
-            tp.Controls.Add((Control)MySQLLocallabel);
+            tp.Controls.Add(MySQLLocallabel);
 
             TextBox mySQLLocaltextbox = new TextBox();
             mySQLLocaltextbox.Location = new System.Drawing.Point(65, 206);
@@ -419,20 +419,20 @@ namespace BibleCrawler
             mySQLLocaltextbox.Size = new System.Drawing.Size(500, 20);
             mySQLLocaltextbox.TabIndex = 6;
             mySQLLocaltextbox.Text = MySQLLocal;
-            tp.Controls.Add((Control)mySQLLocaltextbox);
+            tp.Controls.Add(mySQLLocaltextbox);
 
             Label MySQLOnlinelabel = new Label();
             MySQLOnlinelabel.Location = new System.Drawing.Point(12, 232);
             MySQLOnlinelabel.Size = new System.Drawing.Size(50, 20);
             MySQLOnlinelabel.Text = "Online";
-            tp.Controls.Add((Control)MySQLOnlinelabel);
+            tp.Controls.Add(MySQLOnlinelabel);
             TextBox mySQLOnlinetextbox = new TextBox();
             mySQLOnlinetextbox.Location = new System.Drawing.Point(65, 232);
             mySQLOnlinetextbox.Name = "MySQLOnline";
             mySQLOnlinetextbox.Size = new System.Drawing.Size(500, 20);
             mySQLOnlinetextbox.TabIndex = 7;
             mySQLOnlinetextbox.Text = MySQLOnline;
-            tp.Controls.Add((Control)mySQLOnlinetextbox);
+            tp.Controls.Add(mySQLOnlinetextbox);
 
             RadioButton MySQLrbLocal = new RadioButton();
             MySQLrbLocal.Location = new System.Drawing.Point(15, 8);
@@ -455,14 +455,14 @@ namespace BibleCrawler
             MySQLgroupbox.Name = "MySQLgroupBox";
             MySQLgroupbox.Size = new System.Drawing.Size(180, 29);
             MySQLgroupbox.TabStop = false;
-            tp.Controls.Add((Control)MySQLgroupbox);
+            tp.Controls.Add(MySQLgroupbox);
 
             Label DisplayOptionsLabel = new Label();
             DisplayOptionsLabel.Location = new System.Drawing.Point(12, 300);
             DisplayOptionsLabel.Size = new System.Drawing.Size(100, 20);
             DisplayOptionsLabel.Text = "Display Options";
             DisplayOptionsLabel.Font = new Font(Control.DefaultFont, FontStyle.Bold);
-            tp.Controls.Add((Control)DisplayOptionsLabel);
+            tp.Controls.Add(DisplayOptionsLabel);
 
             CheckBox UseWebview2Checkbox = new CheckBox();
             UseWebview2Checkbox.AutoSize = true;
@@ -473,7 +473,7 @@ namespace BibleCrawler
             UseWebview2Checkbox.Text = "Use Webview";
             UseWebview2Checkbox.UseVisualStyleBackColor = true;
             if (UseWebview == "Y") UseWebview2Checkbox.Checked = true;
-            tp.Controls.Add((Control)UseWebview2Checkbox);
+            tp.Controls.Add(UseWebview2Checkbox);
 
             CheckBox OverrideTooltipCheckbox = new CheckBox();
             OverrideTooltipCheckbox.AutoSize = true;
@@ -484,9 +484,9 @@ namespace BibleCrawler
             OverrideTooltipCheckbox.Text = "Override Tooltip";
             OverrideTooltipCheckbox.UseVisualStyleBackColor = true;
             if (OverrideTooltip == "Y") OverrideTooltipCheckbox.Checked = true;
-            tp.Controls.Add((Control)OverrideTooltipCheckbox);
+            tp.Controls.Add(OverrideTooltipCheckbox);
 
-            tabControl1.Controls.Add((Control)tp);
+            tabControl1.Controls.Add(tp);
             tabControl1.SelectTab(tp);
             tabControl1.Show();
 
@@ -501,10 +501,10 @@ namespace BibleCrawler
             TabPage p = (TabPage)((Button)sender).Parent;
             CheckBox MTVariantDisplayCheckbox = (CheckBox)p.Controls["MTVariantDisplay"];
             CheckBox MTVariantSearchCheckbox = (CheckBox)p.Controls["MTVariantSearch"];
-            GroupBox KGgroupbox = (GroupBox)p.Controls["KQgroupBox"];
-            RadioButton rbKetiv = (RadioButton)KGgroupbox.Controls["rbKetiv"];
-            RadioButton rbQere = (RadioButton)KGgroupbox.Controls["rbQere"];
-            RadioButton rbNone = (RadioButton)KGgroupbox.Controls["rbNone"];
+            GroupBox KQgroupbox = (GroupBox)p.Controls["KQgroupBox"];
+            RadioButton rbKetiv = (RadioButton)KQgroupbox.Controls["rbKetiv"];
+            RadioButton rbQere = (RadioButton)KQgroupbox.Controls["rbQere"];
+            RadioButton rbNone = (RadioButton)KQgroupbox.Controls["rbNone"];
             CheckBox HebrewAccentsCheckbox = (CheckBox)p.Controls["HebrewAccents"];
             TextBox MySQLLocaltextbox = (TextBox)p.Controls["MySQLLocal"];
             TextBox MySQLOnlinetextbox = (TextBox)p.Controls["MySQLOnline"];
@@ -542,7 +542,7 @@ namespace BibleCrawler
         // This is the WebBrowser control Navigating event; the alternative is the webView_Navigating event below
         private void webBrowser1_Navigating(System.Object sender, System.Windows.Forms.WebBrowserNavigatingEventArgs e)
         {
-            bool cancel = new bool();
+            bool cancel = false;
             string argUrl = System.Web.HttpUtility.UrlDecode(e.Url.ToString());  
             cancel = web_Navigating(argUrl, cancel);
             e.Cancel = cancel;
@@ -551,7 +551,7 @@ namespace BibleCrawler
         // This is the Webview2 Navigating event; the alternative is the webBrowser1_Navigating event above
         private void webView_Navigating(object sender, CoreWebView2NavigationStartingEventArgs e)
         {
-            bool cancel = new bool();
+            bool cancel = false;
             string argUrl = System.Web.HttpUtility.UrlDecode(e.Uri.ToString());
             cancel = web_Navigating(argUrl, cancel);
             e.Cancel = cancel;

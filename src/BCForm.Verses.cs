@@ -39,10 +39,6 @@ namespace BibleCrawler
             string PrefetchSwitch = (string)row["PreFetch"];
             string TooltipTemplate = "";
             if (row["TooltipTemplate"] != DBNull.Value) TooltipTemplate = (string)row["TooltipTemplate"];
-            if (row["lexiconlink"] != DBNull.Value) 
-            { 
-                string _lexicon_link = (string)row["lexiconlink"];
-            }
             string RTL = "";
             if (DatabaseType == "Bible.Morph.GNT")
             {
@@ -87,8 +83,7 @@ namespace BibleCrawler
                 if (DatabaseType == "Bible.Morph.MT") sql = "SELECT " + SELECTclause + " FROM " + FROMclause + " where VerseID = '" + VerseIDSql + "'" + " and WordNumber >= " + startNumber + " and WordNumber <= " + endNumber + " ORDER BY WordNumber";
                 if (DatabaseType == "Bible.Morph.LXX") sql = "SELECT " + SELECTclause + " FROM " + FROMclause + " where VerseIDPlus = '" + VerseIDSql + "'" + " and Sequence >= " + startNumber + " and Sequence <= " + endNumber + " ORDER BY Sequence";
             }
-            DataSet dataSet1 = new DataSet();
-            dataSet1 = ExecuteQueryAndReturnResults(connectvia, connectstring, sql);
+            DataSet dataSet1 = ExecuteQueryAndReturnResults(connectvia, connectstring, sql);
 
             DataTable search = new DataTable();
             DataColumn column;
@@ -475,8 +470,7 @@ namespace BibleCrawler
                 if (DatabaseType == "Bible.Morph.MT") sql = "SELECT " + SELECTclause + " FROM " + FROMclause + " where VerseID = '" + VerseIDSql + "'" + " and WordNumber >= " + startNumber + " and WordNumber <= " + endNumber + " ORDER BY WordNumber";
                 if (DatabaseType == "Bible.Morph.LXX") sql = "SELECT " + SELECTclause + " FROM " + FROMclause + " where VerseIDPlus = '" + VerseIDSql + "'" + " and Sequence >= " + startNumber + " and Sequence <= " + endNumber + " ORDER BY Sequence";
             }
-            DataSet dataSet1 = new DataSet();
-            dataSet1 = ExecuteQueryAndReturnResults(connectvia, connectstring, sql);
+            DataSet dataSet1 = ExecuteQueryAndReturnResults(connectvia, connectstring, sql);
 
             string previousWord = "";
             string previousValue = "";
