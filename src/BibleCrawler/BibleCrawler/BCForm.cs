@@ -76,33 +76,33 @@ namespace BibleCrawler
 
                     x = x.Replace("https://passage-viewer.example/viewer.aspx?phrase=", "");
 
-                    string[] LANG = x.Split(new char[] { '~' });
+                    string[] parts = x.Split(new char[] { '~' });
 
-                    string country = "";
+                    string DatabaseCode = "";
                     string HighLight = "";
 
-                    foreach (string x1 in LANG)
+                    foreach (string part in parts)
                     {
 
-                        if (x1.StartsWith("["))
+                        if (part.StartsWith("["))
                         {
-                            country = x1;
-                            country = country.Replace("[", "").Replace("]", "");
+                            DatabaseCode = part;
+                            DatabaseCode = DatabaseCode.Replace("[", "").Replace("]", "");
                         }
                         else
                         {
-                            table.Rows.Add("[" + country + "]", x1,"red");
-                            string HighLight1 = x1.Substring(x1.IndexOf("'") + 1);
+                            table.Rows.Add("[" + DatabaseCode + "]", part,"red");
+                            string HighLight1 = part.Substring(part.IndexOf("'") + 1);
                             HighLight1 = HighLight1.Substring(0, HighLight1.Length - 1);
                             HighLight = HighLight + conv.ConvertUnicodeToBetacodeAll(HighLight1) + " ";
                         }
                         
                     }
 
-                    country += "verse";
+                    DatabaseCode += "verse";
 
                     string where = "Versetext LIKE '%" + HighLight.Trim() + "%'";
-                    ExecuteSearch(country, where);
+                    ExecuteSearch(DatabaseCode, where);
                     UriString = "";
                 }
 
@@ -110,8 +110,7 @@ namespace BibleCrawler
                 {
                     eCancel = true;
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
                     string scope = qscoll.Get("highlight");
 
                     string[] WordsToHighlight = scope.Split(new char[] { '~' });
@@ -126,17 +125,16 @@ namespace BibleCrawler
                 {
                     eCancel = true;
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
                     string scope = qscoll.Get("search");
                     
-                    string country = scope.Substring(0, scope.IndexOf("~"));
-                    country = country.Replace("[", "");
-                    country = country.Replace("]", "");
+                    string DatabaseCode = scope.Substring(0, scope.IndexOf("~"));
+                    DatabaseCode = DatabaseCode.Replace("[", "");
+                    DatabaseCode = DatabaseCode.Replace("]", "");
                     
                     string searchphrase = scope.Substring(scope.IndexOf("~") + 1);
                     
-                    ExecuteSearch(country, searchphrase);
+                    ExecuteSearch(DatabaseCode, searchphrase);
                     UriString = "";
                 }
 
@@ -144,25 +142,23 @@ namespace BibleCrawler
                 {
                     eCancel = true;
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
 
                     string scope = qscoll.Get("lexicon");
-                    string country = scope.Substring(0, scope.IndexOf("~"));
-                    country = country.Replace("[", "");
-                    country = country.Replace("]", "");
+                    string DatabaseCode = scope.Substring(0, scope.IndexOf("~"));
+                    DatabaseCode = DatabaseCode.Replace("[", "");
+                    DatabaseCode = DatabaseCode.Replace("]", "");
 
                     string searchphrase = scope.Substring(scope.IndexOf("~") + 1);
 
-                    ExecuteLexiconSearch(country, searchphrase);
+                    ExecuteLexiconSearch(DatabaseCode, searchphrase);
                 }
 
                 if (UriString.Contains("LouwNidaSection="))
                 {
                     eCancel = true;
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
 
                     string scope = qscoll.Get("LouwNidaSection");
                     
@@ -173,8 +169,7 @@ namespace BibleCrawler
                 {
                     eCancel = true;
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
 
                     string scope = qscoll.Get("LouwNidaChapter");
 
@@ -185,8 +180,7 @@ namespace BibleCrawler
                 {
                     eCancel = true;
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
 
                     string scope = qscoll.Get("LouwNidaIndex");
 
@@ -230,8 +224,7 @@ namespace BibleCrawler
                     eCancel = true;
      
 
-                    string x = UriString;
-                    NameValueCollection qscoll = HttpUtility.ParseQueryString(x);
+                    NameValueCollection qscoll = HttpUtility.ParseQueryString(UriString);
                     string scope = qscoll.Get("lookup");
                 if (scope.Contains("###"))
                 {
@@ -244,49 +237,49 @@ namespace BibleCrawler
 
                     char[] Sp = { '~' };
 
-                    string[] LANG = scope.Split(Sp);
+                    string[] parts = scope.Split(Sp);
 
-                    string country = LANG[0];
-                    country = country.Replace("[", "");
-                    country = country.Replace("]", "");
+                    string DatabaseCode = parts[0];
+                    DatabaseCode = DatabaseCode.Replace("[", "");
+                    DatabaseCode = DatabaseCode.Replace("]", "");
 
                     ContextMenuStrip contextMenuStrip1 = new ContextMenuStrip();
                     contextMenuStrip1.LostFocus += new EventHandler(this.ContextMenuLostFocus);
                     contextMenuStrip1.Closed += (s, a) => BeginInvoke(new Action(contextMenuStrip1.Dispose));
 
                     int i = 0;
-                    foreach (string x1 in LANG)
+                    foreach (string part in parts)
                     {
 
-                        if (x1.StartsWith("[") == false)
+                        if (part.StartsWith("[") == false)
                         {
                             
 
                             i += 1;
 
-                            if (x1.Contains("=''") == false && x1.Contains("HebrewOrAramaic=") == false) 
+                            if (part.Contains("=''") == false && part.Contains("HebrewOrAramaic=") == false) 
                             {
 
                                 
                                 System.Windows.Forms.ToolStripMenuItem searchToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 
                                 searchToolStripMenuItem.Size = new System.Drawing.Size(181, 22);
-                                searchToolStripMenuItem.Text = "Search for " + x1;
+                                searchToolStripMenuItem.Text = "Search for " + part;
                                 searchToolStripMenuItem.Name = Convert.ToString(i);
                                 searchToolStripMenuItem.Tag = scope; 
                                 searchToolStripMenuItem.Click += new EventHandler(searchToolStripMenuItem_Click);
 
-                                if (!x1.Contains("LexemeId=") & !x1.Contains("BdbID=") & !x1.Contains("BdbLemma=") & !x1.Contains("Strongs=") & !x1.Contains("BLB=") & !x1.Contains("LouwNida=") & !x1.Contains("CalLemma=") & !x1.Contains("passage-viewer.example"))
+                                if (!part.Contains("LexemeId=") & !part.Contains("BdbID=") & !part.Contains("BdbLemma=") & !part.Contains("Strongs=") & !part.Contains("BLB=") & !part.Contains("LouwNida=") & !part.Contains("CalLemma=") & !part.Contains("passage-viewer.example"))
                                 {
                                     contextMenuStrip1.Items.Add(searchToolStripMenuItem);
                                 }
 
-                                if (x1.StartsWith("LouwNida="))
+                                if (part.StartsWith("LouwNida="))
                                 {
                                     
                                     
 
-                                    foreach (string LN in x1.Substring(x1.IndexOf("=") + 1).Replace("'", "").Split(new char[] { '|' }))
+                                    foreach (string LN in part.Substring(part.IndexOf("=") + 1).Replace("'", "").Split(new char[] { '|' }))
                                     {
 
                                         //LouwNida Domain and article main menu
@@ -344,7 +337,7 @@ namespace BibleCrawler
                                         searchToolStripMenuLN4.Size = new System.Drawing.Size(181, 22);
                                         
                                         searchToolStripMenuLN4.Text = "Words for Section: " + LN2;
-                                        searchToolStripMenuLN4.Tag = LANG[0] + LN2;
+                                        searchToolStripMenuLN4.Tag = parts[0] + LN2;
                                         searchToolStripMenuLN4.Click += new EventHandler(LouwNidaSectionSearch_Click);
 
                                         LouwNidaToolStripMenuItem.DropDownItems.Add(searchToolStripMenuLN4);
@@ -355,7 +348,7 @@ namespace BibleCrawler
                                         searchToolStripMenuLN5.Size = new System.Drawing.Size(181, 22);
 
                                         searchToolStripMenuLN5.Text = "Words for Article: " + LN;
-                                        searchToolStripMenuLN5.Tag = LANG[0] + LN;
+                                        searchToolStripMenuLN5.Tag = parts[0] + LN;
                                         searchToolStripMenuLN5.Click += new EventHandler(LouwNidaArticle_Click);
 
                                         LouwNidaToolStripMenuItem.DropDownItems.Add(searchToolStripMenuLN5);
@@ -363,20 +356,20 @@ namespace BibleCrawler
                                     }
                                 }
 
-                                if (x1.Contains("BdbID="))
+                                if (part.Contains("BdbID="))
                                 {
-                                    searchToolStripMenuItem.Text = "Show BDB Lexicon for " + x1;
+                                    searchToolStripMenuItem.Text = "Show BDB Lexicon for " + part;
                                     searchToolStripMenuItem.Name = "bdb " + Convert.ToString(i);
                                     contextMenuStrip1.Items.Add(searchToolStripMenuItem);
                                 }
 
-                                if (x1.Contains("Strongs="))
+                                if (part.Contains("Strongs="))
                                 {
                                     System.Windows.Forms.ToolStripMenuItem searchToolStripMenuStrongsLookup = new System.Windows.Forms.ToolStripMenuItem();
 
                                     searchToolStripMenuStrongsLookup.Size = new System.Drawing.Size(181, 22);
 
-                                    string theStrongs = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theStrongs = part.Substring(part.IndexOf("=") + 1);
                                     theStrongs = theStrongs.Replace("'", "");
                                     theStrongs = theStrongs.Replace("a", "");
                                     theStrongs = theStrongs.Replace("b", "");
@@ -394,13 +387,13 @@ namespace BibleCrawler
                                     contextMenuStrip1.Items.Add(searchToolStripMenuStrongsLookup);
                                 }
 
-                                if (x1.Contains("BLB="))
+                                if (part.Contains("BLB="))
                                 {
                                     System.Windows.Forms.ToolStripMenuItem searchToolStripMenuBLB = new System.Windows.Forms.ToolStripMenuItem();
 
                                     searchToolStripMenuBLB.Size = new System.Drawing.Size(181, 22);
 
-                                    string theBDB = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theBDB = part.Substring(part.IndexOf("=") + 1);
                                     theBDB = theBDB.Replace("'", "");
                                     theBDB = theBDB.Replace("a", "");
                                     theBDB = theBDB.Replace("b", "");
@@ -418,15 +411,15 @@ namespace BibleCrawler
                                     contextMenuStrip1.Items.Add(searchToolStripMenuBLB);
                                 }
 
-                                if (x1.Contains("BdbLemma="))
+                                if (part.Contains("BdbLemma="))
                                 {
                                     System.Windows.Forms.ToolStripMenuItem searchToolStripMenuLogosLemmaBdB = new System.Windows.Forms.ToolStripMenuItem();
 
                                     searchToolStripMenuLogosLemmaBdB.Size = new System.Drawing.Size(181, 22);
 
-                                    searchToolStripMenuLogosLemmaBdB.Text = "Lookup Logos for " + x1;
+                                    searchToolStripMenuLogosLemmaBdB.Text = "Lookup Logos for " + part;
 
-                                    string theLogosLemma = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theLogosLemma = part.Substring(part.IndexOf("=") + 1);
                                     if (theLogosLemma.Contains("_"))
                                     {
                                         theLogosLemma = theLogosLemma.Substring(0, theLogosLemma.IndexOf("_")) + "'";  //remove trailing disambiguator _1, _2, _3... if present; add a trailing ' if not the case that no _ was present
@@ -439,14 +432,14 @@ namespace BibleCrawler
                                     contextMenuStrip1.Items.Add(searchToolStripMenuLogosLemmaBdB);
                                 }
 
-                                if (x1.Contains("HebLemma=") & x1.Contains("Morphology") == false)
+                                if (part.Contains("HebLemma=") & part.Contains("Morphology") == false)
                                 {
-                                    if (country == "")
+                                    if (DatabaseCode == "")
                                     {
-                                        country = DefaultMT;
+                                        DatabaseCode = DefaultMT;
                                     }
   
-                                    DataRow dr = DbCodes.Rows.Find(country);
+                                    DataRow dr = DbCodes.Rows.Find(DatabaseCode);
 
 
                                     string lexiconlink = "";
@@ -455,22 +448,22 @@ namespace BibleCrawler
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
 
-                                    AddItemToToolStripMenu("Search ParallelMT for " + x1, scope, "ParallelMT " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search ParallelMT for " + part, scope, "ParallelMT " + Convert.ToString(i), searchToolStripMenuItem);
                                     
                                     if (lexiconlink != "")
                                     {
-                                        AddItemToToolStripMenu("Show Lexicon for " + x1, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Show Lexicon for " + part, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
 
-                                    AddItemToToolStripMenu("Cluster Analysis for " + x1, scope, "MTCluster " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Cluster Analysis for " + part, scope, "MTCluster " + Convert.ToString(i), searchToolStripMenuItem);
 
                                     System.Windows.Forms.ToolStripMenuItem searchToolStripMenuLemmaLogos = new System.Windows.Forms.ToolStripMenuItem();
 
                                     searchToolStripMenuLemmaLogos.Size = new System.Drawing.Size(181, 22);
 
-                                    searchToolStripMenuLemmaLogos.Text = "Logos Lexicon (default) for " + x1;
+                                    searchToolStripMenuLemmaLogos.Text = "Logos Lexicon (default) for " + part;
 
-                                    string theLogosLemma = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theLogosLemma = part.Substring(part.IndexOf("=") + 1);
                                     if (theLogosLemma.Contains("_"))
                                     {
                                         theLogosLemma = theLogosLemma.Substring(0, theLogosLemma.IndexOf("_")) + "'";  //remove trailing disambiguator _1, _2, _3... if present; add a trailing ' if not the case that no _ was present
@@ -483,7 +476,7 @@ namespace BibleCrawler
 
                                 }
 
-                                if (x1.Contains("Morphology"))
+                                if (part.Contains("Morphology"))
                                 {
 
                                     if (scope.Contains("HebrewOrAramaic"))
@@ -538,32 +531,32 @@ namespace BibleCrawler
                                     AddItemToToolStripMenu("Morphology Inspector", scope, "MorphInspect " + Convert.ToString(i), searchToolStripMenuItem);
                                 }
 
-                                if (x1.Contains("SDBH="))
+                                if (part.Contains("SDBH="))
                                 {
-                                    AddItemToToolStripMenu("Show SDBH Lexicon for " + x1, scope, "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Show SDBH Lexicon for " + part, scope, "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
 
                                     string p1 = "";
 
-                                    if (x1.IndexOf("_") > 0)
+                                    if (part.IndexOf("_") > 0)
                                     {
-                                        p1 = x1.Substring(0, x1.IndexOf("_"));
+                                        p1 = part.Substring(0, part.IndexOf("_"));
                                         p1 = "SDBH LIKE " + p1.Substring(p1.IndexOf("'"));
 
-                                        AddItemToToolStripMenu("Show SDBH Lexicon for " + p1, scope.Replace(x1, p1 + "%'"), "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Show SDBH Lexicon for " + p1, scope.Replace(part, p1 + "%'"), "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
 
                                     }
 
                                 }
 
-                                if (x1.Contains("LexDomain="))
+                                if (part.Contains("LexDomain="))
                                 {
-                                    AddItemToToolStripMenu("Show SDBH Lexicon for " + x1, scope, "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Show SDBH Lexicon for " + part, scope, "SDBH " + Convert.ToString(i), searchToolStripMenuItem);
                                 }
 
-                                if (x1.Contains("HebFamily="))
+                                if (part.Contains("HebFamily="))
                                 {
 
-                                    DataRow dr = DbCodes.Rows.Find(country);
+                                    DataRow dr = DbCodes.Rows.Find(DatabaseCode);
 
 
                                     string lexiconlink = "";
@@ -572,25 +565,25 @@ namespace BibleCrawler
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
 
-                                    AddItemToToolStripMenu("Search MT for " + x1, scope, country + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search MT for " + part, scope, DatabaseCode + " " + Convert.ToString(i), searchToolStripMenuItem);
 
                                     
                                     if (lexiconlink != "")
                                     {
-                                        AddItemToToolStripMenu("Show Lexicon for " + x1, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Show Lexicon for " + part, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
                                 }
 
-                                if (x1.Contains("GrkLemma=") & x1.Contains("Morphology") == false & x1.Contains("LOUWNIDA") == false)
+                                if (part.Contains("GrkLemma=") & part.Contains("Morphology") == false & part.Contains("LOUWNIDA") == false)
                                 {
                                     
 
                                     if (DbCodes.Rows.Find("PARS") != null)
                                     {
-                                        AddItemToToolStripMenu("Search ParallelLXX for " + x1, scope, "ParallelLXX " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Search ParallelLXX for " + part, scope, "ParallelLXX " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
 
-                                    DataRow dr = DbCodes.Rows.Find(country);
+                                    DataRow dr = DbCodes.Rows.Find(DatabaseCode);
 
 
                                     string lexiconlink = "";
@@ -599,32 +592,32 @@ namespace BibleCrawler
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
 
-                                if (country == "LXX")
+                                if (DatabaseCode == "LXX")
                                     {
-                                        AddItemToToolStripMenu("Search Greek NT for " + x1, scope, DefaultGNT + " " + Convert.ToString(i), searchToolStripMenuItem);
-                                        AddItemToToolStripMenu("Search LXX for " + x1, scope, "LXX " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Search Greek NT for " + part, scope, DefaultGNT + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Search LXX for " + part, scope, "LXX " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
                                     else
                                     {
-                                        AddItemToToolStripMenu("Search Greek NT for " + x1, scope, country + " " + Convert.ToString(i), searchToolStripMenuItem);
-                                        AddItemToToolStripMenu("Search LXX for " + x1, scope, "LXX " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Search Greek NT for " + part, scope, DatabaseCode + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Search LXX for " + part, scope, "LXX " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
                                     
 
                                 if (lexiconlink != "")
                                 {
-                                    AddItemToToolStripMenu("Show Lexicon (" + lexiconlink + ") for " + x1, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Show Lexicon (" + lexiconlink + ") for " + part, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
                                 }
-                                    AddItemToToolStripMenu("Cluster Analysis (GNT) for " + x1, scope, "GNTCluster " + Convert.ToString(i), searchToolStripMenuItem);
-                                    AddItemToToolStripMenu("Cluster Analysis (LXX) for " + x1, scope, "LXXCluster " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Cluster Analysis (GNT) for " + part, scope, "GNTCluster " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Cluster Analysis (LXX) for " + part, scope, "LXXCluster " + Convert.ToString(i), searchToolStripMenuItem);
 
                                 System.Windows.Forms.ToolStripMenuItem searchToolStripMenuLemmaLogos = new System.Windows.Forms.ToolStripMenuItem();
 
                                     searchToolStripMenuLemmaLogos.Size = new System.Drawing.Size(181, 22);
 
-                                    searchToolStripMenuLemmaLogos.Text = "Logos Lexicon (default) for " + x1;
+                                    searchToolStripMenuLemmaLogos.Text = "Logos Lexicon (default) for " + part;
 
-                                    string theLogosLemma = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theLogosLemma = part.Substring(part.IndexOf("=") + 1);
                                     searchToolStripMenuLemmaLogos.Tag = "logosref:Greek." + theLogosLemma;
 
                                     searchToolStripMenuLemmaLogos.Name = "Logos " + Convert.ToString(i);
@@ -637,9 +630,9 @@ namespace BibleCrawler
 
                                     searchToolStripMenuLemmaLogosPerseus.Size = new System.Drawing.Size(181, 22);
 
-                                    searchToolStripMenuLemmaLogosPerseus.Text = "Perseus Online Lexicon for " + x1;
+                                    searchToolStripMenuLemmaLogosPerseus.Text = "Perseus Online Lexicon for " + part;
 
-                                    theLogosLemma = x1.Substring(x1.IndexOf("=") + 1);
+                                    theLogosLemma = part.Substring(part.IndexOf("=") + 1);
                                     string theLogosLemmaPerseus = conv.ConvertUnicodeToBetacodeGreek(theLogosLemma);
 
                                     theLogosLemmaPerseus = theLogosLemmaPerseus.ToLower();
@@ -656,9 +649,9 @@ namespace BibleCrawler
 
                                     searchToolStripMenuLemmaLogosLogeion.Size = new System.Drawing.Size(181, 22);
 
-                                    searchToolStripMenuLemmaLogosLogeion.Text = "Logeion Online Lexicon for " + x1;
+                                    searchToolStripMenuLemmaLogosLogeion.Text = "Logeion Online Lexicon for " + part;
 
-                                    theLogosLemma = x1.Substring(x1.IndexOf("=") + 1);
+                                    theLogosLemma = part.Substring(part.IndexOf("=") + 1);
                                     string theLogosLemmaLogeion = theLogosLemma;
 
 
@@ -673,11 +666,11 @@ namespace BibleCrawler
 
                                 }
 
-                                if (x1.Contains("GrkFamily="))
+                                if (part.Contains("GrkFamily="))
                                 {
                                     
 
-                                    DataRow dr = DbCodes.Rows.Find(country );
+                                    DataRow dr = DbCodes.Rows.Find(DatabaseCode );
                                     string lexiconlink = "";
 
                                     if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
@@ -686,20 +679,20 @@ namespace BibleCrawler
                                     }
 
 
-                                    AddItemToToolStripMenu("Search LXX for " + x1, scope, "LXX " + Convert.ToString(i), searchToolStripMenuItem);
-                                    AddItemToToolStripMenu("Search GNT for " + x1, scope, country + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search LXX for " + part, scope, "LXX " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search GNT for " + part, scope, DatabaseCode + " " + Convert.ToString(i), searchToolStripMenuItem);
 
                                     if (lexiconlink != "")
                                     {
-                                        AddItemToToolStripMenu("Show Lexicon (" + lexiconlink + ") for " + x1, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Show Lexicon (" + lexiconlink + ") for " + part, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
                                 }
 
-                                if (x1.Contains("LatinLemma="))
+                                if (part.Contains("LatinLemma="))
                                 {
                                     
 
-                                    DataRow dr = DbCodes.Rows.Find(country);
+                                    DataRow dr = DbCodes.Rows.Find(DatabaseCode);
 
                                     string lexiconlink = "";
                                     if (dr != null && dr["lexiconlink"] != System.DBNull.Value)
@@ -707,21 +700,21 @@ namespace BibleCrawler
                                         lexiconlink = (String)dr["lexiconlink"];
                                     }
 
-                                    AddItemToToolStripMenu("Search VUL for " + x1, scope, "VUL " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search VUL for " + part, scope, "VUL " + Convert.ToString(i), searchToolStripMenuItem);
                                 if (scope.Contains("~Parsing"))
                                 {
-                                    AddItemToToolStripMenu("Parsing Search for " + x1, scope.Replace("~Parsing"," and Parsing"), "VUL " + Convert.ToString(i), searchToolStripMenuItem);
+                                    AddItemToToolStripMenu("Parsing Search for " + part, scope.Replace("~Parsing"," and Parsing"), "VUL " + Convert.ToString(i), searchToolStripMenuItem);
                                 }
                                 if (lexiconlink != "")
                                     {
-                                        AddItemToToolStripMenu("Show Lexicon for " + x1, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
+                                        AddItemToToolStripMenu("Show Lexicon for " + part, scope, lexiconlink + " " + Convert.ToString(i), searchToolStripMenuItem);
                                     }
                                 }
 
-                                if (x1.Contains("CalLemma="))
+                                if (part.Contains("CalLemma="))
                                 {
 
-                                    string theCalLemma = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theCalLemma = part.Substring(part.IndexOf("=") + 1);
 
 
                                     theCalLemma = theCalLemma.Replace("'", "");
@@ -734,18 +727,18 @@ namespace BibleCrawler
                                     
                                     contextMenuStrip1.Items.Add(CalLemmaToolStripMenuItem);
 
-                                    AddItemToToolStripMenu("Search Peshitta for " + x1, scope.Replace("HebrewOrAramaic='%'",""), "PESE " + Convert.ToString(i), CalLemmaToolStripMenuItem);
-                                    AddItemToToolStripMenu("Search Targum for " + x1, scope.Replace("HebrewOrAramaic='%'", ""), "TARG " + Convert.ToString(i), CalLemmaToolStripMenuItem);
-                                    AddItemToToolStripMenu("Search Biblical Aramaic for " + x1, scope, DefaultMT + " " + Convert.ToString(i), CalLemmaToolStripMenuItem);
-                                    AddItemToToolStripMenu("Show Lexicon for " + x1, scope, "CalLex " + Convert.ToString(i), CalLemmaToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search Peshitta for " + part, scope.Replace("HebrewOrAramaic='%'",""), "PESE " + Convert.ToString(i), CalLemmaToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search Targum for " + part, scope.Replace("HebrewOrAramaic='%'", ""), "TARG " + Convert.ToString(i), CalLemmaToolStripMenuItem);
+                                    AddItemToToolStripMenu("Search Biblical Aramaic for " + part, scope, DefaultMT + " " + Convert.ToString(i), CalLemmaToolStripMenuItem);
+                                    AddItemToToolStripMenu("Show Lexicon for " + part, scope, "CalLex " + Convert.ToString(i), CalLemmaToolStripMenuItem);
 
 
                                     //CAL online
-                                    System.Windows.Forms.ToolStripMenuItem searchToolStripMenuLemmaLogosPerseus = new System.Windows.Forms.ToolStripMenuItem();
+                                    System.Windows.Forms.ToolStripMenuItem searchToolStripMenuCAL = new System.Windows.Forms.ToolStripMenuItem();
 
-                                    searchToolStripMenuLemmaLogosPerseus.Size = new System.Drawing.Size(181, 22);
+                                    searchToolStripMenuCAL.Size = new System.Drawing.Size(181, 22);
 
-                                    searchToolStripMenuLemmaLogosPerseus.Text = "CAL Online for " + x1;
+                                    searchToolStripMenuCAL.Text = "CAL Online for " + part;
 
                                     if (theCalLemma.Contains("@"))
                                     {
@@ -772,19 +765,19 @@ namespace BibleCrawler
 
                                         string theSearchLinkCAL = "http://cal.huc.edu/oneentry.php?cits=all&lemma=" + theCalLemmaCAL + " " + theCalLemmaCAL2;
 
-                                        searchToolStripMenuLemmaLogosPerseus.Tag = theSearchLinkCAL;
+                                        searchToolStripMenuCAL.Tag = theSearchLinkCAL;
 
-                                        searchToolStripMenuLemmaLogosPerseus.Name = "Web " + Convert.ToString(i);
+                                        searchToolStripMenuCAL.Name = "Web " + Convert.ToString(i);
 
-                                        searchToolStripMenuLemmaLogosPerseus.Click += new EventHandler(searchToolStripWebSearch_Click);
-                                        CalLemmaToolStripMenuItem.DropDownItems.Add(searchToolStripMenuLemmaLogosPerseus);
+                                        searchToolStripMenuCAL.Click += new EventHandler(searchToolStripWebSearch_Click);
+                                        CalLemmaToolStripMenuItem.DropDownItems.Add(searchToolStripMenuCAL);
                                     }
 
                                 }   
 
-                                if (x1.Contains("LexemeId="))
+                                if (part.Contains("LexemeId="))
                                 {
-                                    string[] LexemeIds = x1.Substring(x1.IndexOf("=") + 1).Replace("'", "").Split(new char[] { '|' });
+                                    string[] LexemeIds = part.Substring(part.IndexOf("=") + 1).Replace("'", "").Split(new char[] { '|' });
                                     
                                     foreach (string Lex in LexemeIds)
                                     {
@@ -803,10 +796,10 @@ namespace BibleCrawler
                                     
                                 }
 
-                                if (x1.Contains("NoteId="))
+                                if (part.Contains("NoteId="))
                                 {
 
-                                    string theNoteID = x1.Substring(x1.IndexOf("=") + 1);
+                                    string theNoteID = part.Substring(part.IndexOf("=") + 1);
 
 
                                     theNoteID = theNoteID.Replace("'", "");
@@ -842,18 +835,18 @@ namespace BibleCrawler
 
 
         #endregion
-        private void AddItemToToolStripMenu(string Text,  string wordfeatures, string Name, System.Windows.Forms.ToolStripMenuItem searchToolStripMenuItem)
+        private void AddItemToToolStripMenu(string Text,  string wordfeatures, string Name, System.Windows.Forms.ToolStripMenuItem parentMenuItem)
         {
-            System.Windows.Forms.ToolStripMenuItem ToolStripMenuLN4 = new System.Windows.Forms.ToolStripMenuItem();
+            System.Windows.Forms.ToolStripMenuItem menuItem = new System.Windows.Forms.ToolStripMenuItem();
 
-            ToolStripMenuLN4.Size = new System.Drawing.Size(181, 22);
+            menuItem.Size = new System.Drawing.Size(181, 22);
                                        
-            ToolStripMenuLN4.Text = Text;
-            ToolStripMenuLN4.Tag = wordfeatures; 
-            ToolStripMenuLN4.Name = Name;
-            ToolStripMenuLN4.Click += new EventHandler(searchToolStripMenuItem_Click);
+            menuItem.Text = Text;
+            menuItem.Tag = wordfeatures; 
+            menuItem.Name = Name;
+            menuItem.Click += new EventHandler(searchToolStripMenuItem_Click);
 
-            searchToolStripMenuItem.DropDownItems.Add(ToolStripMenuLN4);
+            parentMenuItem.DropDownItems.Add(menuItem);
         }
 
         private void ContextMenuLostFocus(object sender, EventArgs e)
