@@ -355,25 +355,25 @@ namespace BibleCrawler
 
         private String BuildHTMLfromVerselist(DataSet myDataSet, String Layout)
         {
-            DataRow lrow = (DataRow)DbLayout.Rows.Find(Layout);
+            DataRow lrow = DbLayout.Rows.Find(Layout);
             String hhead = lrow["HTMLHeader"].ToString();
             StringBuilder hrow = new StringBuilder(lrow["HTMLRow"].ToString());
             String hfoot = lrow["HTMLFooter"].ToString();
 
-            StringBuilder fooHTML = new StringBuilder(HTMLHead + hhead);       //Create HTML Output
-            fooHTML.Replace("BIBLE2", DefaultBible2);
+            StringBuilder HTMLOutput = new StringBuilder(HTMLHead + hhead);       //Create HTML Output
+            HTMLOutput.Replace("BIBLE2", DefaultBible2);
             hrow.Replace("BIBLE2", DefaultBible2);
-            fooHTML.Replace("BIBLE3", DefaultBible3);
+            HTMLOutput.Replace("BIBLE3", DefaultBible3);
             hrow.Replace("BIBLE3", DefaultBible3);
-            fooHTML.Replace("BIBLE", DefaultBible);
+            HTMLOutput.Replace("BIBLE", DefaultBible);
             hrow.Replace("BIBLE", DefaultBible);
-            fooHTML.Replace("[MT]", DefaultMT);
+            HTMLOutput.Replace("[MT]", DefaultMT);
             hrow.Replace("[MT]", DefaultMT);
-            fooHTML.Replace("[GNT]", DefaultGNT);
+            HTMLOutput.Replace("[GNT]", DefaultGNT);
             hrow.Replace("[GNT]", DefaultGNT);
 
 
-            fooHTML.Replace("---", "");
+            HTMLOutput.Replace("---", "");
             hrow.Replace("@@---##", "");
 
             foreach (DataRow mrow in myDataSet.Tables[0].Rows)
@@ -399,7 +399,7 @@ namespace BibleCrawler
                     int p = Newrow.ToString().IndexOf("##", o);
                     if (p == -1) { break; }                     //Technically an error, but let's try and continue. 
                     string TheCode = Newrow.ToString().Substring(o + 2, p - o - 2);
-                    DataRow mcrow = (DataRow)DbCodes.Rows.Find(TheCode);
+                    DataRow mcrow = DbCodes.Rows.Find(TheCode);
                     if (mcrow != null)
                     {
                         string TheID = VerseID;
@@ -417,11 +417,11 @@ namespace BibleCrawler
                     o = Newrow.ToString().IndexOf("@@");
 
                 }
-                fooHTML.Append(Newrow);
+                HTMLOutput.Append(Newrow);
             }//End of Dataset loop
 
             //Append the foot
-            fooHTML.Append(hfoot);
+            HTMLOutput.Append(hfoot);
 
             //Must clear out pre-fetch AFTER we have created the table.
             while (PreFetch.Tables.Count > 0)
@@ -429,12 +429,12 @@ namespace BibleCrawler
                 DataTable PreFetchtable = PreFetch.Tables[0];
                 if (PreFetch.Tables.CanRemove(PreFetchtable))
                 {
-                    ((DataRow)DbCodes.Rows.Find(PreFetchtable.TableName))["PreFetch"] = "";
+                    DbCodes.Rows.Find(PreFetchtable.TableName)["PreFetch"] = "";
                     PreFetch.Tables.Remove(PreFetchtable);
                 }
             }
 
-            return (fooHTML.ToString());
+            return (HTMLOutput.ToString());
         }
         private String[] ExpandResultVerseRange(String[] VerseIDSet)
         {

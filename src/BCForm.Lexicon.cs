@@ -56,21 +56,21 @@ namespace BibleCrawler
 
             if (DatabaseCode != "")
             {
-                DataRow BDBDRow = DbCodes.Rows.Find(DatabaseCode);
+                DataRow DbCodeRow = DbCodes.Rows.Find(DatabaseCode);
 
-                string ReportConnString = (string)BDBDRow["connectstring"];
-                string ReportDBType = (string)BDBDRow["connectvia"];
-                string TableName = (string)BDBDRow["tablename"];
-                string SELECTclause = (string)BDBDRow["SELECTclause"];
-                string FROMclause = (string)BDBDRow["FROMclause"];
-                string keyfield = (string)BDBDRow["keyfield"];
-                string[] searchfields = (string[])BDBDRow["searchfields"];
-                string[] searchfieldstransform = (string[])BDBDRow["searchfieldstransform"];
+                string ReportConnString = (string)DbCodeRow["connectstring"];
+                string ReportDBType = (string)DbCodeRow["connectvia"];
+                string TableName = (string)DbCodeRow["tablename"];
+                string SELECTclause = (string)DbCodeRow["SELECTclause"];
+                string FROMclause = (string)DbCodeRow["FROMclause"];
+                string keyfield = (string)DbCodeRow["keyfield"];
+                string[] searchfields = (string[])DbCodeRow["searchfields"];
+                string[] searchfieldstransform = (string[])DbCodeRow["searchfieldstransform"];
 
                 string DefaultLL = "";
-                if (BDBDRow["lexiconlink"] != System.DBNull.Value)
+                if (DbCodeRow["lexiconlink"] != System.DBNull.Value)
                 {
-                    DefaultLL = (string)BDBDRow["lexiconlink"];
+                    DefaultLL = (string)DbCodeRow["lexiconlink"];
                 }
                 if (DefaultLL == "" && WhereClause.Contains("BdbID"))
                 {
@@ -86,9 +86,7 @@ namespace BibleCrawler
                 WhereClause = WhereClause.Trim();
 
 
-                DataSet dsResults = new DataSet();
-
-                dsResults = ExecuteQueryAndReturnResults(ReportDBType, ReportConnString, lexicondBsearch);
+                DataSet dsResults = ExecuteQueryAndReturnResults(ReportDBType, ReportConnString, lexicondBsearch);
 
 
                 //Convert dataset to webtext suitable for display
@@ -121,57 +119,57 @@ namespace BibleCrawler
                     {
                         if (searchfieldstransform[i] != "NoDisplay")
                         {
-                            string fielda = dbrow[searchfields[i]].ToString();
+                            string fieldtext = dbrow[searchfields[i]].ToString();
 
                             if (searchfields[i] == keyfield)
                             {
-                                bdbid = fielda;
+                                bdbid = fieldtext;
                             }
 
                             if (searchfieldstransform[i] == "")
                             {
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertBetacodeHebrewToUnicode")
                             {
                                 HTMLText += "<td> <p align=right> ";
-                                foreach (string instance in fielda.Split('|'))
+                                foreach (string instance in fieldtext.Split('|'))
                                 {
                                     string fieldhtml = conv.ConvertBetacodeHebrewToUnicode(instance, HebrewAccents, "@");
                                     link = "https://lexicon-links.example/biblecrawler.aspx?lookup=[" + DefaultLL + "]~" + searchfields[i] + "='" + fieldhtml + "'###";
                                     tooltip = searchfields[i] + ": " + fieldhtml;
-                                    fielda = "<SPAN class='hebrewfont'>" + BuildHTMLPopup(link, tooltip, fieldhtml, "", "HE", "") + "</SPAN>";
-                                    HTMLText += fielda + " ";
+                                    fieldtext = "<SPAN class='hebrewfont'>" + BuildHTMLPopup(link, tooltip, fieldhtml, "", "HE", "") + "</SPAN>";
+                                    HTMLText += fieldtext + " ";
                                 }
                                 HTMLText += " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertBetacodeSyriacToUnicode")
                             {
-                                fielda = conv.ConvertBetacodeSyriacToUnicode(fielda);
+                                fieldtext = conv.ConvertBetacodeSyriacToUnicode(fieldtext);
 
-                                HTMLText += "<td><p align=right><span class='syriacfont'> " + fielda + "</span></p></td>";
+                                HTMLText += "<td><p align=right><span class='syriacfont'> " + fieldtext + "</span></p></td>";
                             }
                             if (searchfieldstransform[i] == "ConvertBetacodeSyriacToHebrewUnicode")
                             {
-                                fielda = conv.ConvertBetacodeSyriacToHebrewUnicode(fielda,"Y","%");
-                                HTMLText += "<td><p align=right><span class='hebrewfont'> " + fielda + "</span></p></td>";
+                                fieldtext = conv.ConvertBetacodeSyriacToHebrewUnicode(fieldtext,"Y","%");
+                                HTMLText += "<td><p align=right><span class='hebrewfont'> " + fieldtext + "</span></p></td>";
                             }
                             if (searchfieldstransform[i] == "ConvertBetacodeGreekToUnicode")
                             {
-                                fielda = conv.ConvertBetacodeGreekToUnicode(fielda);
-                                link = "https://lexicon-links.example/biblecrawler.aspx?lookup=[" + DefaultGNT + "]~" + searchfields[i] + "='" + fielda + "'###";
-                                tooltip = searchfields[i] + ": " + fielda;
-                                fielda = "<SPAN class=\"greekfont\">" + BuildHTMLPopup(link, tooltip, fielda, "", "EL", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = conv.ConvertBetacodeGreekToUnicode(fieldtext);
+                                link = "https://lexicon-links.example/biblecrawler.aspx?lookup=[" + DefaultGNT + "]~" + searchfields[i] + "='" + fieldtext + "'###";
+                                tooltip = searchfields[i] + ": " + fieldtext;
+                                fieldtext = "<SPAN class=\"greekfont\">" + BuildHTMLPopup(link, tooltip, fieldtext, "", "EL", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ExtractPagelink")
                             {
-                                int start = fielda.IndexOf("p=\"");
+                                int start = fieldtext.IndexOf("p=\"");
                                 if (start > -1)
                                 {
                                     start += 3;
-                                    int end = fielda.IndexOf("\"", start);
-                                    int pgnbr = System.Convert.ToInt32(fielda.Substring(start, end - start));
+                                    int end = fieldtext.IndexOf("\"", start);
+                                    int pgnbr = System.Convert.ToInt32(fieldtext.Substring(start, end - start));
                                     HTMLText += "<td> <p align=left> ";
                                     HTMLText += "<a href =\"https://archive.org/details/hebrewenglishlex00browuoft/page/" + pgnbr + "/mode/1up?view=theater?BROWSER \">Pg." + pgnbr + "</a>";
                                     HTMLText += "</p> </td>";
@@ -179,17 +177,17 @@ namespace BibleCrawler
                             }
                             if (searchfieldstransform[i] == "ConvertLogosID")
                             {
-                                string LogosID = fielda;
+                                string LogosID = fieldtext;
                                 HTMLText += "<td> <p align=left> ";
                                 HTMLText += "<a href =\"logosres:bdb;art=lbdb." + LogosID + "?BROWSER\">" + LogosID + "</a>";
                                 HTMLText += "</p> </td>";
                             }
                             if (searchfieldstransform[i] == "LinkBdbID")
                             {
-                                bool ExpandBDBid = fielda.Contains("|");
+                                bool ExpandBDBid = fieldtext.Contains("|");
                                 string glosses = "";
-                                string[] BDBInstances = fielda.Split('|');
-                                fielda = "";
+                                string[] BDBInstances = fieldtext.Split('|');
+                                fieldtext = "";
                                 string lastbdbid = "";
                                 foreach (string instance in BDBInstances)
                                 {
@@ -197,11 +195,11 @@ namespace BibleCrawler
                                     tooltip = searchfields[i] + ": " + instance + "<br>";
                                     if (OverrideTooltip == "Y")
                                     {
-                                        fielda = fielda + "<a class='tooltip' href=\"" + link + "\"><tooltiptext>" + tooltip + "</tooltiptext>" + instance + "<br></a>";
+                                        fieldtext = fieldtext + "<a class='tooltip' href=\"" + link + "\"><tooltiptext>" + tooltip + "</tooltiptext>" + instance + "<br></a>";
                                     }
                                     else
                                     {
-                                        fielda = fielda + "<a href=\"" + link + "\" title=\"" + tooltip.Replace("<br>", "\r\n") + "\">" + instance + "<br></a>";
+                                        fieldtext = fieldtext + "<a href=\"" + link + "\" title=\"" + tooltip.Replace("<br>", "\r\n") + "\">" + instance + "<br></a>";
                                     }
                                     lastbdbid = instance;
                                     if (ExpandBDBid)
@@ -218,12 +216,12 @@ namespace BibleCrawler
                                         glosses = glosses + BDBGlosses + "<br>";
                                     }
                                 }
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                                 if (ExpandBDBid) { dbrow[searchfields[i + 1]] = glosses; }
                                 if (WhereClause.StartsWith("BdbID"))
                                 {
                                     string thisroot = lastbdbid.Substring(0, lastbdbid.IndexOf(".", lastbdbid.IndexOf(".") + 1) + 1);
-                                    string langizer = thisroot.Substring(0, thisroot.IndexOf("."));
+                                    string langprefix = thisroot.Substring(0, thisroot.IndexOf("."));
                                     char prvalpha = System.Convert.ToChar(thisroot.Substring(thisroot.IndexOf(".") + 1, 1));
                                     char curalpha = System.Convert.ToChar(thisroot.Substring(thisroot.IndexOf(".") + 2, 1));
                                     if (curalpha == 'a')
@@ -235,7 +233,7 @@ namespace BibleCrawler
                                     {
                                         curalpha -= (char)1;
                                     }
-                                    string prevbdbnbr = langizer + "." + prvalpha + curalpha + ".";
+                                    string prevbdbnbr = langprefix + "." + prvalpha + curalpha + ".";
 
                                     prvalpha = System.Convert.ToChar(thisroot.Substring(thisroot.IndexOf(".") + 1, 1));
                                     curalpha = System.Convert.ToChar(thisroot.Substring(thisroot.IndexOf(".") + 2, 1));
@@ -248,7 +246,7 @@ namespace BibleCrawler
                                     {
                                         curalpha += (char)1;
                                     }
-                                    string nextbdbnbr = langizer + "." + prvalpha + curalpha + ".";
+                                    string nextbdbnbr = langprefix + "." + prvalpha + curalpha + ".";
 
                                     string bdbnav = "<table><tr>";
                                     bdbnav += "<td> <a href=\"https://lexicon-links.example/biblecrawler.aspx?lexicon=[bdb]~BdbID like '" + prevbdbnbr + "%'\">Previous BDB Root</a></td>";
@@ -260,7 +258,7 @@ namespace BibleCrawler
                             }
                             if (searchfieldstransform[i] == "ConvertAbridgedBDB")
                             {
-                                string BDBXml = fielda;
+                                string BDBXml = fieldtext;
 
                                 BDBXml = BDBXml.Replace("<b>1. ", "<br><b>1. ");
                                 BDBXml = BDBXml.Replace("<b>2. ", "<br><b>2. ");
@@ -303,146 +301,146 @@ namespace BibleCrawler
                             }
                             if (searchfieldstransform[i] == "ConvertBLB")
                             {
-                                string[] BLBInstances = fielda.Split('|');
-                                fielda = "";
+                                string[] BLBInstances = fieldtext.Split('|');
+                                fieldtext = "";
                                 foreach (String instance in BLBInstances)
                                 {
                                     if (instance.Trim() != "")
                                     {
                                         link = "https://lexicon-links.example/biblecrawler.aspx?lookup=[BLB]~" + searchfields[i] + "='" + instance + "'###";
                                         tooltip = searchfields[i] + ": " + instance + "<br>";
-                                        fielda = fielda + "<a href=\"" + link + "\" title=\"" + tooltip + "\"><span style='font-variant: small-caps;'>bdb+</span></a>" + "<br>";
+                                        fieldtext = fieldtext + "<a href=\"" + link + "\" title=\"" + tooltip + "\"><span style='font-variant: small-caps;'>bdb+</span></a>" + "<br>";
                                     }
                                 }
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertStrongs")
                             {
-                                string[] StrongsInstances = fielda.Split('|');
-                                fielda = "";
+                                string[] StrongsInstances = fieldtext.Split('|');
+                                fieldtext = "";
                                 foreach (String instance in StrongsInstances)
                                 {
                                     link = "https://lexicon-links.example/biblecrawler.aspx?lookup=[Strongs]~" + searchfields[i] + "='" + instance + "'###";
                                     tooltip = searchfields[i] + ": " + instance;
-                                    fielda = fielda + "<a href=\"" + link + "\" title=\"" + tooltip + "\">" + instance + "<br></a>";
+                                    fieldtext = fieldtext + "<a href=\"" + link + "\" title=\"" + tooltip + "\">" + instance + "<br></a>";
                                 }
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "LinkStrongs")
                             {
-                                string[] StrongsInstances = fielda.Split('|');
-                                fielda = "";
+                                string[] StrongsInstances = fieldtext.Split('|');
+                                fieldtext = "";
                                 foreach (String instance in StrongsInstances)
                                 {
                                     link = "https://lexicon-links.example/biblecrawler.aspx?lexicon=[Strongs]~Estrong='" + instance + "'";
                                     tooltip = searchfields[i] + ": " + instance;
-                                    fielda = fielda + "<a href=\"" + link + "\" title=\"" + tooltip + "\">" + instance + "<br></a>";
+                                    fieldtext = fieldtext + "<a href=\"" + link + "\" title=\"" + tooltip + "\">" + instance + "<br></a>";
                                 }
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCountLXX")
                             {
                                 link = "https://lexicon-links.example/biblecrawler.aspx?search=[LXX]~" + keyfield + "='" + conv.ConvertBetacodeGreekToUnicode(bdbid) + "'&highlight=" + keyfield + "='" + conv.ConvertBetacodeGreekToUnicode(bdbid) + "'";
                                 tooltip = "Search LXX for " + conv.ConvertBetacodeGreekToUnicode(bdbid) + "='" + bdbid + "'";
-                                fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = BuildHTMLPopup(link, tooltip, fieldtext, "", "", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCountGNT")
                             {
                                 link = "https://lexicon-links.example/biblecrawler.aspx?search=[" + DefaultGNT + "]~" + keyfield + "='" + conv.ConvertBetacodeGreekToUnicode(bdbid) + "'&highlight=" + keyfield + "='" + conv.ConvertBetacodeGreekToUnicode(bdbid) + "'";
                                 tooltip = "Search GNT for " + keyfield + "='" + conv.ConvertBetacodeGreekToUnicode(bdbid) + "'";
-                                fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = BuildHTMLPopup(link, tooltip, fieldtext, "", "", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCountP")
                             {
                                 link = "https://lexicon-links.example/biblecrawler.aspx?search=[PESEA]~" + keyfield + "='" + bdbid + "'&highlight=" + keyfield + "='" + bdbid + "'&layout=Ancient Versions";
                                 tooltip = "Search Peshitta for " + keyfield + "='" + bdbid + "'";
-                                fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = BuildHTMLPopup(link, tooltip, fieldtext, "", "", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCountT")
                             {
                                 link = "https://lexicon-links.example/biblecrawler.aspx?search=[TARG]~" + keyfield + "='" + bdbid + "'&highlight=" + keyfield + "='" + bdbid + "'&layout=Ancient Versions";
                                 tooltip = "Search Targum for " + keyfield + "='" + bdbid + "'";
-                                fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = BuildHTMLPopup(link, tooltip, fieldtext, "", "", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCountMT")
                             {
                                 link = "https://lexicon-links.example/biblecrawler.aspx?search=[" + DefaultLL + "]~" + keyfield + "='" + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "'&highlight=" + keyfield + "='" + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "'";
                                 tooltip = "Search MT for " + conv.ConvertBetacodeHebrewToUnicode(bdbid, "Y", "@") + "='" + bdbid + "'";
-                                fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = BuildHTMLPopup(link, tooltip, fieldtext, "", "", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCountV")
                             {
                                 link = "https://lexicon-links.example/biblecrawler.aspx?search=[VUL]~" + keyfield + "='" + bdbid + "'&highlight=" + keyfield + "='" + bdbid + "'&layout=Ancient Versions";
                                 tooltip = "Search Vulgate for " + keyfield + "='" + bdbid + "'";
-                                fielda = BuildHTMLPopup(link, tooltip, fielda, "", "", "") + "</SPAN>";
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                fieldtext = BuildHTMLPopup(link, tooltip, fieldtext, "", "", "") + "</SPAN>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertCalLemma")
                             {
-                                string[] ins = fielda.Split('|');
-                                fielda = "";
+                                string[] ins = fieldtext.Split('|');
+                                fieldtext = "";
                                 foreach(string instance in ins)
                                 {
                                     link = "https://lexicon-links.example/biblecrawler.aspx?lookup=[CalLemma]~" + searchfields[i] + "='" + instance + "'###";
                                     tooltip = searchfields[i] + ": " + instance + "\r\n";
-                                    fielda = fielda + "<a href=\"" + link + "\" title=\"" + tooltip + "\">" + instance + "<br></a>";
+                                    fieldtext = fieldtext + "<a href=\"" + link + "\" title=\"" + tooltip + "\">" + instance + "<br></a>";
                                 }
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                             if (searchfieldstransform[i] == "ConvertBdbEntry")
                             {
-                                fielda = fielda.Replace("<pos>", "<b>");
-                                fielda = fielda.Replace("</pos>", "</b>");
-                                fielda = fielda.Replace("<def>", "<b>");
-                                fielda = fielda.Replace("</def>", "</b>");
+                                fieldtext = fieldtext.Replace("<pos>", "<b>");
+                                fieldtext = fieldtext.Replace("</pos>", "</b>");
+                                fieldtext = fieldtext.Replace("<def>", "<b>");
+                                fieldtext = fieldtext.Replace("</def>", "</b>");
 
                                 //Convert <w src="...">xlm</w> to a hebrewfont span, linked to the lexicon when it has a src
-                                while (fielda.Contains("<w"))
+                                while (fieldtext.Contains("<w"))
                                 {
-                                    int wstart = fielda.IndexOf("<w");
-                                    int end = fielda.IndexOf(">", wstart);
+                                    int wstart = fieldtext.IndexOf("<w");
+                                    int end = fieldtext.IndexOf(">", wstart);
                                     if (end < 0) { end = wstart; } //forgiving if ">" missing
-                                    string wtag = fielda.Substring(wstart, end - wstart);
+                                    string wtag = fieldtext.Substring(wstart, end - wstart);
                                     int start = end + 1;
-                                    int fenid = fielda.IndexOf("<", start);
-                                    if (fenid < 0) { fenid = start; } //forgiving if "<" missing
-                                    string wtext = fielda.Substring(start, fenid - start);
-                                    int wtend = fielda.IndexOf(">", fenid);
+                                    int endwtxt = fieldtext.IndexOf("<", start);
+                                    if (endwtxt < 0) { endwtxt = start; } //forgiving if "<" missing
+                                    string wtext = fieldtext.Substring(start, endwtxt - start);
+                                    int wtend = fieldtext.IndexOf(">", endwtxt);
                                     if (wtag.Contains("src="))
                                     {
                                         start = wtag.IndexOf("\"", wtag.IndexOf("src=")) + 1;
                                         end = wtag.IndexOf("\"", start);
                                         if (end < 0) { end = start; }
                                         string wtsrc = wtag.Substring(start, end - start);
-                                        fielda = fielda.Substring(0, wstart) + "<span class=\"hebrewfont\"><a href=\"https://lexicon-links.example/biblecrawler.aspx?lexicon=[bdb]~BdbID='" + wtsrc + "'\"> " + wtext + "</a></span>" + fielda.Substring(wtend + 1);
+                                        fieldtext = fieldtext.Substring(0, wstart) + "<span class=\"hebrewfont\"><a href=\"https://lexicon-links.example/biblecrawler.aspx?lexicon=[bdb]~BdbID='" + wtsrc + "'\"> " + wtext + "</a></span>" + fieldtext.Substring(wtend + 1);
                                     }
                                     else
                                     {
-                                        fielda = fielda.Substring(0, wstart) + "<span class=\"hebrewfont\">" + wtext + "</span>" + fielda.Substring(wtend + 1);
+                                        fieldtext = fieldtext.Substring(0, wstart) + "<span class=\"hebrewfont\">" + wtext + "</span>" + fieldtext.Substring(wtend + 1);
                                     }
                                 }
 
-                                fielda = fielda.Replace("<stem>", "<em>");
-                                fielda = fielda.Replace("</stem>", "</em>");
+                                fieldtext = fieldtext.Replace("<stem>", "<em>");
+                                fieldtext = fieldtext.Replace("</stem>", "</em>");
 
                                 //Convert <ref target="Gen.1.p">Gen 1</ref>
                                 //To <a href="biblecrawler.aspx?passage=Gen 1:p">Gen 1</a>
-                                while (fielda.Contains("<ref"))
+                                while (fieldtext.Contains("<ref"))
                                 {
-                                    int refstart = fielda.IndexOf("<ref");
-                                    int end = fielda.IndexOf(">", refstart);
+                                    int refstart = fieldtext.IndexOf("<ref");
+                                    int end = fieldtext.IndexOf(">", refstart);
                                     if (end < 0) { end = refstart; } //forgiving if ">" missing
-                                    string reftag = fielda.Substring(refstart, end - refstart);
+                                    string reftag = fieldtext.Substring(refstart, end - refstart);
                                     int start = end + 1;
-                                    int endrtxt = fielda.IndexOf("<", start);
+                                    int endrtxt = fieldtext.IndexOf("<", start);
                                     if (endrtxt < 0) { endrtxt = start; } //forgiving if "<" missing
-                                    string reftext = fielda.Substring(start, endrtxt - start);
-                                    int endrt = fielda.IndexOf(">", endrtxt);
+                                    string reftext = fieldtext.Substring(start, endrtxt - start);
+                                    int endrt = fieldtext.IndexOf(">", endrtxt);
                                     start = reftag.IndexOf("\"") + 1;
                                     end = reftag.IndexOf("\"", start);
                                     if (end < 0) { end = start; } //forgiving if second '"' missing
@@ -457,26 +455,26 @@ namespace BibleCrawler
                                     }
                                     reftarg = refbook + " " + refchapter + ":" + refverse;
                                     string midlink = "<a href=\"https://lexicon-links.example/biblecrawler.aspx?passage=" + reftarg + "\">" + reftext + " </a>";
-                                    fielda = fielda.Substring(0, refstart) + midlink + fielda.Substring(endrt + 1);
+                                    fieldtext = fieldtext.Substring(0, refstart) + midlink + fieldtext.Substring(endrt + 1);
                                 }
 
                                 //Covert <sense>...</sense> to numbers
 
-                                if (fielda.Contains("<sense"))
+                                if (fieldtext.Contains("<sense"))
                                 {
-                                    fielda = fielda.Replace("<sense n=\"1\">", "<br>1. ");
-                                    fielda = fielda.Replace("<sense n=\"2\">", "<br>2. ");
-                                    fielda = fielda.Replace("<sense n=\"3\">", "<br>3. ");
-                                    fielda = fielda.Replace("<sense n=\"4\">", "<br>4. ");
-                                    fielda = fielda.Replace("<sense n=\"5\">", "<br>5. ");
-                                    fielda = fielda.Replace("<sense n=\"6\">", "<br>6. ");
-                                    fielda = fielda.Replace("<sense n=\"7\">", "<br>7. ");
-                                    fielda = fielda.Replace("<sense n=\"8\">", "<br>8. ");
-                                    fielda = fielda.Replace("<sense n=\"9\">", "<br>9. ");
-                                    fielda = fielda.Replace("<sense>", "<br>");
-                                    fielda = fielda.Replace("</sense>", "");
+                                    fieldtext = fieldtext.Replace("<sense n=\"1\">", "<br>1. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"2\">", "<br>2. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"3\">", "<br>3. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"4\">", "<br>4. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"5\">", "<br>5. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"6\">", "<br>6. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"7\">", "<br>7. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"8\">", "<br>8. ");
+                                    fieldtext = fieldtext.Replace("<sense n=\"9\">", "<br>9. ");
+                                    fieldtext = fieldtext.Replace("<sense>", "<br>");
+                                    fieldtext = fieldtext.Replace("</sense>", "");
                                 }
-                                HTMLText += "<td> <p align=left> " + fielda + " </p> </td>";
+                                HTMLText += "<td> <p align=left> " + fieldtext + " </p> </td>";
                             }
                         }
                     }
@@ -559,25 +557,25 @@ namespace BibleCrawler
                 newtab.Controls.Add(CloseTabButton);
             }
             {
-                System.Windows.Forms.Button CloseTabButton = new System.Windows.Forms.Button();
-                CloseTabButton.Location = new System.Drawing.Point(670, 1);
-                CloseTabButton.Size = new System.Drawing.Size(22, 22);
-                CloseTabButton.Image = Properties.Resources.Move;
-                CloseTabButton.Tag = "Move";
-                CloseTabButton.UseVisualStyleBackColor = true;
-                CloseTabButton.Click += new System.EventHandler(MoveButton_Click);
-                newtab.Controls.Add(CloseTabButton);
+                System.Windows.Forms.Button MoveTabButton = new System.Windows.Forms.Button();
+                MoveTabButton.Location = new System.Drawing.Point(670, 1);
+                MoveTabButton.Size = new System.Drawing.Size(22, 22);
+                MoveTabButton.Image = Properties.Resources.Move;
+                MoveTabButton.Tag = "Move";
+                MoveTabButton.UseVisualStyleBackColor = true;
+                MoveTabButton.Click += new System.EventHandler(MoveButton_Click);
+                newtab.Controls.Add(MoveTabButton);
             }
             if (elements.IndexOf("Refresh") > -1)
             {
-                System.Windows.Forms.Button CloseTabButton = new System.Windows.Forms.Button();
-                CloseTabButton.Location = new System.Drawing.Point(640, 1);
-                CloseTabButton.Size = new System.Drawing.Size(22, 22);
-                CloseTabButton.Image = Properties.Resources.Refresh;
-                CloseTabButton.Tag = "Refresh";
-                CloseTabButton.UseVisualStyleBackColor = true;
-                CloseTabButton.Click += new System.EventHandler(RefreshButton_Click);
-                newtab.Controls.Add(CloseTabButton);
+                System.Windows.Forms.Button RefreshTabButton = new System.Windows.Forms.Button();
+                RefreshTabButton.Location = new System.Drawing.Point(640, 1);
+                RefreshTabButton.Size = new System.Drawing.Size(22, 22);
+                RefreshTabButton.Image = Properties.Resources.Refresh;
+                RefreshTabButton.Tag = "Refresh";
+                RefreshTabButton.UseVisualStyleBackColor = true;
+                RefreshTabButton.Click += new System.EventHandler(RefreshButton_Click);
+                newtab.Controls.Add(RefreshTabButton);
             }
             if (elements.IndexOf("Webbrowser") > -1)
             {

@@ -10,8 +10,7 @@ namespace BibleCrawler
     {
         private async void searchToolStripStrongsBLB_Click(System.Object sender, System.EventArgs e)
         {
-            string url;
-            url  = (string)((ToolStripMenuItem)sender).Tag;
+            string url = (string)((ToolStripMenuItem)sender).Tag;
 
             // Use a WebBrowser to fetch the URL and get the DOM content
             WebBrowser webBrowser = new WebBrowser();
@@ -59,8 +58,7 @@ namespace BibleCrawler
             var resultStr = resultNode == null ? "" : resultNode.InnerHtml;
             resultStr = resultStr.Replace("<a class=\"bdb-abbreviations-link\" href=\"/study/misc/bdb.cfm#group3\">Abbreviations</a>", "");
 
-            String newhtml;
-            newhtml = "<!DOCTYPE html><head>";
+            String newhtml = "<!DOCTYPE html><head>";
             newhtml += "<link type=\"text/css\" rel=\"stylesheet\" href=\"https://www.blueletterbible.org/assets/css/layout-bible.css?tv=1649754496\" />";
             newhtml += "<link rel=\"stylesheet\" href=\"https://www.blueletterbible.org/assets/css/lexicon.css?tv=1649754503\" type=\"text/css\" />";
             newhtml += "<script src=\"https://use.fontawesome.com/FONTAWESOME_KIT_ID.js\"></script>";
@@ -68,8 +66,7 @@ namespace BibleCrawler
             newhtml += "<style>.scriptureIndex { display: none; }h3 { display: none; }.bdb-abbreviations-link { pointer-events: none; } </style> <div class=\"bubBody\" id=\"bubBody\"> <div id=\"lexicon\"> <div id=\"lexTitle\"> <h6 class=\"lexTitleHb\">" + headerStr + "</h6> </div> <div class=\"lexiconTable\"> <div class=\"row bdb-thayer-lex\"> <div class=\"columns small-12 table-styles\" id=\"lexThayers\"> <div class=\"lexicon-label expandable expandable-closed\"> Brown-Driver-Briggs Lexicon </div><div id=\"lexyText\">";
             newhtml = newhtml + resultStr + "</body></head>";
 
-            TabPage tpbrown;
-            tpbrown = CreateTabPage("Delete");
+            TabPage tpbrown = CreateTabPage("Delete");
 
             if (UseWebview != "Y")
             {
@@ -107,8 +104,7 @@ namespace BibleCrawler
 
         private void searchToolStripWeb2Search_Click(System.Object sender, System.EventArgs e)
         {
-            System.String url;
-            url = (string)((ToolStripMenuItem)sender).Tag;
+            string url = (string)((ToolStripMenuItem)sender).Tag;
             url = url.Replace("'", "");
             Help.ShowHelp(this, url);
         }
@@ -134,8 +130,7 @@ namespace BibleCrawler
             else
             {
                 // get html text from web2 control
-                Microsoft.Web.WebView2.WinForms.WebView2 web1;
-                web1 = (Microsoft.Web.WebView2.WinForms.WebView2)tabControl1.SelectedTab.Controls["WebView1"];
+                Microsoft.Web.WebView2.WinForms.WebView2 web1 = (Microsoft.Web.WebView2.WinForms.WebView2)tabControl1.SelectedTab.Controls["WebView1"];
 
                 // Extract the html text 
                 outerHtml = await web1.CoreWebView2.ExecuteScriptAsync("document.documentElement.outerHTML");
@@ -287,8 +282,8 @@ namespace BibleCrawler
 
         private void layoutsToolStripMenuItem_Click_1(object sender, System.EventArgs e)
         {
-            LayoutEditor dceditor = new LayoutEditor(this);
-            dceditor.Show();
+            LayoutEditor layouteditor = new LayoutEditor(this);
+            layouteditor.Show();
         }
 
         public void cbLayout_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -302,14 +297,12 @@ namespace BibleCrawler
 
             if (UseWebview != "Y")
             {
-                WebBrowser web1;
-                web1 = (WebBrowser)TPage.Controls["webBrowser1"];
+                WebBrowser web1 = (WebBrowser)TPage.Controls["webBrowser1"];
                 WebBrowserDisplayHTML(web1, AllHTML);
             }
             else
             {
-                Microsoft.Web.WebView2.WinForms.WebView2 web1;
-                web1 = (Microsoft.Web.WebView2.WinForms.WebView2)TPage.Controls["webView1"];
+                Microsoft.Web.WebView2.WinForms.WebView2 web1 = (Microsoft.Web.WebView2.WinForms.WebView2)TPage.Controls["webView1"];
                 WebViewDisplayHTML(web1, AllHTML);
             }
         }
@@ -328,14 +321,12 @@ namespace BibleCrawler
 
                 if (UseWebview != "Y")
                 {
-                    WebBrowser web1;
-                    web1 = (WebBrowser)TPage.Controls["webBrowser1"];
+                    WebBrowser web1 = (WebBrowser)TPage.Controls["webBrowser1"];
                     WebBrowserDisplayHTML(web1, AllHTML);
                 }
                 else
                 {
-                    Microsoft.Web.WebView2.WinForms.WebView2 web1;
-                    web1 = (Microsoft.Web.WebView2.WinForms.WebView2)TPage.Controls["webView1"];
+                    Microsoft.Web.WebView2.WinForms.WebView2 web1 = (Microsoft.Web.WebView2.WinForms.WebView2)TPage.Controls["webView1"];
                     WebViewDisplayHTML(web1, AllHTML);
                 }
             }
@@ -425,14 +416,13 @@ namespace BibleCrawler
             Cursor.Current = Cursors.WaitCursor;
 
             PreFetch.Tables.Clear();
-            TabPage tpresults;
-            tpresults = CreateTabPage("Layout, Delete");
+            TabPage tpresults = CreateTabPage("Layout, Delete");
 
             ComboBoxLayout LayoutComboBox = (ComboBoxLayout)tpresults.Controls["cbLayout"];
 
             // Building All Verses
             string AllHTML = "";
-            DataSet TdataSet = new DataSet();
+            DataSet TdataSet;
 
             // Get DataSet
             DataSet ds = (DataSet)DataGridResultsView.DataSource;
@@ -446,7 +436,7 @@ namespace BibleCrawler
             else
             {
                 // Selected Rows
-                DataSet SmallDsag = new DataSet();
+                DataSet selectedRowsDataSet = new DataSet();
                 DataTable newTable = new DataTable("ResultTable");
 
                 // VerseID
@@ -475,9 +465,9 @@ namespace BibleCrawler
                 nc.ColumnName = "SearchText";
                 newTable.Columns.Add(nc);
 
-                SmallDsag.Tables.Add(newTable);
+                selectedRowsDataSet.Tables.Add(newTable);
                 DataRow newRow;
-                for (int i = DataGridResultsView.SelectedRows.Count, loopTo = 1; i >= loopTo; i -= 1)
+                for (int i = DataGridResultsView.SelectedRows.Count; i >= 1; i -= 1)
                 {
                     DataGridViewRow row = DataGridResultsView.SelectedRows[i - 1];
                     newRow = newTable.NewRow();
@@ -487,16 +477,15 @@ namespace BibleCrawler
                     newRow["VerseIDVul"] = System.Convert.ToString(row.Cells[3].Value);
                     newTable.Rows.Add(newRow);
                 }
-                TdataSet = SmallDsag;
+                TdataSet = selectedRowsDataSet;
             }
 
             AllHTML = BuildHTMLfromVerselist(TdataSet, LayoutComboBox.Text);
 
             // Putting Results in Datagrid 
-            DataSet TempdataSet = TdataSet;
-            DataTable myTbl = TempdataSet.Tables[0];
+            DataTable myTbl = TdataSet.Tables[0];
             DataGridView MyResultsView = new DataGridView();
-            MyResultsView.DataSource = TempdataSet;
+            MyResultsView.DataSource = TdataSet;
             MyResultsView.DataMember = myTbl.TableName;
             MyResultsView.Name = "ResultsView";
             MyResultsView.Visible = false;
@@ -537,7 +526,6 @@ namespace BibleCrawler
             tabControl1.Controls.Add(tpresults);
             tabControl1.SelectTab(tpresults);
             tabControl1.Show();
-            DataRow ResultRow = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0] : null;
             tpresults.Text = ds.Tables[0].TableName;
             Cursor.Current = Cursors.Default;
         }
@@ -562,8 +550,7 @@ namespace BibleCrawler
             sqltext = sqltext.Replace("\r\n", "");
             sqltext = sqltext.Trim();
 
-            System.Data.DataSet dataSet = new System.Data.DataSet();
-            dataSet = ExecuteQueryAndReturnResults(connectvia, connectstring, querytxt2);
+            System.Data.DataSet dataSet = ExecuteQueryAndReturnResults(connectvia, connectstring, querytxt2);
 
             DataGridView TDataGridResultsView = (DataGridView)TPage.Controls["ResultsView"];
             dataSet.Tables[0].TableName = "SearchSet";
@@ -593,15 +580,14 @@ namespace BibleCrawler
 
         private async void BucketShowRoutine()
         {
-            TabPage tpresults;
-            tpresults = CreateTabPage("Layout, Delete");
+            TabPage tpresults = CreateTabPage("Layout, Delete");
             tpresults.Padding = new Padding(0, 25, 0, 0);
 
             ComboBoxLayout LayoutComboBox = (ComboBoxLayout)tpresults.Controls["cbLayout"];
 
             // Building All Verses
             string AllHTML = "";
-            DataSet TdataSet = new DataSet();
+            DataSet TdataSet;
 
             // Selected Rows or All Rows
             if (dataGridBucketView.SelectedRows.Count == 0)
@@ -612,7 +598,7 @@ namespace BibleCrawler
             else
             {
                 // Selected Rows
-                DataSet SmallDsag = new DataSet();
+                DataSet selectedRowsDataSet = new DataSet();
                 DataTable newTable = new DataTable("ResultTable");
 
                 // VerseID
@@ -641,10 +627,10 @@ namespace BibleCrawler
                 nc.ColumnName = "SearchText";
                 newTable.Columns.Add(nc);
 
-                SmallDsag.Tables.Add(newTable);
+                selectedRowsDataSet.Tables.Add(newTable);
 
                 DataRow newRow;
-                for (int i = dataGridBucketView.SelectedRows.Count, loopTo = 1; i >= loopTo; i -= 1)
+                for (int i = dataGridBucketView.SelectedRows.Count; i >= 1; i -= 1)
                 {
                     DataGridViewRow row = dataGridBucketView.SelectedRows[i - 1];
                     newRow = newTable.NewRow();
@@ -655,16 +641,15 @@ namespace BibleCrawler
                     newRow["VerseIDVul"] = (string)row.Cells[5].Value;
                     newTable.Rows.Add(newRow);
                 }
-                TdataSet = SmallDsag;
+                TdataSet = selectedRowsDataSet;
             }
 
             AllHTML = BuildHTMLfromVerselist(TdataSet, LayoutComboBox.Text);
 
             // Putting Results in Datagrid 
-            DataSet TempdataSet = TdataSet;
-            DataTable myTbl = TempdataSet.Tables[0];
+            DataTable myTbl = TdataSet.Tables[0];
             DataGridView MyResultsView = new DataGridView();
-            MyResultsView.DataSource = TempdataSet;
+            MyResultsView.DataSource = TdataSet;
             MyResultsView.DataMember = myTbl.TableName;
             MyResultsView.Name = "ResultsView";
             MyResultsView.Visible = false;

@@ -57,8 +57,7 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
 
             search = search.Replace("######", LNArticle.Replace("'", "''"));
             search = search.Replace("gntmorph", "gntmorph" + tCode.Replace("gnt", ""));
-            DataSet resultsDataSet = new DataSet();
-            resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
+            DataSet resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
 
             StringBuilder HTMLText = new StringBuilder(HTMLHead);
             HTMLText.Append("<h2><a href=\"https://study-tool.example/app.aspx?LouwNidaIndex=[" + tCode + "]\">Louw Nida Semantic Domains</a></h2>");
@@ -173,8 +172,7 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
 
             search = search.Replace("######", LNSection.Replace("'", "''") + "-");
             search = search.Replace("gntmorph", "gntmorph" + tCode.Replace("gnt", ""));
-            DataSet resultsDataSet = new DataSet();
-            resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
+            DataSet resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
 
             StringBuilder HTMLText = new StringBuilder(HTMLHead);
             HTMLText.Append("<h2><a href=\"https://study-tool.example/app.aspx?LouwNidaIndex=[" + tCode + "]\">Louw Nida Semantic Domains</a></h2>");
@@ -250,8 +248,7 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
             string ChapterTitle = ExecuteQueryAndReturnString(connectVia, connectString, search);
 
             search = "SELECT * from LNSection where LNChap = '" + LNChapter.Replace("'", "''") + "';";
-            DataSet resultsDataSet = new DataSet();
-            resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
+            DataSet resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
 
             StringBuilder HTMLText = new StringBuilder(HTMLHead);
             HTMLText.Append("<h2><a href=\"https://study-tool.example/app.aspx?LouwNidaIndex=[" + tCode + "]\">Louw Nida Semantic Domains</a></h2>");
@@ -314,9 +311,7 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
             // Search the DB
             string search = "SELECT * from LNChap;";
 
-            DataSet resultsDataSet = new DataSet();
-
-            resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
+            DataSet resultsDataSet = ExecuteQueryAndReturnResults(connectVia, connectString, search);
 
             StringBuilder HTMLText = new StringBuilder(HTMLHead);
             HTMLText.Append("<h2>Louw Nida Semantic Domains</h2>");
@@ -454,10 +449,10 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
         {
             if (e.KeyChar == (char)Keys.Enter)
             {
-                ToolStripTextBox sxxBoxItem = (ToolStripTextBox)sender;
-                ContextMenuStrip conmenu = (ContextMenuStrip)sxxBoxItem.GetCurrentParent();
-                string TheSearch = (String)sxxBoxItem.Tag;
-                String sxxNumber = sxxBoxItem.Text;
+                ToolStripTextBox bdbIDTextBox = (ToolStripTextBox)sender;
+                ContextMenuStrip conmenu = (ContextMenuStrip)bdbIDTextBox.GetCurrentParent();
+                string TheSearch = (String)bdbIDTextBox.Tag;
+                String newBdbID = bdbIDTextBox.Text;
                 int ChkStart = TheSearch.IndexOf("[");
                 int ChkStop = TheSearch.IndexOf("]");
                 string tCode = TheSearch.Substring(ChkStart + 1, ChkStop - ChkStart - 1);
@@ -466,17 +461,17 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
                 string connectVia = (string)DbCode["connectvia"];
                 string tableName = (string)DbCode["tablename"];
                 TheSearch = TheSearch.Replace("[" + tCode + "]", tableName);
-                TheSearch = TheSearch.Replace("###", sxxNumber.Replace("'", "''"));
+                TheSearch = TheSearch.Replace("###", newBdbID.Replace("'", "''"));
                 ExecuteQuery(connectVia, connectString, TheSearch);
                 string FullCode = tabControl1.SelectedTab.Tag.ToString();
                 ChkStart = FullCode.IndexOf("[");
                 ChkStop = FullCode.IndexOf("]");
                 tCode = FullCode.Substring(ChkStart + 1, ChkStop - ChkStart - 1);
-                string sxxCode = FullCode.Substring(ChkStop + 1);
+                string lexiconWhereClause = FullCode.Substring(ChkStop + 1);
                 tabControl1.TabPages.Remove(tabControl1.SelectedTab);
                 if (tabControl1.TabCount > 0)
                     tabControl1.SelectTab(tabControl1.TabCount - 1);
-                ExecuteLexiconSearch(tCode, sxxCode);
+                ExecuteLexiconSearch(tCode, lexiconWhereClause);
                 conmenu.Close();
             }
 
@@ -488,16 +483,15 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
             string Noteid = ParseString.Substring(ParseString.IndexOf("-") + 1);
 
             DataRow DbCode = DbCodes.Rows.Find("PBnote");
-            string NoteOnOT = (string)DbCode["connectvia"];
-            string dbParms = (string)DbCode["connectstring"];
+            string connectVia = (string)DbCode["connectvia"];
+            string connectString = (string)DbCode["connectstring"];
 
             long noteNumber;
             if (!long.TryParse(Noteid, out noteNumber))
                 return;
 
-            string search2;
-            search2 = "SELECT Note from PBnote where VerseId = '" + Verseid.Replace("'", "''") + "' and NoteId=" + noteNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            string NoteText = ExecuteQueryAndReturnString(NoteOnOT, dbParms, search2);
+            string search2 = "SELECT Note from PBnote where VerseId = '" + Verseid.Replace("'", "''") + "' and NoteId=" + noteNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            string NoteText = ExecuteQueryAndReturnString(connectVia, connectString, search2);
 
             TabPage thisTab = CreateTabPage("Delete");
             thisTab.Text = "Note " + Noteid + " on " + Verseid;
@@ -545,7 +539,7 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
         {
             string BrowserCommand = (string)((ToolStripMenuItem)sender).Tag;
             BrowserCommand = BrowserCommand.Replace("'", "");
-            TabPage thisTab = CreateTabPage("Delete"); ;
+            TabPage thisTab = CreateTabPage("Delete");
             thisTab.Padding = new Padding(0, 25, 0, 0);
 
             thisTab.Text = BrowserCommand;
