@@ -336,8 +336,7 @@ namespace BibleCrawler
             int i = LayouttoolStripDropDown.DropDownItems.IndexOfKey("LXX GNT");
             if (i < 0)
                 i = 0;
-            ToolStripMenuItem tsmi;
-            tsmi = (ToolStripMenuItem)LayouttoolStripDropDown.DropDownItems[i];
+            ToolStripMenuItem tsmi = (ToolStripMenuItem)LayouttoolStripDropDown.DropDownItems[i];
             tsmi.Select();
             LayouttoolStripDropDown.BackColor = tsmi.BackColor;
             LayouttoolStripDropDown.Tag = tsmi.Tag;

@@ -44,9 +44,7 @@ namespace BibleCrawler
             string Line = "";
             string RecordID = "";
             string MTMorphology = "";
-            StreamReader fileSQL;
-
-            fileSQL = new System.IO.StreamReader(TextFile);
+            StreamReader fileSQL = new System.IO.StreamReader(TextFile);
 
             if (dbType == "MySQL")
             {

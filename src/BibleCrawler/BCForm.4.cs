@@ -164,8 +164,7 @@ namespace BibleCrawler
                             myConnection.Open();
                             do
                             {
-                                string myLine;
-                                myLine = myFile.ReadLine();
+                                string myLine = myFile.ReadLine();
                                 if (!string.IsNullOrEmpty(myLine))
                                 {
                                     MySqlCommand myCommand = new MySqlCommand(myLine, myConnection);
@@ -183,8 +182,7 @@ namespace BibleCrawler
                             myConnection.Open();
                             do
                             {
-                                string myLine;
-                                myLine = myFile.ReadLine();
+                                string myLine = myFile.ReadLine();
                                 if (!string.IsNullOrEmpty(myLine) && !myLine.StartsWith("USE"))
                                 {
                                     OdbcCommand myCommand = new OdbcCommand(myLine, myConnection);
@@ -228,8 +226,7 @@ namespace BibleCrawler
                     myConnection.Open();
                     do
                     {
-                        string myLine;
-                        myLine = myFile.ReadLine();
+                        string myLine = myFile.ReadLine();
                         if (!string.IsNullOrEmpty(myLine))
                         {
                             MySqlCommand myCommand = new MySqlCommand(myLine, myConnection);
@@ -247,8 +244,7 @@ namespace BibleCrawler
                     myConnection.Open();
                     do
                     {
-                        string myLine;
-                        myLine = myFile.ReadLine();
+                        string myLine = myFile.ReadLine();
                         if (!string.IsNullOrEmpty(myLine) && !myLine.StartsWith("USE"))
                         {
                             OdbcCommand myCommand = new OdbcCommand(myLine, myConnection);

@@ -227,9 +227,7 @@ namespace BibleCrawler
                     WhereClause = WhereClause.Replace("HebrewOrAramaic='%' and ","");
                     WhereClause = WhereClause.Replace("HebrewOrAramaic='@' and ","");
 
-                    DataSet T1Set = new DataSet();
-
-                    T1Set = ExecuteQueryAndReturnResults(connectvia, connectstring, EmdrosT2sql);
+                    DataSet T1Set = ExecuteQueryAndReturnResults(connectvia, connectstring, EmdrosT2sql);
 
                     DataGridView myResultsView = new DataGridView();
                     myResultsView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -430,9 +428,7 @@ namespace BibleCrawler
                             T3SQL = "SELECT " + searchitemname + " FROM " + tablename + " where VersecodeVUL >= \"" + VerseBegin8 + "\" and versecodeVUL <= \"" + VerseEnd8 + "\"";
                         }
 
-                        DataSet T3Set = new DataSet();
-
-                        T3Set = ExecuteQueryAndReturnResults(connectvia, connectstring, T3SQL);
+                        DataSet T3Set = ExecuteQueryAndReturnResults(connectvia, connectstring, T3SQL);
 
                         foreach (DataRow T4row in T3Set.Tables[0].Rows)
                         {
