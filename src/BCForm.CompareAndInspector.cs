@@ -23,8 +23,8 @@ namespace BibleCrawler
             DataGridView dgv = (DataGridView)(tpCompare.Controls["Compare"]);
             dgv.Rows.Clear();
 
-            BibleReferenceReformatter ref1a = new BibleReferenceReformatter(AbbrevTable);
-            ref1a.Parse(txtPass1.Text);
+            BibleReferenceReformatter passage1Ref = new BibleReferenceReformatter(AbbrevTable);
+            passage1Ref.Parse(txtPass1.Text);
 
             DataRow myDbCodeRow = DbCodes.Rows.Find(DefaultMT);
             string myConnectString = (string)myDbCodeRow["connectstring"];
@@ -39,23 +39,23 @@ namespace BibleCrawler
                 + "'' as LexDomain, "
                 + myDefinitionField + " as Definition from "
                 + myFROMclause +
-                " where Book = '" + ref1a.Book
-                + "' and chapter = " + ref1a.StartChapter
-                + " and verse >= " + ref1a.StartVerse + " and verse <= " + ref1a.EndVerse
+                " where Book = '" + passage1Ref.Book
+                + "' and chapter = " + passage1Ref.StartChapter
+                + " and verse >= " + passage1Ref.StartVerse + " and verse <= " + passage1Ref.EndVerse
                 + " and " + myTableName + ".HebMorphology not in ('Pa','Po','Pp','Pc','Pr')";
             DataSet DSQ1Results = ExecuteQueryAndReturnResults(myConnectVia, myConnectString, myQuery1);
 
-            BibleReferenceReformatter ref1b = new BibleReferenceReformatter(AbbrevTable);
-            ref1b.Parse(txtPass2.Text);
+            BibleReferenceReformatter passage2Ref = new BibleReferenceReformatter(AbbrevTable);
+            passage2Ref.Parse(txtPass2.Text);
 
             myQuery1 = "SELECT DISTINCT "
                 + myTableName + ".Heblemma, "
                 + myTableName + ".HebFamily, "
                 + "'' as LexDomain "
                 + "from " + myTableName +
-                " where Book = '" + ref1b.Book
-                + "' and chapter = " + ref1b.StartChapter
-                + " and verse >= " + ref1b.StartVerse + " and verse <= " + ref1b.EndVerse
+                " where Book = '" + passage2Ref.Book
+                + "' and chapter = " + passage2Ref.StartChapter
+                + " and verse >= " + passage2Ref.StartVerse + " and verse <= " + passage2Ref.EndVerse
                 + " and HebMorphology not in ('Pa','Po','Pp','Pc','Pr')";
             DataSet DSQ2Results = ExecuteQueryAndReturnResults(myConnectVia, myConnectString, myQuery1);
 
@@ -118,13 +118,13 @@ namespace BibleCrawler
             DataGridView dgv = (DataGridView)(tpCompare.Controls["Compare"]);
 
             table.Clear();
-            foreach (DataGridViewRow dgro in dgv.Rows)
+            foreach (DataGridViewRow dgvRow in dgv.Rows)
             {
-                if (!Convert.IsDBNull(dgro.Cells[0]))
+                if (!Convert.IsDBNull(dgvRow.Cells[0]))
                 {
-                    if (dgro.Cells[0].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultMT + "]", "HebLemma='" + dgro.Cells[0].Value.ToString() + "'", "red" }); ;
-                    if (dgro.Cells[1].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultMT + "]", "HebFamily='" + dgro.Cells[1].Value.ToString() + "'", "blue" });
-                    if (dgro.Cells[2].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultMT + "]", "LexDomain='" + dgro.Cells[2].Value.ToString() + "'", "green" });
+                    if (dgvRow.Cells[0].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultMT + "]", "HebLemma='" + dgvRow.Cells[0].Value.ToString() + "'", "red" });
+                    if (dgvRow.Cells[1].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultMT + "]", "HebFamily='" + dgvRow.Cells[1].Value.ToString() + "'", "blue" });
+                    if (dgvRow.Cells[2].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultMT + "]", "LexDomain='" + dgvRow.Cells[2].Value.ToString() + "'", "green" });
                 }
             }
             VersificationToolStripDropdown.Image = ((System.Drawing.Image)(resources.GetObject("bibleORGToolStripMenuItem.Image")));
@@ -144,11 +144,11 @@ namespace BibleCrawler
 
         private void BuildComparePassagesFormGreek()
         {
-            TabPage wB = CreateTabPage("Delete");
-            wB.Text = "Compare (Greek)";
-            wB.UseVisualStyleBackColor = true;
-            tabControl1.Controls.Add(wB);
-            tabControl1.SelectTab(wB);
+            TabPage newTab = CreateTabPage("Delete");
+            newTab.Text = "Compare (Greek)";
+            newTab.UseVisualStyleBackColor = true;
+            tabControl1.Controls.Add(newTab);
+            tabControl1.SelectTab(newTab);
             tabControl1.Show();
 
             TextBox textbox1 = new TextBox();
@@ -156,14 +156,14 @@ namespace BibleCrawler
             textbox1.Name = "txtPassage1";
             textbox1.Size = new System.Drawing.Size(151, 20);
             textbox1.TabIndex = 0;
-            wB.Controls.Add(textbox1);
+            newTab.Controls.Add(textbox1);
 
             TextBox textbox2 = new TextBox();
             textbox2.Location = new System.Drawing.Point(279, 5);
             textbox2.Name = "txtPassage2";
             textbox2.Size = new System.Drawing.Size(151, 20);
             textbox2.TabIndex = 0;
-            wB.Controls.Add(textbox2);
+            newTab.Controls.Add(textbox2);
 
             Button button1 = new Button();
             button1.Location = new System.Drawing.Point(500, 5);
@@ -171,7 +171,7 @@ namespace BibleCrawler
             button1.Text = "Compare Passages";
             button1.TabIndex = 0;
             button1.Click += new EventHandler(CompareButtonGreek_Click);
-            wB.Controls.Add(button1);
+            newTab.Controls.Add(button1);
 
             Button button2 = new Button();
             button2.Location = new System.Drawing.Point(700, 5);
@@ -181,7 +181,7 @@ namespace BibleCrawler
             button2.Enabled = false;
             button2.TabIndex = 0;
             button2.Click += new EventHandler(ComparePassagesGreekShow_Click);
-            wB.Controls.Add(button2);
+            newTab.Controls.Add(button2);
 
             DataGridView dataGridView1 = new DataGridView();
             dataGridView1.Location = new System.Drawing.Point(3, 30);
@@ -193,7 +193,7 @@ namespace BibleCrawler
             dataGridView1.Columns[0].DefaultCellStyle.Font = new System.Drawing.Font("Galatia SIL", 10F);
             dataGridView1.Columns[1].DefaultCellStyle.Font = new System.Drawing.Font("Galatia SIL", 10F);
             dataGridView1.AllowUserToAddRows = false;
-            wB.Controls.Add(dataGridView1);
+            newTab.Controls.Add(dataGridView1);
 
             Label label1 = new Label();
             label1.AutoSize = true;
@@ -201,7 +201,7 @@ namespace BibleCrawler
             label1.Name = "label2";
             label1.Size = new System.Drawing.Size(54, 8);
             label1.Text = "Passage1";
-            wB.Controls.Add(label1);
+            newTab.Controls.Add(label1);
 
             Label label2 = new Label();
             label2.AutoSize = true;
@@ -209,7 +209,7 @@ namespace BibleCrawler
             label2.Name = "label1";
             label2.Size = new System.Drawing.Size(54, 8);
             label2.Text = "Passage2";
-            wB.Controls.Add(label2);
+            newTab.Controls.Add(label2);
 
         }
 
@@ -222,13 +222,13 @@ namespace BibleCrawler
             DataGridView dgv = (DataGridView)(tpCompare.Controls["Compare"]);
             dgv.Rows.Clear();
 
-            BibleReferenceReformatter ref1a = new BibleReferenceReformatter(AbbrevTable);
-            ref1a.Parse(txtPass1.Text);
-            string Versification = DefaultGNT;
-            if (Convert.ToInt32(ref1a.BookID) < 140)
-                Versification = "LXX";
+            BibleReferenceReformatter passage1Ref = new BibleReferenceReformatter(AbbrevTable);
+            passage1Ref.Parse(txtPass1.Text);
+            string DatabaseCode = DefaultGNT;
+            if (Convert.ToInt32(passage1Ref.BookID) < 140)
+                DatabaseCode = "LXX";
 
-            DataRow myDbCodeRow = DbCodes.Rows.Find(Versification);
+            DataRow myDbCodeRow = DbCodes.Rows.Find(DatabaseCode);
             string myConnectString = (string)myDbCodeRow["connectstring"];
             string myConnectVia = (string)myDbCodeRow["connectvia"];
             string myFROMclause = (string)myDbCodeRow["FROMclause"];
@@ -240,17 +240,17 @@ namespace BibleCrawler
                               + myTableName + ".GrkFamily, "
                               + myDefinitionField + " FROM "
                               + myFROMclause +
-                              " where Book = '" + ref1a.Book
-                                + "' and chapter = " + ref1a.StartChapter
-                                + " and verse >= " + ref1a.StartVerse + " and verse <= " + ref1a.EndVerse;
+                              " where Book = '" + passage1Ref.Book
+                                + "' and chapter = " + passage1Ref.StartChapter
+                                + " and verse >= " + passage1Ref.StartVerse + " and verse <= " + passage1Ref.EndVerse;
             DataSet DSQ1Results = ExecuteQueryAndReturnResults(myConnectVia, myConnectString, myQuery1);
 
-            BibleReferenceReformatter ref1b = new BibleReferenceReformatter(AbbrevTable);
-            ref1b.Parse(txtPass2.Text);
-            Versification = DefaultGNT;
-            if (Convert.ToInt32(ref1b.BookID) < 140)
-                Versification = "LXX";
-            myDbCodeRow = DbCodes.Rows.Find(Versification);
+            BibleReferenceReformatter passage2Ref = new BibleReferenceReformatter(AbbrevTable);
+            passage2Ref.Parse(txtPass2.Text);
+            DatabaseCode = DefaultGNT;
+            if (Convert.ToInt32(passage2Ref.BookID) < 140)
+                DatabaseCode = "LXX";
+            myDbCodeRow = DbCodes.Rows.Find(DatabaseCode);
             myConnectString = (string)myDbCodeRow["connectstring"];
             myConnectVia = (string)myDbCodeRow["connectvia"];
             myTableName = (string)myDbCodeRow["tablename"];
@@ -260,9 +260,9 @@ namespace BibleCrawler
                               + "GrkFamily "
                               + "from "
                               + myTableName +
-                              " where Book = '" + ref1b.Book
-                                + "' and chapter = " + ref1b.StartChapter
-                                + " and verse >= " + ref1b.StartVerse + " and verse <= " + ref1b.EndVerse;
+                              " where Book = '" + passage2Ref.Book
+                                + "' and chapter = " + passage2Ref.StartChapter
+                                + " and verse >= " + passage2Ref.StartVerse + " and verse <= " + passage2Ref.EndVerse;
             DataSet DSQ2Results = ExecuteQueryAndReturnResults(myConnectVia, myConnectString, myQuery1);
 
             DataTable dtQ1Results = DSQ1Results.Tables[0];
@@ -323,12 +323,12 @@ namespace BibleCrawler
             DataGridView dgv = (DataGridView)(tpCompare.Controls["Compare"]);
 
             table.Clear();
-            foreach (DataGridViewRow dgro in dgv.Rows)
+            foreach (DataGridViewRow dgvRow in dgv.Rows)
             {
-                if (!Convert.IsDBNull(dgro.Cells[0]))
+                if (!Convert.IsDBNull(dgvRow.Cells[0]))
                 {
-                    if (dgro.Cells[0].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultGNT + "]", "GrkLemma='" + dgro.Cells[0].Value.ToString() + "'", "red" }); ;
-                    if (dgro.Cells[1].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultGNT + "]", "GrkFamily='" + dgro.Cells[1].Value.ToString() + "'", "blue" });
+                    if (dgvRow.Cells[0].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultGNT + "]", "GrkLemma='" + dgvRow.Cells[0].Value.ToString() + "'", "red" });
+                    if (dgvRow.Cells[1].Value.ToString() != "") table.Rows.Add(new object[] { "[" + DefaultGNT + "]", "GrkFamily='" + dgvRow.Cells[1].Value.ToString() + "'", "blue" });
                 }
             }
             VersificationToolStripDropdown.Image = ((System.Drawing.Image)(resources.GetObject("bibleORGToolStripMenuItem.Image")));

@@ -135,7 +135,7 @@ namespace BibleCrawler
         private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem;
 
 
-        private void ClusterAnalysys(string DatabaseCode, string searchitemname, string WhereClause)
+        private void ClusterAnalysis(string DatabaseCode, string searchitemname, string WhereClause)
         {
             // Create analysis user control
 
@@ -220,14 +220,14 @@ namespace BibleCrawler
                         T2SQL = "SELECT DISTINCT v.VerseID, v.VerseIDORG, v.VerseIDLXX, v.VerseIDVul, v.Versecode, v.VersecodeORG, v.VersecodeLXX, v.VersecodeVul  FROM " + tablename + " LEFT JOIN versification v ON (" + tablename + ".VerseID = v.VerseIDVul) where \r\n" + WhereClause;
                     }
                     T2SQL = T2SQL + " ORDER BY v.Versecode";
-                    string EmdrosT2sql = convert.ConvertUnicodeToBetacodeHebrew(T2SQL);
-                    EmdrosT2sql = convert.ConvertUnicodeToBetacodeGreek(EmdrosT2sql);
+                    string T2SQLBetacode = convert.ConvertUnicodeToBetacodeHebrew(T2SQL);
+                    T2SQLBetacode = convert.ConvertUnicodeToBetacodeGreek(T2SQLBetacode);
                     WhereClause = WhereClause.Replace("\r\n","");
                     WhereClause = WhereClause.Trim();
                     WhereClause = WhereClause.Replace("HebrewOrAramaic='%' and ","");
                     WhereClause = WhereClause.Replace("HebrewOrAramaic='@' and ","");
 
-                    DataSet T1Set = ExecuteQueryAndReturnResults(connectvia, connectstring, EmdrosT2sql);
+                    DataSet T1Set = ExecuteQueryAndReturnResults(connectvia, connectstring, T2SQLBetacode);
 
                     DataGridView myResultsView = new DataGridView();
                     myResultsView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -259,7 +259,7 @@ namespace BibleCrawler
             int VersesScan;
             if (!int.TryParse(((TextBox)myTabPage.Controls["versescan"]).Text, out VersesScan)) return;
 
-            DataSet SearchTable = new DataSet();
+            DataSet SearchTable;
             if (myResultsView.SelectedRows.Count == 0)
             {
                 SearchTable = (DataSet)myResultsView.DataSource;
@@ -267,7 +267,6 @@ namespace BibleCrawler
             {
                 DataSet SelectedSearchTable = new DataSet(); // source for datatable
                 DataTable SelectedSubTable = new DataTable("ResultTable");
-                DataSet MyDataSet = new DataSet();
                 // Declare DataColumn and DataRow variables.
                 DataColumn workColumn;
 
@@ -495,13 +494,13 @@ namespace BibleCrawler
 
             if (searchitemname == "HebLemma") {
                 DataRow LexiconRow = DbCodes.Rows.Find(DefaultMT);
-                string Trans2 = "";
+                string lexiconlink = "";
                 if (LexiconRow["lexiconlink"] != DBNull.Value)
                 {
-                   Trans2 = (string)LexiconRow["lexiconlink"];
+                   lexiconlink = (string)LexiconRow["lexiconlink"];
                 }
-                if (Trans2 != "") {
-                    LexiconRow = DbCodes.Rows.Find(Trans2);
+                if (lexiconlink != "") {
+                    LexiconRow = DbCodes.Rows.Find(lexiconlink);
                     if (LexiconRow != null) {
                         string connectstring = (string)LexiconRow["connectstring"];
                         string connectvia = (string)LexiconRow["connectvia"];
@@ -518,14 +517,14 @@ namespace BibleCrawler
 
             if (searchitemname == "GrkLemma") {
                 DataRow LexiconRow = DbCodes.Rows.Find(DefaultGNT);
-                string Trans2 = "";
+                string lexiconlink = "";
                 if (LexiconRow["lexiconlink"] != DBNull.Value)
                 {
-                    Trans2 = (string)LexiconRow["lexiconlink"];
+                    lexiconlink = (string)LexiconRow["lexiconlink"];
                 }
 
-                if (Trans2 != "") {
-                    LexiconRow = DbCodes.Rows.Find(Trans2);
+                if (lexiconlink != "") {
+                    LexiconRow = DbCodes.Rows.Find(lexiconlink);
                     if (LexiconRow != null) {
                         string connectstring = (string)LexiconRow["connectstring"];
                         string connectvia = (string)LexiconRow["connectvia"];

@@ -48,7 +48,6 @@ namespace BibleCrawler
             HTMLText.Append("<table border=1 cellspacing=1 cellpadding=1><td colspan = '3'> How <span class='greekfont'>" + convert.ConvertBetacodeGreekToUnicode(WhereClause.Replace("GrkLemma='", "")
                 .Replace("'", "")) + "</span> translates the MT (Summary)</td>");
            
-            new DataSet();
             DataSet Data = ExecuteQueryAndReturnResults(ConnectionType, ConnectStr, strSQL);
 
             foreach (DataRow dataRow in Data.Tables[0].Rows)
@@ -166,21 +165,19 @@ namespace BibleCrawler
             ConnectStr = ConnectStr.Replace("[MT]", DefaultMT);
             ConnectStr = ConnectStr.Replace("[GNT]", DefaultGNT);
             string Tables = (string)DbCode["tablename"];
-            ConnectionType = (string)DbCode["connectvia"];
             string SelectClause1 = (string)DbCode["SELECTclause"];
             string FromClause1 = (string)DbCode["FROMclause"];
             string versification = (string)DbCode["versification"];
-            string x = (string)DbCode["PreFetch"];
-            if (x.StartsWith("PreFetch"))
+            string PrefetchSwitch = (string)DbCode["PreFetch"];
+            if (PrefetchSwitch.StartsWith("PreFetch"))
             {
-                ConnectionType = x;
+                ConnectionType = PrefetchSwitch;
 
             }
             // Create and execute the query based on the connection type
             string strSQL = "SELECT " + SelectClause1 + " FROM " + FromClause1 +
                 " where VerseID = '" + (VerseID ?? "").Replace("'", "''") + "'";
 
-            DataSet Data = new DataSet();
             DataSet Data2 = ExecuteQueryAndReturnResults(ConnectionType, ConnectStr, strSQL);
             StringBuilder HTMLText = new StringBuilder();
             HTMLText.Append(HTMLHead);
@@ -227,7 +224,6 @@ namespace BibleCrawler
             // Create and execute the query based on the connection type
             string strSQL = "SELECT " + SelectClause1 + " FROM " + FromClause1;
 
-            DataSet Data = new DataSet();
             DataSet Data2 = ExecuteQueryAndReturnResults(ConnectionType, ConnectStr, strSQL);
 
             // Connect to MySQL and execute the update query for each row in Data2
@@ -280,11 +276,11 @@ namespace BibleCrawler
             tabControl1.Show();
             tp2.Text = "RegExp";
 
-            Label c = new Label();
-            c.AutoSize = true;
-            c.Location = new Point(5, 10);
-            c.Text = "Database";
-            tp2.Controls.Add(c);
+            Label databaseLabel = new Label();
+            databaseLabel.AutoSize = true;
+            databaseLabel.Location = new Point(5, 10);
+            databaseLabel.Text = "Database";
+            tp2.Controls.Add(databaseLabel);
 
 
             ListBox firstCombo = new ListBox();

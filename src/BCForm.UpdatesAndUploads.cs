@@ -75,8 +75,7 @@ namespace BibleCrawler
                     String connectstring = (string)res["connectstring"];
                     String db_keyfieldname = (string)res["keyfield"];
                     String db_displayfieldname = (string)res["displayfield"];
-                    String CommandString = "";
-                    CommandString = "SELECT " + db_displayfieldname + " from " + tablename + " WHERE " + db_keyfieldname + " = 'VERCODE'";
+                    String CommandString = "SELECT " + db_displayfieldname + " from " + tablename + " WHERE " + db_keyfieldname + " = 'VERCODE'";
                     if (ExecuteQueryAndReturnString(connectvia, connectstring, CommandString).CompareTo(thisupdate) >= 0)
                     {
                         row.Delete();
@@ -120,8 +119,7 @@ namespace BibleCrawler
                 String db_keyfieldname = (string)row["keyfield"];
                 String db_displayfieldname = (string)row["displayfield"];
                 System.Windows.Forms.Application.DoEvents();
-                String CommandString = "";
-                CommandString = "SELECT " + db_displayfieldname + " from " + tablename + " WHERE " + db_keyfieldname + " = 'VERCODE'";
+                String CommandString = "SELECT " + db_displayfieldname + " from " + tablename + " WHERE " + db_keyfieldname + " = 'VERCODE'";
                 String Version = ExecuteQueryAndReturnString(connectvia, connectstring, CommandString);
                 System.Windows.Forms.Application.DoEvents();
                 // Try to read change list from website:
@@ -135,9 +133,9 @@ namespace BibleCrawler
                 MySqlDataAdapter adapter = new MySqlDataAdapter(selectCommand);
                 adapter.Fill(ds1);
                 conn.Close();
-                foreach (var row1 in ds1.Tables[0].Rows)
+                foreach (DataRow row1 in ds1.Tables[0].Rows)
                 {
-                    string updatename = Path.GetFileName(((DataRow)row1)[0].ToString());
+                    string updatename = Path.GetFileName(row1[0].ToString());
                     System.Windows.Forms.Application.DoEvents();
                     // if not found on local machine, then download:
                     string FullName = MyDataPath + "\\Updates\\" + updatename + ".sql";

@@ -401,17 +401,17 @@ SELECT LouwNida, split.GrkLemma, Count(split.GrkLemma) as Count, Definition
             }
             if (modCode == "MTCluster")
             {
-                ClusterAnalysys(dbSource, "HebLemma", rtnString);
+                ClusterAnalysis(dbSource, "HebLemma", rtnString);
                 return;
             }
             if (modCode == "GNTCluster")
             {
-                ClusterAnalysys(DefaultGNT, "GrkLemma", rtnString);
+                ClusterAnalysis(DefaultGNT, "GrkLemma", rtnString);
                 return;
             }
             if (modCode == "LXXCluster")
             {
-                ClusterAnalysys("LXX", "GrkLemma", rtnString);
+                ClusterAnalysis("LXX", "GrkLemma", rtnString);
                 return;
             }
             if (modCode == "MorphInspect")

@@ -109,7 +109,7 @@ namespace BibleCrawler.Tests
         {
             App.Run(app =>
             {
-                app.Call("ClusterAnalysys", "BDB", "HebLemma", "BdbID='r.ab.aa'");
+                app.Call("ClusterAnalysis", "BDB", "HebLemma", "BdbID='r.ab.aa'");
                 TabPage lexicon = app.Tabs.TabPages.Cast<TabPage>().Last(t => t.Text == "Cluster Analysis");
                 app.Tabs.SelectTab(lexicon);
                 app.Button(lexicon, "Step 1: Start Scan").PerformClick();
