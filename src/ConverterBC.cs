@@ -89,7 +89,7 @@ namespace BibleCrawler
             if (word.StartsWith("12") && word.Length > 2) { word = word.Substring(2, 1) + "12" + word.Substring(3); }
             if (word.StartsWith("13") && word.Length > 2) { word = word.Substring(2, 1) + "13" + word.Substring(3); }
             if (word.StartsWith("14") && word.Length > 2) { word = word.Substring(2, 1) + "14" + word.Substring(3); }
-            string placeholderformarqaa12 = word;
+            string originalWord = word;
             //each two-digit accent code becomes a single character of value 128 + code
             word = word.Replace("00", "\u0080");
             word = word.Replace("01", "\u0081");
@@ -131,7 +131,7 @@ namespace BibleCrawler
             word = word.Replace("94", "\u00DE");
             word = word.Replace("95", "\u00DF");
             bool putagain = false;
-            if (word == placeholderformarqaa12 && HorA == "%") { putagain = true; }
+            if (word == originalWord && HorA == "%") { putagain = true; }
             for (int i = 0; i < word.Length; i++)
             {
                 String onechar = word.Substring(i, 1);
@@ -503,7 +503,7 @@ namespace BibleCrawler
         public string ConvertUnicodeToBetacodeGreek(string source)
         {
             if (source == null) { return (null); }
-            StringBuilder sbubetafunct = new StringBuilder();
+            StringBuilder sbBetacode = new StringBuilder();
             string betachar = "";
             source = decombinepolytonicgreek(source);
             for (int i = 0; i < source.Length; i++)
@@ -575,9 +575,9 @@ namespace BibleCrawler
                 if (tstcharint == 11776) { betachar = "¤"; }
                 if (tstcharint == 11778) { betachar = "«"; }
                 if (tstcharint == 11779) { betachar = "»"; }
-                sbubetafunct.Append(betachar);
+                sbBetacode.Append(betachar);
             }
-            return sbubetafunct.ToString();
+            return sbBetacode.ToString();
         }
         public string decombinepolytonicgreek(string sourceinput) {
             StringBuilder returnStringBuilder = new StringBuilder(sourceinput.Normalize(NormalizationForm.FormD));
@@ -642,9 +642,8 @@ namespace BibleCrawler
         }
         public void copyHTMLToClipboard(string htmlFragment)
         {
-            string strBldr = "From Clipboard"; // string for HTML title of document
-            int indx = 0; // variable for indexing
-            indx = htmlFragment.IndexOf("<A ");
+            string title = "From Clipboard"; // string for HTML title of document
+            int indx = htmlFragment.IndexOf("<A "); // variable for indexing
 
             while (indx >= 0)
             {
@@ -652,23 +651,23 @@ namespace BibleCrawler
                 if (indxending > 4)
                 {
                     string wholelink = htmlFragment.Substring(indx, indxending - indx);
-                    string strwholelinkcleaner = wholelink;
-                    int indx2 = strwholelinkcleaner.IndexOf("<");
+                    string cleanedLink = wholelink;
+                    int indx2 = cleanedLink.IndexOf("<");
                     while (indx2 > -1)
                     {
-                        int indxending2 = strwholelinkcleaner.IndexOf(">");
+                        int indxending2 = cleanedLink.IndexOf(">");
                         if (indxending2 > -1)
                         {
-                            string thisonegoingaway = strwholelinkcleaner.Substring(indx2, indxending2 - indx2 + 1);
-                            strwholelinkcleaner = strwholelinkcleaner.Replace(thisonegoingaway, "");
-                            indx2 = strwholelinkcleaner.IndexOf("<");
+                            string tagToRemove = cleanedLink.Substring(indx2, indxending2 - indx2 + 1);
+                            cleanedLink = cleanedLink.Replace(tagToRemove, "");
+                            indx2 = cleanedLink.IndexOf("<");
                         }
                         else
                         {
                             indx2 = -1;
                         }
                     }
-                    htmlFragment = htmlFragment.Replace(wholelink, strwholelinkcleaner);
+                    htmlFragment = htmlFragment.Replace(wholelink, cleanedLink);
                     indx = htmlFragment.IndexOf("<A ");
                 }
                 else
@@ -784,7 +783,7 @@ namespace BibleCrawler
 
             StringBuilder sb = new StringBuilder();
             string startStr = "Format:HTML Format\r\nVersion:1.0\r\nStartHTML:<<<<<<<1\r\nEndHTML:<<<<<<<2\r\nStartFragment:<<<<<<<3\r\nEndFragment:<<<<<<<4\r\nStartSelection:<<<<<<<3\r\nEndSelection:<<<<<<<3\r\n";
-            string HTMLstart = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\">\r\n<HTML><HEAD><TITLE>" + strBldr + "</TITLE></HEAD><BODY><!--StartFragment-->";
+            string HTMLstart = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\">\r\n<HTML><HEAD><TITLE>" + title + "</TITLE></HEAD><BODY><!--StartFragment-->";
             string HTMLend = "<!--EndFragment--></BODY></HTML>";
 
             sb.Append(startStr);
@@ -801,9 +800,8 @@ namespace BibleCrawler
             sb.Replace("<<<<<<<2", To8DigitString(endHTML));
             sb.Replace("<<<<<<<3", To8DigitString(startFragment));
             sb.Replace("<<<<<<<4", To8DigitString(endFragment));
-            string temp = sb.ToString();
             Clipboard.Clear();
-            Clipboard.SetText(temp, TextDataFormat.Html);
+            Clipboard.SetText(sb.ToString(), TextDataFormat.Html);
         }
         #region ClipFormatter
         public string To8DigitString(int offset)

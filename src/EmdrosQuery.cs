@@ -896,7 +896,7 @@ namespace BibleCrawler
        private string ConvertToUnicode(string source)
        {
            string result = "";
-           string UnienCodedVerse = "";
+           string UnicodeEncodedVerse = "";
            string Value;
            IEnumerator myEnumerator = source.GetEnumerator();
            int k = 0;
@@ -936,7 +936,7 @@ namespace BibleCrawler
                word[k - 1] = value;
            }
            result = "";
-           UnienCodedVerse = "";
+           UnicodeEncodedVerse = "";
            Value = "";
 
            int i;
@@ -953,7 +953,7 @@ namespace BibleCrawler
                {
                    result += (char)j;
                    Value = Convert.ToString(j);
-                   UnienCodedVerse += "&#" + Value + ";";
+                   UnicodeEncodedVerse += "&#" + Value + ";";
                }
                else if (j >= 224)
                {
@@ -966,7 +966,7 @@ namespace BibleCrawler
                    c5 = ((c&8)/8 * 128) + ((c & 4)/4 * 64) + ((c & 2)/2 * 32) + ((c & 1)*16) + ((c2 & 32)/32 * 8) + ((c2 & 16)/16 * 4) + ((c2 & 8)/8 * 2) + ((c2 & 4)/4);
                    result += (char)(c5 * 256 + c4); 
                    Value = Convert.ToString(c5 * 256 + c4);
-                   UnienCodedVerse += "&#" + Value + ";";
+                   UnicodeEncodedVerse += "&#" + Value + ";";
                }
                else if (j >= 192)
                {
@@ -977,19 +977,19 @@ namespace BibleCrawler
                    c5 = ((c & 16) / 16 * 4) + ((c & 8) / 8 * 2) + ((c & 4)/4);
                    result += (char)(c5 * 256 + c4);
                    Value = Convert.ToString((c5 * 256 + c4));
-                   UnienCodedVerse += "&#" + Value + ";";
+                   UnicodeEncodedVerse += "&#" + Value + ";";
                }
 
            }
 
 
-           return (UnienCodedVerse);
+           return (UnicodeEncodedVerse);
        }
 
        private string ConvertToUnicodeChars(string source)
        {
            string result = "";
-           string UnienCodedVerse = "";
+           string UnicodeEncodedVerse = "";
            string Value;
            IEnumerator myEnumerator = source.GetEnumerator();
            int k = 0;
@@ -1029,7 +1029,7 @@ namespace BibleCrawler
                word[k - 1] = value;
            }
            result = "";
-           UnienCodedVerse = "";
+           UnicodeEncodedVerse = "";
            Value = "";
 
            int i;
@@ -1046,7 +1046,7 @@ namespace BibleCrawler
                {
                    result += (char)j;
                    Value = Convert.ToString(j);
-                   UnienCodedVerse += "&#" + Value + ";";
+                   UnicodeEncodedVerse += "&#" + Value + ";";
                }
                else if (j >= 224)
                {
@@ -1059,7 +1059,7 @@ namespace BibleCrawler
                    c5 = ((c & 8) / 8 * 128) + ((c & 4) / 4 * 64) + ((c & 2) / 2 * 32) + ((c & 1) * 16) + ((c2 & 32) / 32 * 8) + ((c2 & 16) / 16 * 4) + ((c2 & 8) / 8 * 2) + ((c2 & 4) / 4);
                    result += (char)(c5 * 256 + c4);
                    Value = Convert.ToString(c5 * 256 + c4);
-                   UnienCodedVerse += "&#" + Value + ";";
+                   UnicodeEncodedVerse += "&#" + Value + ";";
                }
                else if (j >= 192)
                {
@@ -1070,7 +1070,7 @@ namespace BibleCrawler
                    c5 = ((c & 16) / 16 * 4) + ((c & 8) / 8 * 2) + ((c & 4) / 4);
                    result += (char)(c5 * 256 + c4);
                    Value = Convert.ToString((c5 * 256 + c4));
-                   UnienCodedVerse += "&#" + Value + ";";
+                   UnicodeEncodedVerse += "&#" + Value + ";";
                }
 
            }
@@ -1402,50 +1402,50 @@ namespace BibleCrawler
 
        private string GetClauseConstituentRelation(string code)
        {
-           string wert = "";
+           string Relation = "";
 
            if (code == "Adju")
            {
-               wert = "Adjunctive clause";
+               Relation = "Adjunctive clause";
            }
            if (code == "Attr")
            {
-               wert = "Attributive clause";
+               Relation = "Attributive clause";
            }
            if (code == "Cmpl")
            {
-               wert = "Complement clause";
+               Relation = "Complement clause";
            }
            if (code == "Coor")
            {
-               wert = "Coordinated clause";
+               Relation = "Coordinated clause";
            }
            if (code == "CoVo")
            {
-               wert = "Continuation of vocative";
+               Relation = "Continuation of vocative";
            }
            if (code == "Objc")
            {
-               wert = "Object clause";
+               Relation = "Object clause";
            }
            if (code == "Pred")
            {
-               wert = "Predicate clause";
+               Relation = "Predicate clause";
            }
            if (code == "Resu")
            {
-               wert = "Resumptive clause";
+               Relation = "Resumptive clause";
            }
            if (code == "RgRc")
            {
-               wert = "Regens/rectum connection";
+               Relation = "Regens/rectum connection";
            }
            if (code == "Subj")
            {
-               wert = "Subject clause";
+               Relation = "Subject clause";
            }
 
-           return wert;
+           return Relation;
        }
     }
 }
