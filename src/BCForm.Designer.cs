@@ -59,7 +59,7 @@ namespace BibleCrawler
             this.uploadLXXVARToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.wIVUEmdrossOnlineToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bibleGatewayLinkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.regulaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.searchBuilderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uploadFromXMLToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.runSingleUpdatetempToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uploadMGNTToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -573,7 +573,7 @@ namespace BibleCrawler
             this.uploadLXXVARToolStripMenuItem,
             this.wIVUEmdrossOnlineToolStripMenuItem,
             this.bibleGatewayLinkToolStripMenuItem,
-            this.regulaToolStripMenuItem,
+            this.searchBuilderToolStripMenuItem,
             this.uploadFromXMLToolStripMenuItem,
             this.runSingleUpdatetempToolStripMenuItem,
             this.uploadMGNTToolStripMenuItem,
@@ -622,13 +622,13 @@ namespace BibleCrawler
             this.bibleGatewayLinkToolStripMenuItem.Text = "BibleGatewayLink";
             this.bibleGatewayLinkToolStripMenuItem.Visible = false;
             // 
-            // regulaToolStripMenuItem
+            // searchBuilderToolStripMenuItem
             // 
-            this.regulaToolStripMenuItem.Name = "regulaToolStripMenuItem";
-            this.regulaToolStripMenuItem.Size = new System.Drawing.Size(452, 44);
-            this.regulaToolStripMenuItem.Text = "Search Builder (MySQL only)";
-            this.regulaToolStripMenuItem.Visible = false;
-            this.regulaToolStripMenuItem.Click += new System.EventHandler(this.regulaToolStripMenuItem_Click_1);
+            this.searchBuilderToolStripMenuItem.Name = "searchBuilderToolStripMenuItem";
+            this.searchBuilderToolStripMenuItem.Size = new System.Drawing.Size(452, 44);
+            this.searchBuilderToolStripMenuItem.Text = "Search Builder (MySQL only)";
+            this.searchBuilderToolStripMenuItem.Visible = false;
+            this.searchBuilderToolStripMenuItem.Click += new System.EventHandler(this.searchBuilderToolStripMenuItem_Click);
             // 
             // uploadFromXMLToolStripMenuItem
             // 

@@ -100,7 +100,7 @@ namespace BibleCrawler
 
         private System.Windows.Forms.ToolStripMenuItem bibleGatewayLinkToolStripMenuItem;
 
-        private System.Windows.Forms.ToolStripMenuItem regulaToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem searchBuilderToolStripMenuItem;
 
         private System.Windows.Forms.ToolStripMenuItem uploadFromXMLToolStripMenuItem;
 

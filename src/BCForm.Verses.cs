@@ -556,7 +556,7 @@ namespace BibleCrawler
             return strReturn;
         }
 
-        private void regulaToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void searchBuilderToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RegExpBuilder();
         }
